@@ -1,0 +1,144 @@
+using System;
+using System.Collections; // IEnumerator
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class BotonGuiOBJETOS : MonoBehaviour
+{
+	public GameObject Animacion;
+	public GameObject Activar;
+	public GameObject Desactivar;
+	public bool Activo = true;
+	public bool Cerrar = true;
+	public bool Back;
+	public float counter;
+	public GameObject Contador;
+	public bool Diferente;
+	public bool Diferente2;
+
+	public virtual void Start()
+	{
+		counter = 0f;
+	}
+
+	public virtual IEnumerator Anim()
+	{
+		bool cerr = true;
+		TouchDrag.counter = 0;
+		print("Anim ejecutado");
+		print("if pasado");
+		Animacion.GetComponent<Animation>().Play("TiendaDown");
+		yield return new WaitForSeconds((float)0.4);
+		Animacion.GetComponent<Animation>().Play("TiendaUp");
+		Activar.SetActive(true);
+		if (Cerrar == cerr)
+		{
+			PlayerPrefs.DeleteKey("Tienda");
+		}
+		Activo = true;
+		print("antes de desactivar");
+		counter = 0f;
+		Desactivar.SetActive(false);
+	}
+
+	public virtual IEnumerator Anim2()
+	{
+		bool cerr = true;
+		TouchDrag.counter = 0;
+		print("Anim ejecutado");
+		print("if pasado");
+		Animacion.GetComponent<Animation>().Play("TiendaDownCosas");
+		yield return new WaitForSeconds((float)0.4);
+		Animacion.GetComponent<Animation>().Play("TiendaUpCosas");
+		Activar.SetActive(true);
+		if (Cerrar == cerr)
+		{
+			PlayerPrefs.DeleteKey("Tienda");
+		}
+		Activo = true;
+		print("antes de desactivar");
+		counter = 0f;
+		Desactivar.SetActive(false);
+	}
+
+	public virtual IEnumerator Anim3()
+	{
+		bool cerr = true;
+		TouchDrag.counter = 0;
+		print("Anim ejecutado");
+		print("if pasado");
+		Animacion.GetComponent<Animation>().Play("TiendaDownPociones");
+		yield return new WaitForSeconds((float)0.4);
+		Animacion.GetComponent<Animation>().Play("TiendaUpPociones");
+		Activar.SetActive(true);
+		if (Cerrar == cerr)
+		{
+			PlayerPrefs.DeleteKey("Tienda");
+		}
+		Activo = true;
+		print("antes de desactivar");
+		counter = 0f;
+		Desactivar.SetActive(false);
+	}
+
+	public virtual void Update()
+	{
+		bool atrs = true;
+		if (Back == atrs)
+		{
+			counter += Time.deltaTime;
+			if (!(counter <= (float)0.5))
+			{
+				int visible = 1;
+				Color colorVisible = ((Component)this).GetComponent<GUITexture>().color;
+				float alfaVisible;
+				colorVisible.a = alfaVisible = (float)visible;
+				Color colorVisibleNuevo;
+				((Component)this).GetComponent<GUITexture>().color = colorVisibleNuevo = colorVisible;
+			}
+			if (!(counter >= (float)0.5))
+			{
+				int invisible = 0;
+				Color colorInvisible = ((Component)this).GetComponent<GUITexture>().color;
+				float alfaInvisible;
+				colorInvisible.a = alfaInvisible = (float)invisible;
+				Color colorInvisibleNuevo;
+				((Component)this).GetComponent<GUITexture>().color = colorInvisibleNuevo = colorInvisible;
+			}
+		}
+		Touch touch;
+		if (Input.touchCount > 0)
+		{
+			int i = 0;
+			while (i < Input.touchCount)
+			{
+				touch = Input.GetTouch(i);
+				if (touch.phase == TouchPhase.Began && ((GUIElement)((Component)this).GetComponent<GUITexture>()).HitTest(touch.position))
+				{
+					GameObject.Find("SONIDOS").GetComponent<Sonidos>().boton();
+					Contador.SetActive(false);
+					counter = 0f;
+					Activo = false;
+					if (Diferente2 == atrs)
+					{
+						StartCoroutine(Anim3());
+					}
+					if (Diferente == atrs)
+					{
+						StartCoroutine(Anim2());
+					}
+					if (!Diferente && !Diferente2)
+					{
+						StartCoroutine(Anim());
+					}
+				}
+				i++;
+			}
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

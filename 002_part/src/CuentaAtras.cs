@@ -1,0 +1,35 @@
+using UnityEngine;
+
+[System.Serializable]
+public class CuentaAtras : MonoBehaviour
+{
+	///Variables
+	public bool Result1;//Solo si es el primer nivel o el segundo
+	public bool Result2;//Solo si es otro nivel q no sea el 1º ni el 2º ni la casa
+	
+	///Inicio
+	public CuentaAtras()
+	{
+		Result1=true;
+	}
+	
+	///Primera funcion
+	////////////////////////////CUENTA ATRÁS//////////////////////////
+	public virtual void Update ()
+	{
+		
+		bool true_local=true;
+		if(Result2==true_local)
+		{
+			GetComponent<GUIText>().text=Tiempo.result2;
+		}
+		if(Result1==true_local)
+		{
+			// guardamos los segundos en la variable guiText
+			GetComponent<GUIText>().text=Tiempo.result;
+			if(PlayerPrefs.GetInt("Level")>0){Object.Destroy(gameObject);}
+		}
+		
+	}
+	////////////////////////////CUENTA ATRÁS//////////////////////////
+}

@@ -1,0 +1,68 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Esponja : MonoBehaviour {
+
+	public bool Activo;
+	public float x;
+	public float y;
+	public bool vz;
+	public bool Recogedor;
+	public bool Pildora;
+	public bool Bombilla;
+	public Texture Textura1;
+
+    public void Start(){
+    	Activo = false;
+    }
+
+    public void Update(){
+		var a = true;
+		if(Activo == a)
+    	{
+			var c2 = 6;
+			Vector3 pos = transform.position;
+			pos.z = c2;
+			transform.position = pos;
+			transform.position = Camera.main.ScreenToViewportPoint(Input.mousePosition);
+		}
+		if (Input.touchCount > 0) 
+		{
+			for (var i = 0; i < Input.touchCount; i++) 
+			{
+				Touch t = Input.GetTouch(i);
+				if(t.phase == TouchPhase.Began)
+				{
+					if(GetComponent<GUITexture>().HitTest(t.position))
+					{
+						GameObject.Find("SONIDOS").GetComponent<Sonidos>().boton();
+						if(vz == a) PlayerPrefs.SetInt("Esponja", 0);
+						if(Recogedor == a) PlayerPrefs.SetInt("Recogedor", 0);
+						if(Pildora == a) PlayerPrefs.SetInt("Pildora", 0);
+						if(Bombilla == a) PlayerPrefs.SetInt("Bombilla", 0);
+						Activo = true;
+					}
+				}		
+			}
+		}			
+		else
+		{
+			GetComponent<GUITexture>().texture = Textura1;
+			PlayerPrefs.DeleteKey("Recogedor");
+			PlayerPrefs.DeleteKey("Bombilla");
+			PlayerPrefs.DeleteKey("Pildora");
+			PlayerPrefs.DeleteKey("Esponja");
+			Vector3 pos = transform.position;
+    		pos.x = x;
+    		transform.position = pos;
+    		pos = transform.position;
+    		pos.y = y;
+    		transform.position = pos;
+			var b2 = 6;
+			pos = transform.position;
+			pos.z = b2;
+			transform.position = pos;
+			Activo = false;
+		}
+	}
+}

@@ -1,0 +1,117 @@
+/*
+ * Scrolls an object sideways with one-finger drags and keeps its x between menor and mayor. While
+ * the shared static counter is below 0.7 seconds, x is held at posicion. After that, x is clamped
+ * each frame and a drag eases the object toward a point built from the finger's movement.
+ */
+using System;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.Events;
+using UnityEngine.Networking;
+using UnityEngine.Networking.Types;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+[Serializable]
+public class TouchDrag : MonoBehaviour
+{
+        public float speed;
+
+        public float x;
+
+        public float y;
+
+        public Vector2 total;
+
+        /// <summary>
+        /// Static, so every TouchDrag adds its frame time and the hold ends sooner with more
+        /// instances. Nothing in this class resets it after the static constructor.
+        /// </summary>
+        [NonSerialized]
+        public static float counter;
+
+        public float menor;
+
+        public float mayor;
+
+        public float posicion;
+
+        public TouchDrag()
+        {
+            speed = 1f;
+        }
+
+        static TouchDrag()
+        {
+            counter = 0f;
+        }
+
+        public virtual void Start()
+        {
+        }
+
+        public virtual void Update()
+        {
+            if (!(counter >= 0.7f))
+            {
+                float z = posicion;
+                Vector3 position = transform.position;
+                float x = z;
+                position.x = x;
+                Vector3 vector = transform.position = position;
+                counter += Time.deltaTime;
+            }
+            if (!(counter < 0.7f))
+            {
+                // Out-of-range positions snap back to the nearer bound before any drag is applied.
+                if (!(transform.position.x >= menor))
+                {
+                    float z2 = menor;
+                    Vector3 position2 = transform.position;
+                    float x2 = z2;
+                    position2.x = x2;
+                    Vector3 vector2 = transform.position = position2;
+                }
+                if (!(transform.position.x <= mayor))
+                {
+                    float z3 = mayor;
+                    Vector3 position3 = transform.position;
+                    float x3 = z3;
+                    position3.x = x3;
+                    Vector3 vector3 = transform.position = position3;
+                }
+                if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Moved)
+                {
+                    x = Input.GetTouch(0).deltaPosition.x;
+                    total = new Vector2(x, 0f);
+                    float z4 = y;
+                    Vector3 position4 = transform.position;
+                    float x4 = z4;
+                    position4.y = x4;
+                    Vector3 vector4 = transform.position = position4;
+                    int num = 20;
+                    // Before the lerp, y is pinned to the field y and z is set to 20.
+                    Vector3 position5 = transform.position;
+                    float x5 = num;
+                    position5.z = x5;
+                    Vector3 vector5 = transform.position = position5;
+                    if (!(transform.position.x < menor))
+                    {
+                        if (!(transform.position.x > mayor))
+                        {
+                            // Vector2.Lerp drops z, so the result lands at z 0 and y is pulled
+                            // toward 0. total is the finger delta used as a target point: with x
+                            // at 1, a delta of 11 and deltaTime 0.02, t is 0.002 and x becomes
+                            // 1.02.
+                            transform.position = Vector2.Lerp(transform.position, total, Time.deltaTime * 0.1f);
+                        }
+                    }
+                }
+            }
+        }
+
+        public virtual void Main()
+        {
+        }
+}

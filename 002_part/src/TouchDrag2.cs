@@ -1,0 +1,118 @@
+/*
+ * Vertical form of the drag scroller. Start sets y to 0, and while its own static counter is below
+ * 0.7 seconds y is held at 0.007. After that, y is clamped between menor and mayor, and one-finger
+ * drags ease the object toward a point built from the finger's vertical movement.
+ */
+using System;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.Events;
+using UnityEngine.Networking;
+using UnityEngine.Networking.Types;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+[Serializable]
+public class TouchDrag2 : MonoBehaviour
+{
+        public float speed;
+
+        public float y;
+
+        public float x;
+
+        public Vector2 total;
+
+        /// <summary>
+        /// Separate from TouchDrag's counter but shared by every TouchDrag2, so each instance adds
+        /// its frame time. Nothing in this class resets it after the static constructor.
+        /// </summary>
+        [NonSerialized]
+        public static float counter;
+
+        public float menor;
+
+        public float mayor;
+
+        public TouchDrag2()
+        {
+            speed = 1f;
+        }
+
+        static TouchDrag2()
+        {
+            counter = 0f;
+        }
+
+        public virtual void Start()
+        {
+            int z = 0;
+            Vector3 position = transform.position;
+            float x = z;
+            position.y = x;
+            Vector3 vector = transform.position = position;
+        }
+
+        public virtual void Update()
+        {
+            if (!(counter >= 0.7f))
+            {
+                float z = 0.007f;
+                Vector3 position = transform.position;
+                float y = z;
+                position.y = y;
+                Vector3 vector = transform.position = position;
+                counter += Time.deltaTime;
+            }
+            if (!(counter < 0.7f))
+            {
+                // Positions beyond either bound snap back to it before the drag step.
+                if (!(transform.position.y >= menor))
+                {
+                    float z2 = menor;
+                    Vector3 position2 = transform.position;
+                    float y2 = z2;
+                    position2.y = y2;
+                    Vector3 vector2 = transform.position = position2;
+                }
+                if (!(transform.position.y <= mayor))
+                {
+                    float z3 = mayor;
+                    Vector3 position3 = transform.position;
+                    float y3 = z3;
+                    position3.y = y3;
+                    Vector3 vector3 = transform.position = position3;
+                }
+                if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Moved)
+                {
+                    y = Input.GetTouch(0).deltaPosition.y;
+                    total = new Vector2(0f, y);
+                    // Before the lerp, x is pinned to the field x and z is set to 20.
+                    float z4 = x;
+                    Vector3 position4 = transform.position;
+                    float x2 = z4;
+                    position4.x = x2;
+                    Vector3 vector4 = transform.position = position4;
+                    int num = 20;
+                    Vector3 position5 = transform.position;
+                    float z2 = num;
+                    position5.z = z2;
+                    Vector3 vector5 = transform.position = position5;
+                    if (!(transform.position.y < menor))
+                    {
+                        if (!(transform.position.y > mayor))
+                        {
+                            // Vector2.Lerp drops z to 0 and pulls x toward 0. With y at 2, a delta
+                            // of 12 and t of 0.002, y becomes 2.02.
+                            transform.position = Vector2.Lerp(transform.position, total, Time.deltaTime * 0.1f);
+                        }
+                    }
+                }
+            }
+        }
+
+        public virtual void Main()
+        {
+        }
+}

@@ -1,0 +1,177 @@
+/*
+ * Scrolls the island map sideways, but only for drags that begin on this object's GUITexture, and
+ * restores the saved map position after combat. Start waits briefly. If a "Combate2" or "Combate"
+ * key exists, it turns off the static Activo, which stops all scrolling here, and applies the
+ * saved x from the matching float. While Activo is true, x is held at posicion for the first 0.7
+ * seconds, then clamped to menor and mayor and moved by drags.
+ */
+using System;
+using System.Collections;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.Events;
+using UnityEngine.Networking;
+using UnityEngine.Networking.Types;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+[Serializable]
+public class TouchDragIslas : MonoBehaviour
+{
+        public float speed;
+
+        public float x;
+
+        public float y;
+
+        public Vector2 total;
+
+        /// <summary>
+        /// Static, so one instance returning from combat disables scrolling for every
+        /// TouchDragIslas. Nothing here sets it back to true.
+        /// </summary>
+        [NonSerialized]
+        public static bool Activo = true;
+
+        [NonSerialized]
+        public static float counter;
+
+        public float menor;
+
+        public float mayor;
+
+        public float posicion;
+
+        public bool Mover;
+
+        public TouchDragIslas()
+        {
+            speed = 1f;
+        }
+
+        static TouchDragIslas()
+        {
+            counter = 0f;
+        }
+
+        public virtual IEnumerator Start()
+        {
+            yield return new WaitForSeconds(0.1f);
+            if (PlayerPrefs.HasKey("Combate2"))
+            {
+                print("Combate2 Activo");
+                Activo = false;
+                yield return new WaitForSeconds(0.1f);
+                float x = PlayerPrefs.GetFloat("PosicionIslaDungeon");
+                Vector3 position = transform.position;
+                position.x = x;
+                transform.position = position;
+            }
+            // If both keys exist, both branches run in turn and "PosicionIsla", applied last,
+            // wins.
+            if (PlayerPrefs.HasKey("Combate"))
+            {
+                print("Combate Activo");
+                Activo = false;
+                yield return new WaitForSeconds(0.1f);
+                float x3 = PlayerPrefs.GetFloat("PosicionIsla");
+                Vector3 position3 = transform.position;
+                position3.x = x3;
+                transform.position = position3;
+            }
+        }
+
+        public virtual void Update()
+        {
+            // With no finger down, x is rounded to one decimal, so 2.347 becomes 2.3. Math.Round
+            // on a double rounds midpoints to even.
+            if (Input.touchCount == 0)
+            {
+                double z = Math.Round(transform.position.x, 1);
+                Vector3 position = transform.position;
+                float x = (float)z;
+                position.x = x;
+                Vector3 vector = transform.position = position;
+            }
+            if (Activo)
+            {
+                if (!(counter >= 0.7f))
+                {
+                    float z2 = posicion;
+                    Vector3 position2 = transform.position;
+                    float x2 = z2;
+                    position2.x = x2;
+                    Vector3 vector2 = transform.position = position2;
+                    counter += Time.deltaTime;
+                }
+                if (!(counter < 0.7f))
+                {
+                    if (!(transform.position.x >= menor))
+                    {
+                        float z3 = menor;
+                        Vector3 position3 = transform.position;
+                        float x3 = z3;
+                        position3.x = x3;
+                        Vector3 vector3 = transform.position = position3;
+                    }
+                    if (!(transform.position.x <= mayor))
+                    {
+                        float z4 = mayor;
+                        Vector3 position4 = transform.position;
+                        float x4 = z4;
+                        position4.x = x4;
+                        Vector3 vector4 = transform.position = position4;
+                    }
+                    if (Input.touchCount > 0)
+                    {
+                        for (int num = 0; num < Input.touchCount; num++)
+                        {
+                            Touch touch = Input.GetTouch(num);
+                            // A drag counts only if some touch began inside this GUITexture, so
+                            // the object needs one. Mover stays true until every finger lifts.
+                            if (touch.phase == TouchPhase.Began && GetComponent<GUITexture>().HitTest(touch.position))
+                            {
+                                Mover = true;
+                            }
+                        }
+                    }
+                    else
+                    {
+                        Mover = false;
+                    }
+                    // The moving finger read is always touch 0, which need not be the touch that
+                    // began on the texture.
+                    if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Moved && Mover)
+                    {
+                        x = Input.GetTouch(0).deltaPosition.x;
+                        total = new Vector2(x, 0f);
+                        float z5 = y;
+                        Vector3 position5 = transform.position;
+                        float y2 = z5;
+                        position5.y = y2;
+                        Vector3 vector5 = transform.position = position5;
+                        int num2 = 20;
+                        Vector3 position6 = transform.position;
+                        float z6 = num2;
+                        position6.z = z6;
+                        Vector3 vector6 = transform.position = position6;
+                        if (!(transform.position.x < menor))
+                        {
+                            if (!(transform.position.x > mayor))
+                            {
+                                // Vector2.Lerp leaves z at 0 and pulls y toward 0. x moves a
+                                // fraction of deltaTime times 0.1 of the way toward the finger
+                                // delta.
+                                transform.position = Vector2.Lerp(transform.position, total, Time.deltaTime * 0.1f);
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        public virtual void Main()
+        {
+        }
+}
