@@ -217,17 +217,17 @@ public class OjosArena : MonoBehaviour
             if (PlayerPrefs.GetInt("Status") == 1)
             {
                 if (Player == true)
-                    resultado = float.Parse(PlayerArena.vidauno) / PlayerArena.vidatotaluno;
+                    resultado = (float)PlayerArena.vidauno / PlayerArena.vidatotaluno;
                 if (Enemigo == true)
-                    resultado = float.Parse(PlayerArena.vidados) / PlayerArena.vidatotaldos;
+                    resultado = (float)PlayerArena.vidados / PlayerArena.vidatotaldos;
             }
 
             if (PlayerPrefs.GetInt("Status") == 2)
             {
                 if (Player == true)
-                    resultado = float.Parse(PlayerArena.vidados) / PlayerArena.vidatotaldos;
+                    resultado = (float)PlayerArena.vidados / PlayerArena.vidatotaldos;
                 if (Enemigo == true)
-                    resultado = float.Parse(PlayerArena.vidauno) / PlayerArena.vidatotaluno;
+                    resultado = (float)PlayerArena.vidauno / PlayerArena.vidatotaluno;
             }
 
             counter2 += Time.deltaTime;

@@ -1,6 +1,6 @@
 /*
- * Each turn method wraps this component in a new generator object and returns that object's
- * enumerator. The fb class pairs the component with enumerator state that is kept separately for
+ * Each turn method returns a new enumerator of its fullest form (FormularioDefensaGenerator,
+ * timerSkills, Magia), so each call runs on its own. The fb class pairs the component with enumerator state that is kept separately for
  * each enumeration.
  */
 using Boo.Lang;
@@ -9,7 +9,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Object = UnityEngine.Object;
-using Assets;
 using UnityEngine.UI;
 
 [Serializable]
@@ -18,17 +17,17 @@ public partial class PlayerArena : MonoBehaviour
 	public IEnumerator Def()
 	{
 		// A new object is built on every call, so each call returns a separate enumerator.
-		return new PlayerArena.fd(this).GetEnumerator();
+		return new PlayerArena.FormularioDefensaGenerator(this).GetEnumerator();
 	}
 
 	public IEnumerator Atq()
 	{
-		return new PlayerArena.ff(this).GetEnumerator();
+		return timerSkills();
 	}
 
 	public IEnumerator Mag()
 	{
-		return new PlayerArena.fh(this).GetEnumerator();
+		return Magia();
 	}
 
 	public void Main()
@@ -65,7 +64,15 @@ public partial class PlayerArena : MonoBehaviour
 			{
 				za = self_;
 			}
-			
+
+			// Runs Ver(), the fullest form of this generator, as a nested coroutine.
+			public override bool MoveNext()
+			{
+				if (_state == 0)
+					return Yield(2, za.Ver());
+				YieldDefault(1);
+				return false;
+			}
 		}
 		
 	}

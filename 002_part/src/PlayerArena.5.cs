@@ -178,6 +178,15 @@ public partial class PlayerArena : MonoBehaviour
 			{
 				self = self_;
 			}
+
+			// Runs FormularioDefensaGenerator, the fullest form of the defence coroutine, nested.
+			public override bool MoveNext()
+			{
+				if (_state == 0)
+					return Yield(2, new FormularioDefensaGenerator(self).GetEnumerator());
+				YieldDefault(1);
+				return false;
+			}
 		}
 	}
 }

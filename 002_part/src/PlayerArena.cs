@@ -13,7 +13,6 @@ using System.Collections.Generic;
 
 
 
-[System.Serializable]
 public partial class PlayerArena : MonoBehaviour
 {
     /// <summary>
