@@ -213,6 +213,7 @@ namespace UnityEngine
 		static bool Ready(Coroutine c)
 		{
 			object w = c.waiting;
+			if (c.yieldFrame == Time.frameCount) return false;
 			if (w is WaitForSeconds) return Time.time >= c.waitUntil;
 			if (w is WWW www) return www.WaitDone();
 			if (w is Coroutine inner) return inner.done;
@@ -253,6 +254,7 @@ namespace UnityEngine
 					continue;
 				}
 				c.waiting = y;
+				c.yieldFrame = Time.frameCount;
 				if (y is WaitForSeconds ws) c.waitUntil = Time.time + ws.seconds;
 				return;
 			}

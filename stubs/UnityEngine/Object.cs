@@ -424,6 +424,7 @@ namespace UnityEngine
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object waiting;
 		internal float waitUntil;
+		internal int yieldFrame;
 		internal bool done;
 	}
 
