@@ -127,8 +127,8 @@ public float Regeneracion;
 public float Vida;
  
 	void  Start (){
-  // Only a game that has already started reports stats; the request goes to the URL stored under
-  // the Formulario key.
+  // Only a game that has already started reports stats; the request goes to the URL built here in
+  // formulario.
   if(PlayerPrefs.HasKey("NG") == true)
   {
     formulario = "http://game-server.example/agregarpuntos.php" + "?" + "nombre=" + PlayerPrefs.GetString("Nombre") +
@@ -138,7 +138,7 @@ public float Vida;
     "&ataque=" + PlayerPrefs.GetInt("Ataque") +
     "&magia=" + PlayerPrefs.GetInt("Magia");
    
-      datos = new WWW(PlayerPrefs.GetString("Formulario"));
+      datos = new WWW(formulario);
   }
  
     if(CASA == true)
