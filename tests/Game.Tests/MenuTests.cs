@@ -151,6 +151,7 @@ public class MenuTests : EngineTest
 		Engine.Seed(3); // seed 3 rolls at least 20
 		Tap();
 		Assert.Equal("Casa", Engine.LastScene);
+		Assert.False(ads == null); // kept across the scene load
 		Engine.Run(2.8f, 0.1f);
 		Assert.DoesNotContain("Interstitial ad shown", console.ToString());
 		Engine.Run(0.4f, 0.1f);
