@@ -23,7 +23,7 @@ public class IslasColor : MonoBehaviour {
 			cb.b=b;
 			GetComponent<GUITexture>().color=cb;
 		}else{
-			if (hora>6 && hora<8) { //amanecer
+			if (hora>6 && hora<=8) { //amanecer
 				float r= 0.35f;
 				Color cr= GetComponent<GUITexture>().color; 
 				cr.r=r;
@@ -37,7 +37,7 @@ public class IslasColor : MonoBehaviour {
 				cb.b=b;
 				GetComponent<GUITexture>().color=cb;
 			}
-			if (hora>8 && hora<19) { //dia
+			if (hora>8 && hora<=19) { //dia
 
 				float r= 0.50f;
 				Color cr= GetComponent<GUITexture>().color; 
@@ -67,7 +67,7 @@ public class IslasColor : MonoBehaviour {
 				cb.b=b;
 				GetComponent<GUITexture>().color=cb;
 			}
-			if (hora>21) { // noche
+			if (hora>=21) { // noche
 				float r= 0.25f;
 				Color cr= GetComponent<GUITexture>().color; 
 				cr.r=r;
@@ -81,7 +81,7 @@ public class IslasColor : MonoBehaviour {
 				cb.b=b;
 				GetComponent<GUITexture>().color=cb;
 			}
-			if (hora<6) { //madrugada
+			if (hora<=6) { //madrugada
 				float r= 0.25f;
 				Color cr= GetComponent<GUITexture>().color; 
 				cr.r=r;
