@@ -100,6 +100,8 @@ public class EfectoGui : MonoBehaviour
 			
 			yield return new WaitForSeconds(time);
 		}
+		yield return new WaitForSeconds(time);
+		GetComponent<GUITexture>().enabled = false;
 	}
 
 }
