@@ -157,11 +157,11 @@ public float Vida;
     }
     
 
-    // The hh format gives the 12-hour hour, so hora runs from 1 to 12.
+    // The HH format gives the 24-hour hour, so hora runs from 0 to 23.
     year = int.Parse(System.DateTime.Now.ToString("yy"));
       mes = int.Parse(System.DateTime.Now.ToString("MM"));
 		 dia = int.Parse(System.DateTime.Now.ToString("dd"));
-		 hora = int.Parse(System.DateTime.Now.ToString("hh"));		
+		 hora = int.Parse(System.DateTime.Now.ToString("HH"));		
 		 minuto = int.Parse(System.DateTime.Now.ToString("mm"));
 		 segundo = int.Parse(System.DateTime.Now.ToString("ss"));  
      milisegundo = int.Parse(System.DateTime.Now.ToString("fff"));  
@@ -296,7 +296,7 @@ vidaActual = PlayerPrefs.GetInt("Vida2");
     year = int.Parse(System.DateTime.Now.ToString("yy"));
       mes = int.Parse(System.DateTime.Now.ToString("MM"));
 		 dia = int.Parse(System.DateTime.Now.ToString("dd"));
-		 hora = int.Parse(System.DateTime.Now.ToString("hh"));		
+		 hora = int.Parse(System.DateTime.Now.ToString("HH"));		
 		 minuto = int.Parse(System.DateTime.Now.ToString("mm"));
 		 segundo = int.Parse(System.DateTime.Now.ToString("ss")); 
         
