@@ -122,7 +122,7 @@ public class MenuPocionesCasa : MonoBehaviour {
 								Texto.GetComponent<Animation>().Play();
 								Texto.GetComponent<GUIText>().text="No tienes suficiente dinero";
 							}
-							if(PlayerPrefs.GetInt("Coins")>total){
+							if(PlayerPrefs.GetInt("Coins")>=total){
 									if(PlayerPrefs.GetInt(PN)+cantidad>99){
 										Texto.GetComponent<Animation>().Play();
 										Texto.GetComponent<GUIText>().text="No puedes llevar mas...";
