@@ -632,8 +632,8 @@ public class Player : MonoBehaviour {
 		
 		
 		
-		
-		
+		Ataque3 = 0;
+		Magia3 = 0;
 		if(PlayerPrefs.GetInt ("Escudos") == 0){
 		
 			Defensa2 = Defensa + Defensa3;
@@ -715,7 +715,8 @@ public class Player : MonoBehaviour {
 		
 		
 		//CASCO
-		
+		Ataque4 = 0;
+		Magia4 = 0;
 		if(PlayerPrefs.GetInt ("Cascos") == 0){
 			VidaTotal2 = VidaTotal;
 			Ataque4 = 0;
