@@ -1,6 +1,7 @@
 // Egg, home and shops (J5-J10). Each test builds what the scene ("Huevo", "Casa") would hold and
 // plays a finger on it as the engine would: a touch, and the mouse that the touch simulates.
 // Tiempo reads the wall clock: a stamp saved "n seconds ago" is the last TiempoIsla less n.
+// ServerTest: Tiempo.Start of a started game sends its stats, which go to the server stand-in.
 using System;
 using UnityEngine;
 using Xunit;
@@ -140,6 +141,7 @@ public class HomeTests : ServerTest
 		Rigidbody coin = Prefab("Moneda");
 		dropping = Prefab("Mierda", go =>
 		{
+			go.tag = "Mierda";
 			go.AddComponent<BoxCollider>();
 			go.AddComponent<MeshRenderer>();
 			go.AddComponent<Mierda>().Moneda = coin;
@@ -323,6 +325,21 @@ public class HomeTests : ServerTest
 		Assert.Equal(mierda, PlayerPrefs.HasKey("Mierda1"));
 		Assert.Equal(sucio, PlayerPrefs.HasKey("Sucio"));
 		Assert.Equal(enfermo, PlayerPrefs.HasKey("Enfermo"));
+	}
+
+	[Fact]
+	public void DroppingLeftInAnEarlierSessionIsBackOnceAndHoldsItsTimer()
+	{
+		Saved();
+		PlayerPrefs.SetInt("Mierda1", 0);
+		Home();
+		Engine.Step();
+		Ago("tiempo2", 400);
+		Engine.Run(0.2f);
+		GameObject[] droppings = GameObject.FindGameObjectsWithTag("Mierda");
+		Assert.Single(droppings);
+		Assert.Equal("Mierda1", droppings[0].name);
+		Assert.True(PlayerPrefs.GetInt("tiempo2") > PlayerPrefs.GetInt("TiempoIsla") - 400);
 	}
 
 	[Fact]
