@@ -347,7 +347,7 @@ public partial class PlayerArena : MonoBehaviour
                                 damage2 = PlayerArena.vidadosmostrar - damage2;
                             }
                         }
-                        if (damage2 > 0)
+                        else if (damage2 > 0)
                         {
                             damage2 = PlayerArena.vidadosmostrar - damage2;
                         }
@@ -468,7 +468,7 @@ public partial class PlayerArena : MonoBehaviour
                                 damage2 = PlayerArena.vidaunomostrar - damage2;
                             }
                         }
-                        if (damage2 > 0)
+                        else if (damage2 > 0)
                         {
                             damage2 = PlayerArena.vidaunomostrar - damage2;
                         }

@@ -409,7 +409,7 @@ public partial class PlayerArena : MonoBehaviour
 		{
 			
 			counterMag = 0  ;
-			StartCoroutine(Atq());
+			StartCoroutine(Mag());
 			
 		}
 		
@@ -450,7 +450,7 @@ public partial class PlayerArena : MonoBehaviour
         // Each date part is parsed as an integer from its own format string of DateTime.Now.
         tempo3 = int.Parse(System.DateTime.Now.ToString("MM"));
         tempo4 = int.Parse(System.DateTime.Now.ToString("dd"));
-        tempo5 = int.Parse(System.DateTime.Now.ToString("hh"));
+        tempo5 = int.Parse(System.DateTime.Now.ToString("HH"));
         tempo6 = int.Parse(System.DateTime.Now.ToString("mm"));
         tempo7 = int.Parse(System.DateTime.Now.ToString("ss"));
 
@@ -687,6 +687,7 @@ public partial class PlayerArena : MonoBehaviour
         PlayerPrefs.DeleteKey("Combate2");
 
         elem = PlayerPrefs.GetInt("ElementoPlayer");
+        Elemento = elem;
 
         // The object is looked up by name, which replaces any reference assigned in the inspector.
         TextoArena = GameObject.Find("TEXTOARENA");
