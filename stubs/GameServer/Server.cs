@@ -333,9 +333,16 @@ namespace GameServer
 			Dictionary<string, string> game = FindGame(q, true);
 			if (game == null)
 				return "Incorrecto";
-			return string.Join(" ", TotalOrder.Select(key => {
+			// The game reads all but the names and colours as whole numbers (integer columns): a
+			// decimal sent, such as a damage, is answered rounded, as an integer column holds it.
+			return string.Join(" ", TotalOrder.Select((key, index) => {
 				string value;
-				return game.TryGetValue(key, out value) && value.Length > 0 ? value : "0";
+				double number;
+				if (!game.TryGetValue(key, out value) || value.Length == 0)
+					return "0";
+				if (index != 0 && index != 6 && (index < 14 || index > 19) && double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
+					return Math.Round(number, MidpointRounding.AwayFromZero).ToString(CultureInfo.InvariantCulture);
+				return value;
 			}));
 		}
 
