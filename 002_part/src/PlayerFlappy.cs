@@ -141,7 +141,7 @@ public class PlayerFlappy : MonoBehaviour
 		}
 	}
 
-	public virtual void OnCollisionEnter2D(object Collision2D)
+	public virtual void OnCollisionEnter2D(Collision2D collision)
 	{
 		bool verdadero = true;
 		print("Sangre activar");
