@@ -263,10 +263,13 @@ namespace UnityEngine
 					go.transform.position += rb.velocity * dt;
 				}
 				Rigidbody2D rb2 = go.GetComponent<Rigidbody2D>();
-				if (rb2 != null && !rb2.isKinematic)
+				// As in Unity, a kinematic 2D body is still moved by its velocity (no gravity, not blocked).
+				if (rb2 != null)
 				{
-					rb2.velocity += (Vector2)gravity * (rb2.gravityScale * dt);
+					if (!rb2.isKinematic) rb2.velocity += (Vector2)gravity * (rb2.gravityScale * dt);
 					go.transform.position += (Vector3)(rb2.velocity * dt);
+					Collider2D own = go.GetComponent<Collider2D>();
+					if (!rb2.isKinematic && own != null && own.enabled && !own.isTrigger) Block(rb2, own);
 				}
 				foreach (Component c in go.components)
 					if (c is Collider col && col.enabled || c is Collider2D col2 && col2.enabled) colliders.Add(c);
@@ -301,6 +304,40 @@ namespace UnityEngine
 						b.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { collider = (Collider2D)a }, SendMessageOptions.DontRequireReceiver);
 					}
 				}
+		}
+
+		// As in Unity, a dynamic 2D body does not pass into solid 2D colliders: it is pushed out the
+		// shortest way (kept a skin deep, so a resting contact stays one contact) and stops moving
+		// into them; standing on one stops its sliding (friction).
+		const float Skin = 0.001f;
+
+		static void Block(Rigidbody2D rb, Collider2D own)
+		{
+			foreach (GameObject other in Engine.objects.ToArray())
+			{
+				if (other.destroyed || other.prefab || !other.activeInHierarchy || other.transform.root == own.transform.root) continue;
+				foreach (Component c in other.components)
+				{
+					if (!(c is Collider2D wall) || !wall.enabled || wall.isTrigger) continue;
+					Rect a = own.Box, b = wall.Box;
+					float dx = Math.Min(a.xMax, b.xMax) - Math.Max(a.xMin, b.xMin), dy = Math.Min(a.yMax, b.yMax) - Math.Max(a.yMin, b.yMin);
+					if (dx <= Skin || dy <= Skin) continue;
+					Vector2 v = rb.velocity;
+					float s = dx < dy ? (a.x + a.width / 2 < b.x + b.width / 2 ? -1 : 1) : (a.y + a.height / 2 < b.y + b.height / 2 ? -1 : 1);
+					if (dx < dy)
+					{
+						own.transform.position += new Vector3(s * (dx - Skin / 2), 0, 0);
+						if (v.x * s < 0) v.x = 0;
+					}
+					else
+					{
+						own.transform.position += new Vector3(0, s * (dy - Skin / 2), 0);
+						if (v.y * s < 0) v.y = 0;
+						if (s > 0) v.x = 0;
+					}
+					rb.velocity = v;
+				}
+			}
 		}
 
 		static Rect Box(Component c)
