@@ -203,7 +203,6 @@ namespace UnityEngine
 		public Collider2D collider { get; internal set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
-		public Rigidbody2D rigidbody { get { return collider.GetComponent<Rigidbody2D>(); } }
 	}
 
 	public enum ForceMode { Force, Impulse }
@@ -393,11 +392,6 @@ namespace UnityEngine
 		}
 
 		public void PlayOneShot(AudioClip clip, float volumeScale)
-		{
-			played.Add(clip);
-		}
-
-		public void Play()
 		{
 			played.Add(clip);
 		}

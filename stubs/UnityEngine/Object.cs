@@ -57,12 +57,6 @@ namespace UnityEngine
 			if (go != null) go.transform.root.gameObject.keep = true;
 		}
 
-		public static Object Instantiate(Object original)
-		{
-			GameObject go = original as GameObject ?? ((Component)original).gameObject;
-			return Instantiate(original, go.transform.position, go.transform.rotation);
-		}
-
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
@@ -106,10 +100,6 @@ namespace UnityEngine
 		internal bool prefab;
 		public string tag = "Untagged";
 		public int layer;
-
-		public GameObject() : this("New Game Object")
-		{
-		}
 
 		public GameObject(string name)
 		{
@@ -187,11 +177,6 @@ namespace UnityEngine
 			SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
 		}
 
-		public void SendMessage(string methodName, SendMessageOptions options)
-		{
-			SendMessage(methodName, null, options);
-		}
-
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			bool received = false;
@@ -224,11 +209,6 @@ namespace UnityEngine
 		{
 			GameObject[] all = FindGameObjectsWithTag(tag);
 			return all.Length > 0 ? all[0] : null;
-		}
-
-		public static GameObject FindWithTag(string tag)
-		{
-			return FindGameObjectWithTag(tag);
 		}
 
 		public static GameObject[] FindGameObjectsWithTag(string tag)
@@ -310,11 +290,6 @@ namespace UnityEngine
 			return gameObject.GetComponent(type);
 		}
 
-		public T GetComponentInChildren<T>() where T : Component
-		{
-			return gameObject.GetComponentInChildren<T>();
-		}
-
 		public void SendMessage(string methodName)
 		{
 			gameObject.SendMessage(methodName);
@@ -356,7 +331,6 @@ namespace UnityEngine
 		internal bool awoken;
 		internal bool started;
 
-		public bool isActiveAndEnabled { get { return enabled && gameObject.activeInHierarchy; } }
 
 		internal override void DoAwake()
 		{
@@ -391,11 +365,6 @@ namespace UnityEngine
 			MethodInfo m = Engine.FindMethod(GetType(), methodName, value);
 			object r = m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
 			return StartCoroutine((IEnumerator)r);
-		}
-
-		public void StopAllCoroutines()
-		{
-			Engine.coroutines.RemoveAll(c => c.owner == this);
 		}
 
 		public static void print(object message)
@@ -443,7 +412,6 @@ namespace UnityEngine
 		}
 
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-		public int childCount { get { return children.Count; } }
 
 		public Vector3 position
 		{
@@ -498,11 +466,6 @@ namespace UnityEngine
 		public void Rotate(Vector3 eulers)
 		{
 			eulerAngles += eulers;
-		}
-
-		public void Rotate(float x, float y, float z)
-		{
-			Rotate(new Vector3(x, y, z));
 		}
 
 		public IEnumerator GetEnumerator()

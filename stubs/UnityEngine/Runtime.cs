@@ -128,7 +128,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
 		public static void LogException(Exception e) { Console.WriteLine("Exception: " + e); }
 		public static void DrawLine(Vector3 start, Vector3 end) { }
@@ -150,7 +149,6 @@ namespace UnityEngine
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static void DeleteKey(string key) { values.Remove(key); }
 		public static void DeleteAll() { values.Clear(); }
-		public static void Save() { }
 	}
 
 	public static class Application
@@ -160,10 +158,6 @@ namespace UnityEngine
 			Engine.LoadScene(name);
 		}
 
-		public static void Quit()
-		{
-			Debug.Log("Application.Quit");
-		}
 	}
 
 	// A web request, made for real over HTTP. The environment variable GAME_SERVER sends every
