@@ -62,7 +62,7 @@ public class Entrar : MonoBehaviour
 					print ("tocado Empezar");
 					if(Niveles.E > 0)
 					{
-						if (Player.Vida*2 < Player.VidaTotal)
+						if (Player.Vida2*2 < Player.VidaTotal2)
                     	{
 							Cartel.SetActive(true);
 						}
