@@ -65,10 +65,10 @@ public abstract class BattleTest : EngineTest
 	}
 
 	// The saved enemy of a fight left open ("Muerto" unset), or none: a new enemy is rolled.
-	protected static void Foe(int vida, int ataque, int tipo = 1)
+	protected static void Foe(int vida, int ataque, int tipo = 1, int total = 0)
 	{
 		PlayerPrefs.SetInt("VidaE", vida);
-		PlayerPrefs.SetInt("VidaETotal", vida);
+		PlayerPrefs.SetInt("VidaETotal", total > 0 ? total : vida);
 		PlayerPrefs.SetInt("AtaqueE", ataque);
 		PlayerPrefs.SetInt("TipoEnemigo", tipo);
 	}
@@ -87,6 +87,15 @@ public abstract class BattleTest : EngineTest
 		GameObject player = Obj("Player");
 		player.tag = "Player";
 		Fill(player.AddComponent<Player>());
+		Indicador ind = Obj("Indicador").AddComponent<Indicador>();
+		(ind.Model, ind.Pla) = (Obj("Marca"), player);
+		foreach (bool pet in new[] { true, false })
+		{
+			BarraVida bar = Obj(pet ? "BarraVidaPlayer" : "BarraVidaEnemigo").AddComponent<BarraVida>();
+			(bar.P, bar.vida, bar.escala_x) = (pet, true, 0.5f);
+		}
+		BarraExp exp = Obj("BarraExp").AddComponent<BarraExp>();
+		(exp.Editar, exp.Experiencia, exp.escala_x) = (true, true, 0.5f);
 		mover = Obj("Mover", scale: 20);
 		TouchDragIslas drag = mover.AddComponent<TouchDragIslas>();
 		drag.posicion = drag.mayor = -1;
@@ -159,12 +168,30 @@ public abstract class BattleTest : EngineTest
 		GameObject b = Obj("Entrar", 0.5f, 0.2f);
 		Entrar2 e = b.AddComponent<Entrar2>();
 		(e.Enemigo, e.Jefe, e.Cartel, e.Mover) = (enemigo.GetComponent<Rigidbody>(), jefe.GetComponent<Rigidbody>(), cartel, mover);
+		b.SetActive(false); // shown by its island
 		return b;
 	}
 
 	protected static GameObject Foe()
 	{
 		return GameObject.FindGameObjectWithTag("Enemigo");
+	}
+
+	// A fight left open on island n (saved enemy, "Combate" = whose turn): the scene spawns it again.
+	protected Enemigo Fight(int combate = 0, int island = 1)
+	{
+		PlayerPrefs.SetInt("Combate", combate);
+		PlayerPrefs.SetFloat("PosicionIsla", -island);
+		PlayerPrefs.SetInt(island - 1 + "E", 0);
+		Scene();
+		Island(island);
+		Engine.Run(1);
+		return Foe().GetComponent<Enemigo>();
+	}
+
+	protected static void Send(string message)
+	{
+		GameObject.Find("Player").SendMessage(message);
 	}
 }
 
@@ -185,7 +212,7 @@ public class BattleTests : BattleTest
 		Engine.Run(6);
 		for (int i = 0; i < 20 && Foe() != null; i++)
 		{
-			GameObject.Find("Player").SendMessage("Golpe"); // the attack button
+			Send("Golpe"); // the attack button
 			Engine.Run(5);
 		}
 		Assert.Null(Foe());
@@ -201,5 +228,212 @@ public class BattleTests : BattleTest
 		Assert.Equal(potions < cofre.Cant, PlayerPrefs.GetInt("Coins") > coins);
 		Assert.True(cofre == null);
 		Assert.True(PlayerPrefs.HasKey("Entrar")); // back on the map
+	}
+
+	[Theory]
+	[InlineData(0, "MonedaCara")]
+	[InlineData(1, "MonedaCruz")]
+	public void TheCoinTossResumesTheSavedTurn(int combate, string coin)
+	{
+		Pet(level: 1, vida2: 1000, vidaTotal: 1000, ataque: 20);
+		Foe(vida: 500, ataque: 100);
+		Fight(combate);
+		Assert.False(GameObject.Find("BOTONES"));
+		Engine.Run(4);
+		Assert.True(Anim("MONEDA", coin));
+		Assert.True(GameObject.Find("BOTONES"));
+		Assert.Equal(combate, PlayerPrefs.GetInt("Turno"));
+		if (combate == 0)
+		{
+			Engine.Step();
+			Assert.Equal(2.7f, GameObject.Find("Indicador").transform.position.y);
+			Assert.Equal(GameObject.Find("Player").transform.position.x, GameObject.Find("Indicador").transform.position.x);
+		}
+		Engine.Run(3);
+		Assert.Equal(0, PlayerPrefs.GetInt("Turno")); // the enemy has had its turn, or not yet taken one
+		Assert.Equal(combate == 0, Player.Vida2 == 1000 && !Anim("RAGE", "Rage") && !Anim("FALLO", "PlayerFallo"));
+	}
+
+	[Fact]
+	public void ANewFightTossesTheCoin()
+	{
+		Pet(level: 1, vida2: 1000, vidaTotal: 1000, ataque: 20);
+		PlayerPrefs.SetInt("Muerto", 1);
+		Scene();
+		Island(1);
+		Engine.Run(1);
+		Tap(0.5f, 0.2f);
+		Engine.Run(5);
+		int numero = Foe().GetComponent<Batalla>().numero;
+		Assert.True(Anim("MONEDA", numero == 0 ? "MonedaCara" : "MonedaCruz"));
+		Assert.Equal(numero, PlayerPrefs.GetInt("Combate"));
+	}
+
+	[Theory]
+	[InlineData(1, 0.15)]
+	[InlineData(100, 0.05)]
+	public void PlayersBlowsMissByChanceAndHitForEightyToHundredTwentyPercentCharging(int level, double missRate)
+	{
+		Pet(level, vida2: 1000, vidaTotal: 1000, ataque: 50);
+		Foe(vida: 1000000, ataque: 100);
+		Enemigo foe = Fight();
+		int hits = 0, misses = 0;
+		for (int i = 0; i < 400; i++)
+		{
+			int before = Enemigo.VidaE;
+			foe.SendMessage("Golpeado"); // as Player.Golpe sends it
+			Engine.Run(0.2f);
+			if (before == Enemigo.VidaE) misses++;
+			else Assert.InRange(before - Enemigo.VidaE, 40, 60);
+			if (before != Enemigo.VidaE) hits++;
+		}
+		Assert.Equal(hits, PlayerPrefs.GetInt("Cargas"));
+		Assert.InRange(misses / 400.0, missRate - 0.05, missRate + 0.05);
+		Engine.Step();
+		Assert.Equal(Enemigo.VidaE / 1000000f * 0.5f * Screen.width, GameObject.Find("BarraVidaEnemigo").GetComponent<GUITexture>().pixelInset.width, 1);
+	}
+
+	[Fact]
+	public void TheEnemyHitsMissesOrChargesUpAndTheDefenceHalvesItsNextHit()
+	{
+		Pet(level: 1, vida2: 1000000, vidaTotal: 1000000, ataque: 1);
+		Foe(vida: 1000000, ataque: 100);
+		Fight();
+		Engine.Run(5);
+		var seen = new System.Collections.Generic.HashSet<string>();
+		for (int i = 0; i < 60; i++)
+		{
+			bool def = i % 2 == 1, shielded = def || PlayerPrefs.HasKey("Defensivo");
+			float charge = PlayerPrefs.HasKey("EnemigoCarga") ? 2.25f : 1;
+			int before = Player.Vida2, rages = GameObject.Find("RAGE").GetComponent<Animation>().played.Count;
+			int misses = GameObject.Find("FALLO").GetComponent<Animation>().played.Count(c => c == "PlayerFallo");
+			Send(def ? "Def" : "Golpe");
+			Engine.Run(6);
+			int lost = before - Player.Vida2;
+			if (GameObject.Find("RAGE").GetComponent<Animation>().played.Count > rages)
+				seen.Add("charge " + lost + PlayerPrefs.HasKey("EnemigoCarga"));
+			else if (GameObject.Find("FALLO").GetComponent<Animation>().played.Count(c => c == "PlayerFallo") > misses)
+				seen.Add("miss " + lost);
+			else
+			{
+				int div = shielded ? 2 : 1;
+				Assert.InRange(lost, (int)((int)(90 * charge) * 0.75f) / div, (int)((int)(110 * charge) * 0.75f) / div);
+				seen.Add("hit " + charge + " " + div + " " + GameObject.Find("ESCUDO").GetComponent<Renderer>().enabled);
+			}
+		}
+		Assert.Subset(seen, new System.Collections.Generic.HashSet<string> { "charge 0True", "hit 1 1 False", "hit 1 2 False", "miss 0" });
+		Assert.Contains(seen, x => x.StartsWith("hit 2.25")); // the blow after charging up
+	}
+
+	[Theory]
+	[InlineData("Fuego", 1, -1.2, -0.8)] // the enemy's own element heals it
+	[InlineData("Fuego", 14, 0.4, 0.6)]
+	[InlineData("Fuego", 26, 0.8, 1.2)]
+	[InlineData("Fuego", 40, 1.8, 2.8)]
+	[InlineData("Hielo", 1, 1.8, 2.8)]
+	[InlineData("Rayo", 14, 1.8, 2.8)]
+	[InlineData("Tierra", 26, 1.8, 2.8)]
+	[InlineData("Tierra", 40, -1.2, -0.8)]
+	public void ASpellNeedsThreeChargesAndFollowsTheElementWheel(string element, int tipo, double lo, double hi)
+	{
+		Pet(level: 1, vida2: 1000000, vidaTotal: 1000000, ataque: 100);
+		Foe(vida: 5000, ataque: 1, tipo: tipo, total: 10000);
+		Fight();
+		Hechizos hechizos = Obj("Hechizos", 0.5f, 0.9f).AddComponent<Hechizos>();
+		hechizos.Pref = element;
+		Fill(hechizos);
+		Engine.Run(5);
+		PlayerPrefs.SetInt("Cargas", 2);
+		Tap(0.5f, 0.9f);
+		Engine.Run(4);
+		Assert.Equal(1, Played("SONIDOS", Boton));
+		Assert.Equal(5000, Enemigo.VidaE);
+		Assert.Equal(2, PlayerPrefs.GetInt("Cargas"));
+
+		PlayerPrefs.SetInt("Cargas", 3);
+		Tap(0.5f, 0.9f);
+		Assert.Equal(0, PlayerPrefs.GetInt("Cargas"));
+		Engine.Run(2.8f);
+		Assert.InRange((5000 - Enemigo.VidaE) / 100.0, lo - 0.01, hi);
+	}
+
+	[Theory]
+	[InlineData(150, 250)]
+	[InlineData(250, 300)]
+	public void CuracionHealsAHundredUpToTheTotal(int vida2, int healed)
+	{
+		Pet(level: 1, vida2: vida2, vidaTotal: 300, ataque: 20);
+		Foe(vida: 500, ataque: 1);
+		Fight();
+		Send("Curacion"); // the potion button
+		Assert.Equal(healed, Player.Vida2);
+		Assert.Equal("+100", GameObject.Find("CURACION").GetComponent<GUIText>().text);
+		Engine.Step();
+		Assert.Equal(0.5f * healed / 300 * Screen.width, GameObject.Find("BarraVidaPlayer").GetComponent<GUITexture>().pixelInset.width, 1);
+	}
+
+	[Theory]
+	[InlineData(0, 1)]
+	[InlineData(95, 2)]
+	public void ExperiencePastMaxXpLevelsUp(int curXp, int level)
+	{
+		Pet(level: 1, vida2: 300, vidaTotal: 300, ataque: 100, curXp: curXp, maxXp: 100);
+		PlayerPrefs.SetInt("lvlE", 10);
+		Scene();
+		Engine.Step();
+		Send("Exp");
+		Engine.Step();
+		Assert.Equal(level, PlayerPrefs.GetInt("Level"));
+		Assert.InRange(PlayerPrefs.GetInt("curXP"), curXp + 11 - (level - 1) * 100, curXp + 13 - (level - 1) * 100);
+		Assert.Equal(level == 1 ? 100 : 125, PlayerPrefs.GetInt("maxXP"));
+		Assert.InRange(PlayerPrefs.GetInt("VidaTotal"), level == 1 ? 300 : 330, level == 1 ? 300 : 360);
+		Assert.InRange(PlayerPrefs.GetInt("Ataque"), level == 1 ? 100 : 110, level == 1 ? 100 : 115);
+		Assert.Equal(0.5f * Player.curXp / Player.maxXp * Screen.width, GameObject.Find("BarraExp").GetComponent<GUITexture>().pixelInset.width, 1);
+	}
+
+	[Fact]
+	public void ALossSetsGameOverAndLoadsGameOver()
+	{
+		Pet(level: 1, vida2: 10, vidaTotal: 300, ataque: 1);
+		Foe(vida: 1000000, ataque: 100);
+		Fight();
+		for (int f = 0; f < 1800 && Player.Vida2 > 0; f++)
+		{
+			if (f % 180 == 0) Send("Golpe");
+			Engine.Step();
+		}
+		Engine.Step();
+		Assert.True(PlayerPrefs.HasKey("GameOver"));
+		Engine.Run(3);
+		Assert.True(Anim("Final", ""));
+		Assert.Null(Engine.LastScene);
+		Engine.Run(1.1f);
+		Assert.Equal("GameOver", Engine.LastScene);
+	}
+
+	[Theory]
+	[InlineData(1, 1)]
+	[InlineData(30, 5)]
+	[InlineData(100, 1)]
+	public void TheLastEnemyDropsAChestByChanceAndLevelAndABossChestHoldsThree(int level, int island)
+	{
+		Pet(level, vida2: 1000, vidaTotal: 1000, ataque: 100);
+		Foe(vida: 1, ataque: 1);
+		PlayerPrefs.SetInt("" + island, 1);
+		Enemigo foe = Fight(island: island);
+		for (int i = 0; i < 5 && foe != null; i++)
+		{
+			Send("Golpe");
+			Engine.Run(8);
+		}
+		int chance = foe.n - level - (island == 5 ? 5 : 0);
+		Assert.InRange(chance, 1, 70);
+		string tier = foe.n >= 95 ? "CofrePlatino" : foe.n >= 85 ? "CofreOro" : foe.n >= 65 ? "CofrePlata" : "CofreBronce";
+		Cofre cofre = GameObject.Find(tier + "(Clone)").GetComponent<Cofre>();
+		Tap(0.74f, 0.61f);
+		Engine.Run(10);
+		if (island == 5) Assert.Equal(3, cofre.Cant);
+		Assert.True(PlayerPrefs.HasKey(island + "E")); // cleared
+		Assert.True(PlayerPrefs.HasKey("Entrar"));
 	}
 }

@@ -15,6 +15,7 @@ public class MapTests : BattleTest
 			PlayerPrefs.SetInt("" + n, 0);
 		}
 		PlayerPrefs.SetInt("NivelTerminado", cleared);
+		if (cleared > 0) PlayerPrefs.SetInt("Entrar", 0); // saved when the map came back after the last fight
 		Scene();
 		islas = new IslasScript[islands];
 		for (int n = 1; n <= islands; n++) islas[n - 1] = Island(n);
