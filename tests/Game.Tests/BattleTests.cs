@@ -80,7 +80,8 @@ public abstract class BattleTest : EngineTest
 		Sonidos s = sonidos.AddComponent<Sonidos>();
 		s.Boton = Boton;
 		s.Moneda = Moneda;
-		foreach (string n in new[] { "Ojos", "ESCUDO", "CURACION", "FALLO", "RAGE", "ACIERTO", "Default", "1F", "EFECTOS",
+		Fill(Obj("Ojos").AddComponent<Ojos>());
+		foreach (string n in new[] { "ESCUDO", "CURACION", "FALLO", "RAGE", "ACIERTO", "Default", "1F", "EFECTOS",
 			"BOTONES", "MONEDA", "Final", "Sucio", "Veneno", "Oscuridad" })
 			Obj(n);
 		monedas = Obj("Monedas");
@@ -189,6 +190,12 @@ public abstract class BattleTest : EngineTest
 		return Foe().GetComponent<Enemigo>();
 	}
 
+	// Waits, as a player does, for the buttons to show on the pet's turn.
+	protected static void AwaitTurn()
+	{
+		for (int f = 0; f < 600 && (GameObject.Find("BOTONES") == null || PlayerPrefs.GetInt("Turno") != 0 || Foe() == null); f++) Engine.Step();
+	}
+
 	protected static void Send(string message)
 	{
 		GameObject.Find("Player").SendMessage(message);
@@ -198,26 +205,32 @@ public abstract class BattleTest : EngineTest
 public class BattleTests : BattleTest
 {
 	[Fact]
-	public void AWonFightPaysCoinsAndXpAndTheLastEnemyDropsAChestThatPays()
+	public void WonFightsPayCoinsAndXpCountTheIslandDownAndTheLastEnemyDropsAChestThatPays()
 	{
-		Pet(level: 1, vida2: 300, vidaTotal: 300, ataque: 60, curXp: 4, maxXp: 5);
+		Pet(level: 1, vida2: 1000, vidaTotal: 1000, ataque: 60, curXp: 3, maxXp: 5);
 		PlayerPrefs.SetInt("Muerto", 1);
+		PlayerPrefs.SetInt("1", 2); // the island's last two enemies
 		Scene();
-		Island(1);
-		PlayerPrefs.SetInt("1", 1); // the island's last enemy
-		Island(2);
+		IslasScript isla = Island(1), next = Island(2);
 		Engine.Run(1);
-		Tap(0.5f, 0.2f);
-		Assert.NotNull(Foe());
-		Engine.Run(6);
-		for (int i = 0; i < 20 && Foe() != null; i++)
+		Assert.False(next.MiniEntrar.activeSelf);
+		for (int fight = 2; fight >= 1; fight--)
 		{
-			Send("Golpe"); // the attack button
-			Engine.Run(5);
+			int coinsBefore = PlayerPrefs.GetInt("Coins");
+			Tap(0.5f, 0.2f);
+			Assert.NotNull(Foe());
+			for (int i = 0; i < 20 && Foe() != null; i++)
+			{
+				AwaitTurn();
+				if (Foe() != null) Send("Golpe"); // the attack button
+				Engine.Run(2);
+			}
+			Engine.Run(4);
+			Assert.InRange(PlayerPrefs.GetInt("Coins") - coinsBefore, 9, 14); // 7-12 x lvlE + 2
+			Assert.Equal(fight == 2 ? "Island #1\nEnemies x 1" : "Island #1", isla.Texto.text);
+			Assert.Equal(fight == 2, PlayerPrefs.HasKey("Entrar")); // the map is back, or the chest is there
 		}
-		Assert.Null(Foe());
-		Assert.Equal(2, PlayerPrefs.GetInt("Level"));
-		Assert.True(PlayerPrefs.GetInt("Coins") > 100);
+		Assert.Equal(2, PlayerPrefs.GetInt("Level")); // 3 + 1 + 1 XP reached maxXp 5
 		Assert.True(PlayerPrefs.HasKey("1E"));
 		Cofre cofre = GameObject.FindGameObjectsWithTag("Untagged").First(g => g.name.StartsWith("Cofre")).GetComponent<Cofre>();
 		int coins = PlayerPrefs.GetInt("Coins");
@@ -228,6 +241,7 @@ public class BattleTests : BattleTest
 		Assert.Equal(potions < cofre.Cant, PlayerPrefs.GetInt("Coins") > coins);
 		Assert.True(cofre == null);
 		Assert.True(PlayerPrefs.HasKey("Entrar")); // back on the map
+		Assert.True(next.MiniEntrar.activeSelf); // island 2 unlocked
 	}
 
 	[Theory]

@@ -41,9 +41,10 @@ public class DungeonTests : BattleTest
 		var seen = new System.Collections.Generic.List<GameObject>();
 		for (int i = 0; i < 20 && GameObject.Find("CofrePlata(Clone)") == null && GameObject.Find("CofreBronce(Clone)") == null; i++)
 		{
+			AwaitTurn();
 			if (Foe() != null && !seen.Contains(Foe())) seen.Add(Foe());
 			if (Foe() != null) Send("Golpe");
-			Engine.Run(5);
+			Engine.Run(4);
 		}
 		Assert.Equal(new[] { "Enemigo", "Enemigo", "Enemigo", "Enemigo", "Jefe" }, seen.Select(g => g.name.Replace("(Clone)", "")));
 		Assert.Equal(5, PlayerPrefs.GetInt("lvlE")); // the cave's level: 5 per cave
