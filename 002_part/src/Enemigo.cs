@@ -870,7 +870,7 @@ public class Enemigo : MonoBehaviour
 		
 		PlayerPrefs.DeleteKey ("EnemigoCarga");
 		PlayerPrefs.DeleteKey ("EnemigoMuerte");
-		if (IslasScript.E > 1) {
+		if (IslasScript.E > 0) {
 			TouchDragIslas.Activo = true;
 		}
 

@@ -229,6 +229,7 @@ public class BattleTests : BattleTest
 			Assert.InRange(PlayerPrefs.GetInt("Coins") - coinsBefore, 9, 14); // 7-12 x lvlE + 2
 			Assert.Equal(fight == 2 ? "Island #1\nEnemies x 1" : "Island #1", isla.Texto.text);
 			Assert.Equal(fight == 2, PlayerPrefs.HasKey("Entrar")); // the map is back, or the chest is there
+			Assert.Equal(fight == 2, TouchDragIslas.Activo); // and can be dragged again
 		}
 		Assert.Equal(2, PlayerPrefs.GetInt("Level")); // 3 + 1 + 1 XP reached maxXp 5
 		Assert.True(PlayerPrefs.HasKey("1E"));
