@@ -349,9 +349,12 @@ public class BattleTests : BattleTest
 	[InlineData("Rayo", 14, 1.8, 2.8)]
 	[InlineData("Tierra", 26, 1.8, 2.8)]
 	[InlineData("Tierra", 40, -1.2, -0.8)]
-	public void ASpellNeedsThreeChargesAndFollowsTheElementWheel(string element, int tipo, double lo, double hi)
+	[InlineData("Fuego", 40, 2.0, 2.5, true)] // a warrior's spell charges the sword for its next blow
+	[InlineData("Hielo", 14, -1.2, -0.8, true)]
+	public void ASpellNeedsThreeChargesAndFollowsTheElementWheel(string element, int tipo, double lo, double hi, bool warrior = false)
 	{
 		Pet(level: 1, vida2: 1000000, vidaTotal: 1000000, ataque: 100);
+		if (warrior) PlayerPrefs.SetInt("Guerrero", 0);
 		Foe(vida: 5000, ataque: 1, tipo: tipo, total: 10000);
 		Fight();
 		Hechizos hechizos = Obj("Hechizos", 0.5f, 0.9f).AddComponent<Hechizos>();
@@ -368,6 +371,15 @@ public class BattleTests : BattleTest
 		PlayerPrefs.SetInt("Cargas", 3);
 		Tap(0.5f, 0.9f);
 		Assert.Equal(0, PlayerPrefs.GetInt("Cargas"));
+		if (warrior)
+		{
+			Engine.Run(4);
+			Assert.True(PlayerPrefs.HasKey("Magia" + element));
+			Assert.True(((GameObject)typeof(Player).GetField(element).GetValue(GameObject.Find("Player").GetComponent<Player>())).activeSelf);
+			Assert.Equal(5000, Enemigo.VidaE);
+			Send("Golpe2"); // the charged blow
+			Engine.Run(1.5f);
+		}
 		Engine.Run(2.8f);
 		Assert.InRange((5000 - Enemigo.VidaE) / 100.0, lo - 0.01, hi);
 	}
