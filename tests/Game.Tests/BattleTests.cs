@@ -254,16 +254,15 @@ public class BattleTests : BattleTest
 		Foe(vida: 500, ataque: 100);
 		Fight(combate);
 		Assert.False(GameObject.Find("BOTONES"));
-		Engine.Run(4);
+		for (int f = 0; f < 150 && PlayerPrefs.GetInt("Indicador") != combate; f++) Engine.Step();
+		Engine.Step();
 		Assert.True(Anim("MONEDA", coin));
 		Assert.True(GameObject.Find("BOTONES"));
+		Transform marker = GameObject.Find("Indicador").transform; // over whoever plays
+		Assert.Equal(combate == 0 ? 2.7f : 3.1f, marker.position.y);
+		Assert.Equal((combate == 0 ? GameObject.Find("Player") : Foe()).transform.position.x, marker.position.x);
+		Engine.Run(1);
 		Assert.Equal(combate, PlayerPrefs.GetInt("Turno"));
-		if (combate == 0)
-		{
-			Engine.Step();
-			Assert.Equal(2.7f, GameObject.Find("Indicador").transform.position.y);
-			Assert.Equal(GameObject.Find("Player").transform.position.x, GameObject.Find("Indicador").transform.position.x);
-		}
 		Engine.Run(3);
 		Assert.Equal(0, PlayerPrefs.GetInt("Turno")); // the enemy has had its turn, or not yet taken one
 		Assert.Equal(combate == 0, Player.Vida2 == 1000 && !Anim("RAGE", "Rage") && !Anim("FALLO", "PlayerFallo"));
