@@ -14,6 +14,7 @@ public abstract class BattleTest : EngineTest
 	{
 		TouchDragIslas.Activo = true; // the game's statics as a fresh launch has them
 		TouchDragIslas.counter = 0;
+		EntrarDungeon.Activar = false;
 	}
 
 	// A scene object that can be shown, tinted, animated and tapped (at viewport x, y).
