@@ -6,9 +6,9 @@ using Xunit;
 
 public abstract class BattleTest : EngineTest
 {
-	protected static readonly AudioClip Boton = new AudioClip(), Moneda = new AudioClip();
-	protected GameObject mover, enemigo, jefe, monedas;
-	protected GameObject[] cofres;
+	protected static readonly AudioClip Boton = new AudioClip();
+	protected GameObject mover, enemigo, jefe;
+	GameObject[] cofres;
 
 	protected BattleTest()
 	{
@@ -80,12 +80,10 @@ public abstract class BattleTest : EngineTest
 		sonidos.AddComponent<AudioSource>();
 		Sonidos s = sonidos.AddComponent<Sonidos>();
 		s.Boton = Boton;
-		s.Moneda = Moneda;
 		Fill(Obj("Ojos").AddComponent<Ojos>());
 		foreach (string n in new[] { "ESCUDO", "CURACION", "FALLO", "RAGE", "ACIERTO", "Default", "1F", "EFECTOS",
-			"BOTONES", "MONEDA", "Final", "Sucio", "Veneno", "Oscuridad" })
+			"BOTONES", "MONEDA", "Monedas", "Final", "Sucio", "Veneno", "Oscuridad" })
 			Obj(n);
-		monedas = Obj("Monedas");
 		GameObject player = Obj("Player");
 		player.tag = "Player";
 		Fill(player.AddComponent<Player>());
