@@ -57,6 +57,12 @@ namespace UnityEngine
 			if (go != null) go.transform.root.gameObject.keep = true;
 		}
 
+		public static Object Instantiate(Object original)
+		{
+			GameObject go = original as GameObject ?? ((Component)original).gameObject;
+			return Instantiate(original, go.transform.position, go.transform.rotation);
+		}
+
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
