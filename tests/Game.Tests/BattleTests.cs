@@ -389,6 +389,7 @@ public class BattleTests : BattleTest
 	{
 		Pet(level: 1, vida2: vida2, vidaTotal: 300, ataque: 20);
 		Foe(vida: 500, ataque: 1);
+		Player.cantidad = 100; // the battle potion's amount; a potion used at home changes this static
 		Fight();
 		Send("Curacion"); // the potion button
 		Assert.Equal(healed, Player.Vida2);
