@@ -40,12 +40,6 @@ public abstract class BattleTest : EngineTest
 		return c;
 	}
 
-	protected static void Tap(float x, float y)
-	{
-		Engine.Touch(new Touch { position = new Vector2(x * Screen.width, y * Screen.height), phase = TouchPhase.Began });
-		Engine.Step();
-	}
-
 	protected static int Played(string name, AudioClip clip)
 	{
 		return GameObject.Find(name).GetComponent<AudioSource>().played.Count(c => c == clip);

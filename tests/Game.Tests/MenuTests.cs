@@ -43,12 +43,6 @@ public class MenuTests : EngineTest
 		return (T)Button(typeof(T), x, y);
 	}
 
-	static void Tap(float x = 0.5f, float y = 0.5f)
-	{
-		Engine.Touch(new Touch { position = new Vector2(x * Screen.width, y * Screen.height), phase = TouchPhase.Began });
-		Engine.Step();
-	}
-
 	static GameObject Inactive(string name)
 	{
 		GameObject go = new GameObject(name);
