@@ -205,25 +205,12 @@ namespace UnityEngine
 		public Transform transform { get { return collider.transform; } }
 	}
 
-	public enum ForceMode { Force, Impulse }
-	public enum ForceMode2D { Force, Impulse }
-
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
 		public bool useGravity = true;
 		public bool isKinematic;
 		public float mass = 1;
-
-		public void AddForce(Vector3 force)
-		{
-			AddForce(force, ForceMode.Force);
-		}
-
-		public void AddForce(Vector3 force, ForceMode mode)
-		{
-			velocity += force / mass * (mode == ForceMode.Force ? Time.fixedDeltaTime : 1);
-		}
 	}
 
 	public class Rigidbody2D : Component
@@ -233,14 +220,10 @@ namespace UnityEngine
 		public bool isKinematic;
 		public float mass = 1;
 
+		// A force, as Unity applies it: over one physics step.
 		public void AddForce(Vector2 force)
 		{
-			AddForce(force, ForceMode2D.Force);
-		}
-
-		public void AddForce(Vector2 force, ForceMode2D mode)
-		{
-			velocity += force / mass * (mode == ForceMode2D.Force ? Time.fixedDeltaTime : 1);
+			velocity += force / mass * Time.fixedDeltaTime;
 		}
 	}
 
