@@ -278,6 +278,14 @@ public class ArenaTests : ServerTest
 		return bar;
 	}
 
+	// What the lobby saves on entering the game as creator (1) or joiner (2).
+	static void InGame(int status)
+	{
+		PlayerPrefs.SetInt("Status", status);
+		PlayerPrefs.SetString("NombreID", Id);
+		PlayerPrefs.SetString("Password", "abc");
+	}
+
 	void Wait(float seconds)
 	{
 		Engine.Run(seconds, 0.1f);
@@ -288,9 +296,7 @@ public class ArenaTests : ServerTest
 	{
 		CreatorGame("0");
 		Save("Ana", 2, 100, "Guerrero");
-		PlayerPrefs.SetInt("Status", 1);
-		PlayerPrefs.SetString("NombreID", Id);
-		PlayerPrefs.SetString("Password", "abc");
+		InGame(1);
 		Arena();
 		Wait(2);
 		Assert.True(cartelEsperando.activeSelf);
@@ -357,9 +363,7 @@ public class ArenaTests : ServerTest
 	{
 		CreatorGame("4");
 		Save("Bea", 3, 120, "Mago");
-		PlayerPrefs.SetInt("Status", 2);
-		PlayerPrefs.SetString("NombreID", Id);
-		PlayerPrefs.SetString("Password", "abc");
+		InGame(2);
 		Page("UnirseJuego", "nombredos='Bea'&dosr=10&dosg=20&dosb=30&eledos='3'&armdos=3&escdos=1&casdos=2&vidados='120'&turno=1&defensados=50");
 		Arena();
 		Wait(8);
@@ -406,9 +410,7 @@ public class ArenaTests : ServerTest
 	{
 		CreatorGame();
 		Save("Ana", elemento, 100, clase);
-		PlayerPrefs.SetInt("Status", 1);
-		PlayerPrefs.SetString("NombreID", Id);
-		PlayerPrefs.SetString("Password", "abc");
+		InGame(1);
 		Page("UnirseJuego", "nombredos='Bea'&dosr=10&dosg=20&dosb=30&eledos='" + eledos + "'&armdos=1&escdos=2&casdos=0&vidados='120'&turno=" + (shield ? 2 : 1) + "&defensados=50");
 		Arena();
 		Wait(1);
