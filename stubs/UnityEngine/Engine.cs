@@ -308,13 +308,13 @@ namespace UnityEngine
 							mouseTarget = go;
 					}
 				}
-				if (mouseTarget != null) mouseTarget.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
+				if (mouseTarget != null) mouseTarget.SendMessage("OnMouseDown", null, SendMessageOptions.DontRequireReceiver);
 			}
 			else if (Input.GetMouseButton(0) && mouseTarget != null && !mouseTarget.destroyed)
-				mouseTarget.SendMessage("OnMouseDrag", SendMessageOptions.DontRequireReceiver);
+				mouseTarget.SendMessage("OnMouseDrag", null, SendMessageOptions.DontRequireReceiver);
 			else if (Input.GetMouseButtonUp(0) && mouseTarget != null && !mouseTarget.destroyed)
 			{
-				mouseTarget.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
+				mouseTarget.SendMessage("OnMouseUp", null, SendMessageOptions.DontRequireReceiver);
 				mouseTarget = null;
 			}
 		}
