@@ -13,7 +13,7 @@ public partial class PlayerArena : MonoBehaviour {
 		if(!Terminado){
 			counterseguridad = 0;
 			if(Jugando == a){
-				parsever = Total + "?" + "id=" + PlayerPrefs.GetString("NombreID") + "&password=" + PlayerPrefs.GetString("Password");
+				parsever = Total + "?" + "id=" + PlayerPrefs.GetString("NombreID") + "&password=" + WWW.EscapeURL(PlayerPrefs.GetString("Password"));
 				DatosVer = new WWW(parsever);
 				yield return DatosVer;
 				PlayerPrefs.SetString("TotalString", (DatosVer.text ));
@@ -22,7 +22,7 @@ public partial class PlayerArena : MonoBehaviour {
 				textSplit = parse.Split(" "[0]);
 				int i = 0;
 				while(i < textSplit.Length) i++;
-				if(textSplit.Length > 29){
+				if(textSplit.Length > 29 && string.IsNullOrEmpty(DatosVer.error)){
 					cadena = "_";
 					parse = string.Empty + textSplit[0];
 					nombreuno = parse;
@@ -290,6 +290,10 @@ public partial class PlayerArena : MonoBehaviour {
 									}
 									if(playerposuno == 5) {
 										MagiaRayo.GetComponent<Animation>().Play("Magia");
+										yield return new WaitForSeconds(2);
+									}
+									if(playerposuno == 6) {
+										MagiaTierra.GetComponent<Animation>().Play("Magia");
 										yield return new WaitForSeconds(2);
 									}
 									if(playerposuno == 7) {

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 
 public partial class PlayerArena : MonoBehaviour {
 
@@ -10,14 +11,14 @@ public partial class PlayerArena : MonoBehaviour {
 		if (Terminado == true) { yield break; }
 		counterseguridad = 0;
 		if (Jugando == true) {
-			parsever = Total + "?" + "id=" + PlayerPrefs.GetString("NombreID") + "&password=" + PlayerPrefs.GetString("Password");
+			parsever = Total + "?" + "id=" + PlayerPrefs.GetString("NombreID") + "&password=" + WWW.EscapeURL(PlayerPrefs.GetString("Password"));
 			DatosVer = new WWW (parsever);
 			yield return DatosVer;
 			
 			PlayerPrefs.SetString("TotalString", DatosVer.text);
 			parse = PlayerPrefs.GetString("TotalString");
 			string[] dataq =  parse.Split (" "[0]);
-			if (dataq.Length>3){
+			if (dataq.Length > 29 && string.IsNullOrEmpty(DatosVer.error)){
 			cadena = "_";
 			parse = string.Empty + dataq[0];
 			nombreuno = parse;
@@ -76,19 +77,19 @@ public partial class PlayerArena : MonoBehaviour {
 			cadena = cadena + "   ataque = "  + ataque;
 			
 			parse = string.Empty + dataq[14];
-			unoR = float.Parse (parse);
+			unoR = float.Parse (parse, CultureInfo.InvariantCulture);
 			parse = string.Empty + dataq[15];
-			unoG = float.Parse (parse);
+			unoG = float.Parse (parse, CultureInfo.InvariantCulture);
 			parse = string.Empty + dataq[16];
-			unoB = float.Parse (parse);
+			unoB = float.Parse (parse, CultureInfo.InvariantCulture);
 			cadena = cadena + "   RGB1 = " + unoR + unoG + unoB;		
 			
 			parse = string.Empty + dataq[17];
-			dosR = float.Parse (parse);
+			dosR = float.Parse (parse, CultureInfo.InvariantCulture);
 			parse = string.Empty + dataq[18];
-			dosG = float.Parse (parse);
+			dosG = float.Parse (parse, CultureInfo.InvariantCulture);
 			parse = string.Empty + dataq[19];
-			dosB = float.Parse (parse);
+			dosB = float.Parse (parse, CultureInfo.InvariantCulture);
 			cadena = cadena + "   RGB2 = " + dosR + dosG + dosB;	
 			
 			parse = string.Empty + dataq[20];
@@ -358,6 +359,11 @@ public partial class PlayerArena : MonoBehaviour {
 							if (playerposuno == 5) {
 								
 								MagiaRayo.GetComponent<Animation>().Play ("Magia");
+								yield return new WaitForSeconds(2);
+							}
+							if (playerposuno == 6) {
+								
+								MagiaTierra.GetComponent<Animation>().Play ("Magia");
 								yield return new WaitForSeconds(2);
 							}
 							if (playerposuno == 8) {

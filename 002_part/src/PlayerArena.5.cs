@@ -78,7 +78,7 @@ public partial class PlayerArena : MonoBehaviour
 							.Append("&id=")
 							.Append(PlayerPrefs.GetString("NombreID"))
 							.Append("&password=")
-							.Append(PlayerPrefs.GetString("Password"))
+							.Append(WWW.EscapeURL(PlayerPrefs.GetString("Password")))
 							.ToString();
 					}
 					if (PlayerPrefs.GetInt("Status") == 2)
@@ -107,7 +107,7 @@ public partial class PlayerArena : MonoBehaviour
 							.Append("&id=")
 							.Append(PlayerPrefs.GetString("NombreID"))
 							.Append("&password=")
-							.Append(PlayerPrefs.GetString("Password"))
+							.Append(WWW.EscapeURL(PlayerPrefs.GetString("Password")))
 							.ToString();
 					}
 					self.resultadoEscudo = new WWW(self.@parsedefensa5);

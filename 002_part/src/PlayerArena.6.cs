@@ -46,7 +46,7 @@ public partial class PlayerArena : MonoBehaviour
                         parseataque8 = "'" + PlayerArena.escudouno + "'";
                         parseataque9 = "'" + PlayerArena.escudodos + "'";
                         parseataque10 = "'" + PlayerArena.imbdos + "'";
-                        parseataque = UpdateAtaque + "?" + "playerposuno=" + parseataque2 + "&imbuno=" + parseataque4 + "&imbdos=" + parseataque10 + "&playerposdos=" + parseataque4 + "&vidauno=" + parseataque6 + "&vidados=" + parseataque7 + "&ataque=" + parseataque5 + "&turno=" + parseataque3 + "&escudouno=" + parseataque8 + "&escudodos=" + parseataque9 + "&id=" + PlayerPrefs.GetString("NombreID") + "&password=" + PlayerPrefs.GetString("Password");
+                        parseataque = UpdateAtaque + "?" + "playerposuno=" + parseataque2 + "&imbuno=" + parseataque4 + "&imbdos=" + parseataque10 + "&playerposdos=" + parseataque4 + "&vidauno=" + parseataque6 + "&vidados=" + parseataque7 + "&ataque=" + parseataque5 + "&turno=" + parseataque3 + "&escudouno=" + parseataque8 + "&escudodos=" + parseataque9 + "&id=" + PlayerPrefs.GetString("NombreID") + "&password=" + WWW.EscapeURL(PlayerPrefs.GetString("Password"));
                     }
                     if (PlayerPrefs.GetInt("Status") == 2)
                     {
@@ -71,7 +71,7 @@ public partial class PlayerArena : MonoBehaviour
                         parseataque8 = "'" + PlayerArena.escudouno + "'";
                         parseataque9 = "'" + PlayerArena.escudodos + "'";
                         parseataque10 = "'" + PlayerArena.imbuno + "'";
-                        parseataque = UpdateAtaque + "?" + "playerposuno=" + parseataque4 + "&imbuno=" + parseataque10 + "&imbdos=" + parseataque4 + "&playerposdos=" + parseataque2 + "&vidauno=" + parseataque6 + "&vidados=" + parseataque7 + "&ataque=" + parseataque5 + "&turno=" + parseataque3 + "&escudouno=" + parseataque8 + "&escudodos=" + parseataque9 + "&id=" + PlayerPrefs.GetString("NombreID") + "&password=" + PlayerPrefs.GetString("Password");
+                        parseataque = UpdateAtaque + "?" + "playerposuno=" + parseataque4 + "&imbuno=" + parseataque10 + "&imbdos=" + parseataque4 + "&playerposdos=" + parseataque2 + "&vidauno=" + parseataque6 + "&vidados=" + parseataque7 + "&ataque=" + parseataque5 + "&turno=" + parseataque3 + "&escudouno=" + parseataque8 + "&escudodos=" + parseataque9 + "&id=" + PlayerPrefs.GetString("NombreID") + "&password=" + WWW.EscapeURL(PlayerPrefs.GetString("Password"));
                     }
                 }
                 if (prob > 10)
@@ -118,7 +118,7 @@ public partial class PlayerArena : MonoBehaviour
                         parseataque8 = "'" + PlayerArena.escudouno + "'";
                         parseataque9 = "'" + 0 + "'";
                         parseataque10 = "'" + PlayerArena.imbdos + "'";
-                        parseataque = UpdateAtaque + "?" + "playerposuno=" + parseataque2 + "&imbuno=" + parseataque4 + "&imbdos=" + parseataque10 + "&playerposdos=" + parseataque4 + "&vidauno=" + parseataque6 + "&vidados=" + parseataque7 + "&ataque=" + parseataque5 + "&turno=" + parseataque3 + "&escudouno=" + parseataque8 + "&escudodos=" + parseataque9 + "&id=" + PlayerPrefs.GetString("NombreID") + "&password=" + PlayerPrefs.GetString("Password");
+                        parseataque = UpdateAtaque + "?" + "playerposuno=" + parseataque2 + "&imbuno=" + parseataque4 + "&imbdos=" + parseataque10 + "&playerposdos=" + parseataque4 + "&vidauno=" + parseataque6 + "&vidados=" + parseataque7 + "&ataque=" + parseataque5 + "&turno=" + parseataque3 + "&escudouno=" + parseataque8 + "&escudodos=" + parseataque9 + "&id=" + PlayerPrefs.GetString("NombreID") + "&password=" + WWW.EscapeURL(PlayerPrefs.GetString("Password"));
                     }
                     if (PlayerPrefs.GetInt("Status") == 2)
                     {
@@ -154,7 +154,7 @@ public partial class PlayerArena : MonoBehaviour
                         parseataque8 = "'" + PlayerArena.escudodos + "'";
                         parseataque9 = "'" + 0 + "'";
                         parseataque10 = "'" + PlayerArena.imbuno + "'";
-                        parseataque = UpdateAtaque + "?" + "playerposuno=" + parseataque4 + "&imbuno=" + parseataque10 + "&imbdos=" + parseataque4 + "&playerposdos=" + parseataque2 + "&vidauno=" + parseataque7 + "&vidados=" + parseataque6 + "&ataque=" + parseataque5 + "&turno=" + parseataque3 + "&escudouno=" + parseataque9 + "&escudodos=" + parseataque8 + "&id=" + PlayerPrefs.GetString("NombreID") + "&password=" + PlayerPrefs.GetString("Password");
+                        parseataque = UpdateAtaque + "?" + "playerposuno=" + parseataque4 + "&imbuno=" + parseataque10 + "&imbdos=" + parseataque4 + "&playerposdos=" + parseataque2 + "&vidauno=" + parseataque7 + "&vidados=" + parseataque6 + "&ataque=" + parseataque5 + "&turno=" + parseataque3 + "&escudouno=" + parseataque9 + "&escudodos=" + parseataque8 + "&id=" + PlayerPrefs.GetString("NombreID") + "&password=" + WWW.EscapeURL(PlayerPrefs.GetString("Password"));
                     }
                 }
                 //Enviamos y gestionamos el parámetro parseataque con el resultado del ataque del player
@@ -219,7 +219,7 @@ public partial class PlayerArena : MonoBehaviour
                         parseataque8 = "'" + PlayerArena.escudouno + "'";
                         parseataque9 = "'" + PlayerArena.escudodos + "'";
                         parseataque10 = "'" + PlayerArena.imbdos + "'";
-                        parseataque = UpdateAtaque + "?" + "playerposuno=" + parseataque2 + "&playerposdos=" + parseataque4 + "&imbuno=" + parseataque4 + "&imbdos=" + parseataque10 + "&vidauno=" + parseataque6 + "&vidados=" + parseataque7 + "&ataque=" + parseataque5 + "&turno=" + parseataque3 + "&escudouno=" + parseataque8 + "&escudodos=" + parseataque9 + "&id=" + PlayerPrefs.GetString("NombreID") + "&password=" + PlayerPrefs.GetString("Password");
+                        parseataque = UpdateAtaque + "?" + "playerposuno=" + parseataque2 + "&playerposdos=" + parseataque4 + "&imbuno=" + parseataque4 + "&imbdos=" + parseataque10 + "&vidauno=" + parseataque6 + "&vidados=" + parseataque7 + "&ataque=" + parseataque5 + "&turno=" + parseataque3 + "&escudouno=" + parseataque8 + "&escudodos=" + parseataque9 + "&id=" + PlayerPrefs.GetString("NombreID") + "&password=" + WWW.EscapeURL(PlayerPrefs.GetString("Password"));
                     }
                     if (PlayerPrefs.GetInt("Status") == 2)
                     {
@@ -234,7 +234,7 @@ public partial class PlayerArena : MonoBehaviour
                         parseataque8 = "'" + PlayerArena.escudouno + "'";
                         parseataque9 = "'" + PlayerArena.escudodos + "'";
                         parseataque10 = "'" + PlayerArena.imbuno + "'";
-                        parseataque = UpdateAtaque + "?" + "playerposuno=" + parseataque4 + "&playerposdos=" + parseataque2 + "&imbuno=" + parseataque10 + "&imbdos=" + parseataque4 + "&vidauno=" + parseataque6 + "&vidados=" + parseataque7 + "&ataque=" + parseataque5 + "&turno=" + parseataque3 + "&escudouno=" + parseataque8 + "&escudodos=" + parseataque9 + "&id=" + PlayerPrefs.GetString("NombreID") + "&password=" + PlayerPrefs.GetString("Password");
+                        parseataque = UpdateAtaque + "?" + "playerposuno=" + parseataque4 + "&playerposdos=" + parseataque2 + "&imbuno=" + parseataque10 + "&imbdos=" + parseataque4 + "&vidauno=" + parseataque6 + "&vidados=" + parseataque7 + "&ataque=" + parseataque5 + "&turno=" + parseataque3 + "&escudouno=" + parseataque8 + "&escudodos=" + parseataque9 + "&id=" + PlayerPrefs.GetString("NombreID") + "&password=" + WWW.EscapeURL(PlayerPrefs.GetString("Password"));
                     }
                 }
                 if (prob > 5)
@@ -347,7 +347,7 @@ public partial class PlayerArena : MonoBehaviour
                                 damage2 = PlayerArena.vidadosmostrar - damage2;
                             }
                         }
-                        else if (damage2 > 0)
+                        else
                         {
                             damage2 = PlayerArena.vidadosmostrar - damage2;
                         }
@@ -361,7 +361,7 @@ public partial class PlayerArena : MonoBehaviour
                         parseataque8 = "'" + PlayerArena.escudouno + "'";
                         parseataque9 = "'" + 0 + "'";
                         parseataque10 = "'" + PlayerArena.imbdos + "'";
-                        parseataque = UpdateAtaque + "?" + "playerposuno=" + parseataque2 + "&playerposdos=" + parseataque4 + "&imbuno=" + parseataque4 + "&imbdos=" + parseataque10 + "&vidauno=" + parseataque6 + "&vidados=" + parseataque7 + "&ataque=" + parseataque5 + "&turno=" + parseataque3 + "&escudouno=" + parseataque8 + "&escudodos=" + parseataque9 + "&id=" + PlayerPrefs.GetString("NombreID") + "&password=" + PlayerPrefs.GetString("Password");
+                        parseataque = UpdateAtaque + "?" + "playerposuno=" + parseataque2 + "&playerposdos=" + parseataque4 + "&imbuno=" + parseataque4 + "&imbdos=" + parseataque10 + "&vidauno=" + parseataque6 + "&vidados=" + parseataque7 + "&ataque=" + parseataque5 + "&turno=" + parseataque3 + "&escudouno=" + parseataque8 + "&escudodos=" + parseataque9 + "&id=" + PlayerPrefs.GetString("NombreID") + "&password=" + WWW.EscapeURL(PlayerPrefs.GetString("Password"));
                     }
                     if (PlayerPrefs.GetInt("Status") == 2)
                     {
@@ -468,7 +468,7 @@ public partial class PlayerArena : MonoBehaviour
                                 damage2 = PlayerArena.vidaunomostrar - damage2;
                             }
                         }
-                        else if (damage2 > 0)
+                        else
                         {
                             damage2 = PlayerArena.vidaunomostrar - damage2;
                         }
@@ -482,7 +482,7 @@ public partial class PlayerArena : MonoBehaviour
                         parseataque8 = "'" + PlayerArena.escudodos + "'";
                         parseataque9 = "'" + 0 + "'";
                         parseataque10 = "'" + PlayerArena.imbuno + "'";
-                        parseataque = UpdateAtaque + "?" + "playerposuno=" + parseataque4 + "&playerposdos=" + parseataque2 + "&imbuno=" + parseataque10 + "&imbdos=" + parseataque4 + "&vidauno=" + parseataque7 + "&vidados=" + parseataque6 + "&ataque=" + parseataque5 + "&turno=" + parseataque3 + "&escudouno=" + parseataque9 + "&escudodos=" + parseataque8 + "&id=" + PlayerPrefs.GetString("NombreID") + "&password=" + PlayerPrefs.GetString("Password");
+                        parseataque = UpdateAtaque + "?" + "playerposuno=" + parseataque4 + "&playerposdos=" + parseataque2 + "&imbuno=" + parseataque10 + "&imbdos=" + parseataque4 + "&vidauno=" + parseataque7 + "&vidados=" + parseataque6 + "&ataque=" + parseataque5 + "&turno=" + parseataque3 + "&escudouno=" + parseataque9 + "&escudodos=" + parseataque8 + "&id=" + PlayerPrefs.GetString("NombreID") + "&password=" + WWW.EscapeURL(PlayerPrefs.GetString("Password"));
                     }
                 }
                 //Enviamos y gestionamos el parámetro parseataque con el resultado del ataque del player

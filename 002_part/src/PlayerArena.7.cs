@@ -26,7 +26,7 @@ public partial class PlayerArena : MonoBehaviour
 					+ "&vidados="+parsemagia5+"&ataque="+parsemagia3+"&imbuno="+parsemagia9
 					+ "&imbdos="+parsemagia10+"&turno="+parsemagia6+"&escudouno="+parsemagia7
 					+ "&escudodos="+parsemagia8+"&id="+ PlayerPrefs.GetString("NombreID")+
-					"&password="+ PlayerPrefs.GetString("Password");
+					"&password="+ WWW.EscapeURL(PlayerPrefs.GetString("Password"));
 				}
 				if(PlayerPrefs.GetInt("Status") == 2)
 				{
@@ -44,7 +44,7 @@ public partial class PlayerArena : MonoBehaviour
 					+ "&vidados="+parsemagia5+"&ataque="+parsemagia3+"&imbuno="+parsemagia10
 					+ "&imbdos="+parsemagia9+"&turno="+parsemagia6+"&escudouno="+parsemagia7
 					+ "&escudodos="+parsemagia8+"&id="+ PlayerPrefs.GetString("NombreID")+
-					"&password="+ PlayerPrefs.GetString("Password");
+					"&password="+ WWW.EscapeURL(PlayerPrefs.GetString("Password"));
 				}
 			}
 			if(PlayerPrefs.HasKey("Mago"))
@@ -118,7 +118,7 @@ public partial class PlayerArena : MonoBehaviour
 						if(comparacion <= 0)
 							damage2 = vidadosmostrar - damage2;
 					}
-					else if(damage2 > 0)
+					else
 						damage2 = vidadosmostrar - damage2;
 
 					parsemagia3 = "'" + 0 + "'";
@@ -136,7 +136,7 @@ public partial class PlayerArena : MonoBehaviour
 					+ "&vidados="+parsemagia5+"&ataque="+damagemagia+"&imbuno="+parsemagia3
 					+ "&imbdos="+parsemagia10+"&turno="+parsemagia6+"&escudouno="+parsemagia7
 					+ "&escudodos="+parsemagia8+"&id="+ PlayerPrefs.GetString("NombreID")+
-					"&password="+ PlayerPrefs.GetString("Password");
+					"&password="+ WWW.EscapeURL(PlayerPrefs.GetString("Password"));
 				}
 				if(PlayerPrefs.GetInt("Status") == 2)
 				{	
@@ -204,7 +204,7 @@ public partial class PlayerArena : MonoBehaviour
 						if(comparacion <= 0)
 							damage2 = vidaunomostrar - damage2;
 					}
-					else if(damage2 > 0)
+					else
 						damage2 = vidaunomostrar - damage2;
 					
 					parsemagia3 = "'" + 0 + "'";
@@ -221,7 +221,7 @@ public partial class PlayerArena : MonoBehaviour
 					+ "&vidados="+parsemagia4+"&ataque="+damagemagia+"&imbuno="+parsemagia10
 					+ "&imbdos="+parsemagia3+"&turno="+parsemagia6+"&escudouno="+parsemagia7
 					+ "&escudodos="+parsemagia8+"&id="+ PlayerPrefs.GetString("NombreID")+
-					"&password="+ PlayerPrefs.GetString("Password");
+					"&password="+ WWW.EscapeURL(PlayerPrefs.GetString("Password"));
 				}
 			}	
 

@@ -11,10 +11,11 @@ public class ArenaTests : ServerTest
 {
 	static readonly HttpClient http = new HttpClient();
 	const string Id = "4321";
+	string pass = "abc";
 
 	string Page(string page, string query)
 	{
-		return http.GetStringAsync("http://127.0.0.1:" + server.Port + "/" + page + ".php?" + query + "&id=" + Id + "&password=abc").Result;
+		return http.GetStringAsync("http://127.0.0.1:" + server.Port + "/" + page + ".php?" + query + "&id=" + Id + "&password=" + Uri.EscapeDataString(pass)).Result;
 	}
 
 	// Total.php by index: 3 vidauno, 4 playerposuno, 5 escudouno, 9 vidados, 10 playerposdos,
@@ -279,11 +280,11 @@ public class ArenaTests : ServerTest
 	}
 
 	// What the lobby saves on entering the game as creator (1) or joiner (2).
-	static void InGame(int status)
+	void InGame(int status)
 	{
 		PlayerPrefs.SetInt("Status", status);
 		PlayerPrefs.SetString("NombreID", Id);
-		PlayerPrefs.SetString("Password", "abc");
+		PlayerPrefs.SetString("Password", pass);
 	}
 
 	void Wait(float seconds)
@@ -459,6 +460,44 @@ public class ArenaTests : ServerTest
 		int life = int.Parse(game[9]);
 		if (min < 0) Assert.Equal(120, life);
 		else Assert.InRange(life, 120 - (int)(20 * max), 120 - (int)(20 * min));
+		if (elemento == 4) Assert.Equal("Magia", player.MagiaTierra.GetComponent<Animation>().played[^1]);
+	}
+
+	// A password with characters that a URL reserves reaches the server whole with every move.
+	[Theory]
+	[InlineData("Atq")]
+	[InlineData("Def")]
+	[InlineData("Mag")]
+	public void EveryMoveSendsAPasswordWithReservedCharactersWhole(string move)
+	{
+		pass = "a&b c";
+		Match("Mago", 3, "0");
+		player.StartCoroutine(move == "Atq" ? player.Atq() : move == "Def" ? player.Def() : player.Mag());
+		Wait(5);
+
+		Assert.Equal("2", Game()[12]);
+	}
+
+	// Damage that truncates to 0 (1 attack or magic, element factor 1.5-2, defence 50 %) heals
+	// nothing and kills nothing.
+	[Theory]
+	[InlineData("Guerrero")]
+	[InlineData("Mago")]
+	public void DamageThatTruncatesToZeroLeavesTheLifeAsItIs(string clase)
+	{
+		Match(clase, 1, "2");
+		PlayerPrefs.SetInt(clase == "Mago" ? "Magia2" : "Ataque2", 1);
+		player.StartCoroutine(player.Mag());
+		Wait(4);
+		if (clase == "Guerrero")
+		{
+			Page("UpdateEscudo", "escudouno='0'&escudodos='1'&playerpos='0'&turno='1'");
+			Wait(4);
+			player.StartCoroutine(player.Atq());
+			Wait(4);
+		}
+
+		Assert.Equal("120", Game()[9]);
 	}
 
 	[Fact]
