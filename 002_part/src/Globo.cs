@@ -98,9 +98,8 @@ public class Globo: MonoBehaviour
 			   
 			if (PlayerPrefs.GetInt("Coins") < Coin2){
 				   // A is the gap to Coin2, and it sets the step per frame: under 50 adds 1, 50–99
-				   // adds 2, 100–499 adds 5, 500–999 adds 10, 1000–4999 adds 50. No step is larger
-				   // than the lower bound of its band, so the count lands exactly on Coin2. A gap
-				   // of 5000 or more matches no branch, and nothing is added.
+				   // adds 2, 100–499 adds 5, 500–999 adds 10, 1000 or more adds 50. No step is
+				   // larger than the lower bound of its band, so the count lands exactly on Coin2.
 				   int A = Coin2 - PlayerPrefs.GetInt("Coins");
 			       if (A < 50){
 					   Total--;         
@@ -127,7 +126,7 @@ public class Globo: MonoBehaviour
 							sumar = sumar + 10;
 						    PlayerPrefs.SetInt("Coins",sumar);
 						}
-						if (A >= 1000 && A < 5000){
+						if (A >= 1000){
 							Total = Total - 50;
 							 sumar = PlayerPrefs.GetInt("Coins");
 							sumar = sumar + 50;

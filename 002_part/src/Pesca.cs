@@ -101,9 +101,9 @@ public class Pesca : MonoBehaviour
     {
 
         Tiempo += Time.deltaTime;
-        if (Tiempo > Bajar)
+        if (Tiempo > Bajar && Vidas >= 0)
         {
-            Bajar -= Bajando;
+            if (Bajar > Bajando) Bajar -= Bajando;
             Tiempo = 0;
             int index2 = UnityEngine.Random.Range(0, box.Length);
             index = box[index2];

@@ -96,7 +96,7 @@ public class PlayerDescenso : MonoBehaviour
 				sumar = sumar + 10;
 				PlayerPrefs.SetInt("Coins",sumar);
 			}
-			if(Restar>=1000 && Restar < 5000)
+			if(Restar>=1000)
 			{
 				PlayerDescenso.Total = PlayerDescenso.Total - 50;
 				sumar = PlayerPrefs.GetInt("Coins");

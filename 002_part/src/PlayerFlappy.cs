@@ -79,7 +79,7 @@ public class PlayerFlappy : MonoBehaviour
 				sumar = sumar + 10;
 				PlayerPrefs.SetInt("Coins",sumar);
 			}
-			if(Restar>=1000 && Restar < 5000)
+			if(Restar>=1000)
 			{
 				PlayerFlappy.Total = PlayerFlappy.Total - 50;
 				sumar = PlayerPrefs.GetInt("Coins");

@@ -123,7 +123,7 @@ public class PlayerSalto : MonoBehaviour
 				sumar = sumar + 10;
 				PlayerPrefs.SetInt("Coins",sumar);
 			}
-			if(Restar>=1000 && Restar < 5000)
+			if(Restar>=1000)
 			{
 				PlayerSalto.Total = PlayerSalto.Total - 50;
 				sumar = PlayerPrefs.GetInt("Coins");

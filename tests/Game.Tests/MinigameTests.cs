@@ -327,10 +327,12 @@ public class MinigameTests : EngineTest
 		Assert.Equal(11, PlayerPrefs.GetInt("Coins"));
 	}
 
-	[Fact]
-	public void BalloonsRiseInWavesTapsPopThemAndAnEscapeEndsWithRecordAndCoins()
+	[Theory]
+	[InlineData(5, 2)]
+	[InlineData(12500, 5000)]
+	public void BalloonsRiseInWavesTapsPopThemAndAnEscapeEndsWithRecordAndCoins(int level, int coins)
 	{
-		PlayerPrefs.SetInt("Level", 5);
+		PlayerPrefs.SetInt("Level", level);
 		AudioSource sonidos = Obj("SONIDOS").AddComponent<AudioSource>();
 		sonidos.gameObject.AddComponent<Sonidos>();
 		GameObject tap = Text("Tap");
@@ -366,8 +368,8 @@ public class MinigameTests : EngineTest
 		Assert.Equal(4, PlayerPrefs.GetInt("RecordGlobos"));
 		Assert.Equal("4", Shown(record));
 		Assert.All(GameObject.FindGameObjectsWithTag("Globo"), b => Assert.Equal(0, b.GetComponent<Rigidbody>().velocity.y));
-		Until(() => botones.activeSelf, 3);
-		Assert.Equal(2, PlayerPrefs.GetInt("Coins"));
+		Until(() => botones.activeSelf, 15);
+		Assert.Equal(coins, PlayerPrefs.GetInt("Coins"));
 	}
 
 	[Fact]
@@ -409,6 +411,8 @@ public class MinigameTests : EngineTest
 		Assert.True(game.Star.activeSelf);
 		Assert.Equal(9, PlayerPrefs.GetInt("Coins"));
 		Assert.Equal("0", Shown(game.Total));
+		Engine.Run(5); // once over, no more toys fall
+		Assert.Equal(0, Count("Juguete"));
 	}
 
 	// The pet falls out with a score: the record is kept unless beaten, and the reward (Flappy
@@ -419,6 +423,9 @@ public class MinigameTests : EngineTest
 	[InlineData("Descenso", 5, 3, 9, 9, 6)]
 	[InlineData("Salto", 5, 3, 4, 5, 15)]
 	[InlineData("Salto", 400, 5, 500, 500, 2000)]
+	[InlineData("Flappy", 2000, 5, -1, 2000, 5000)]
+	[InlineData("Descenso", 2000, 5, -1, 2000, 5000)]
+	[InlineData("Salto", 1000, 5, -1, 1000, 5000)]
 	public void FallingOutKeepsTheRecordUnlessBeatenAndPaysThatGamesReward(string game, int points, int level, int best, int expectRecord, int expectCoins)
 	{
 		PlayerPrefs.SetInt("Level", level);
@@ -460,7 +467,7 @@ public class MinigameTests : EngineTest
 		Assert.Equal(expectRecord.ToString(), Shown(record));
 		Engine.Run(2);
 		Assert.Equal(100, PlayerPrefs.GetInt("Coins"));
-		Until(() => botones.activeSelf, 10);
+		Until(() => botones.activeSelf, 15);
 		Assert.Equal(100 + expectCoins, PlayerPrefs.GetInt("Coins"));
 	}
 
