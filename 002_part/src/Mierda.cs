@@ -13,6 +13,7 @@ public class Mierda : MonoBehaviour {
 	float counter;
 
 	public IEnumerator M() {
+		enabled = false;
 		PlayerPrefs.DeleteKey(ww);
 		GetComponent<Renderer>().enabled = false;
 		Clone = (Rigidbody)Instantiate(Moneda, transform.position, transform.rotation);

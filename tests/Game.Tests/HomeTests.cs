@@ -298,6 +298,9 @@ public class HomeTests : ServerTest
 		foreach (string k in new[] { "Mierda1", "Sucio", "Enfermo" }) Assert.True(PlayerPrefs.HasKey(k), k);
 
 		Drag(At(0.1f, 0.9f), On(mierda));
+		Engine.Run(0.5f);
+		Drag(At(0.1f, 0.9f), On(mierda)); // a second click before it is gone drops no second coin
+		Assert.Single(GameObject.FindGameObjectsWithTag("Untagged"), g => g.name == "Moneda(Clone)");
 		Engine.Run(1.6f);
 		Assert.Null(GameObject.Find("Mierda1"));
 		Assert.False(PlayerPrefs.HasKey("Mierda1"));
