@@ -336,7 +336,12 @@ public class Enemigo : MonoBehaviour
 			PlayerPrefs.DeleteKey ("EnemigoCarga");
 			PlayerPrefs.SetInt("Turno",0);
 			PlayerPrefs.SetInt("Indicador",0);
-			PlayerPrefs.SetInt("Combate",0);
+			if (PlayerPrefs.HasKey("Dungeon")) {
+				PlayerPrefs.SetInt("Combate2", 0);
+			}
+			if (!PlayerPrefs.HasKey("Dungeon")) {
+				PlayerPrefs.SetInt("Combate", 0);
+			}
 		}
 	} 
 

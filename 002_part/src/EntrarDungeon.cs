@@ -86,7 +86,7 @@ public class EntrarDungeon : MonoBehaviour
 			Touch t = Input.GetTouch(i);
 			if(t.phase == TouchPhase.Began)
 			{
-				if(GetComponent<GUITexture>().HitTest(t.position))
+				if(GetComponent<GUITexture>().HitTest(t.position) && IslasScriptDungeon.E > 0)
 				{
 					GameObject.Find("SONIDOS").GetComponent<Sonidos>().boton();
 					PlayerPrefs.DeleteKey ("Entrar");

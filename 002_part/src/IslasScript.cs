@@ -206,7 +206,7 @@ public class IslasScript : MonoBehaviour {
 			
 		}
 		if (PlayerPrefs.HasKey((nivel2).ToString()+"E")){ //luz normal en el caso de que puedas entrar
-			if (hora>6 && hora<8) {
+			if (hora>6 && hora<=8) {
 				float r = 0.35f;
 				Color cr = Isla.GetComponent<GUITexture>().color; 
 				cr.r = r;
@@ -233,7 +233,7 @@ public class IslasScript : MonoBehaviour {
 				cb2.b = b2;
 				GetComponent<GUITexture>().color = cb2;
 			}
-			if (hora>8 && hora<19) {
+			if (hora>8 && hora<=19) {
 				float r = 0.5f;
 				Color cr = Isla.GetComponent<GUITexture>().color;  
 				cr.r = r;

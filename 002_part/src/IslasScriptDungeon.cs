@@ -260,13 +260,13 @@ public class IslasScriptDungeon : MonoBehaviour
         }
         else
         {
-            if (hora > 6 && hora < 8)
+            if (hora > 6 && hora <= 8)
             {
                 Colorear(Isla, 0.35f, 0.25f, 0.12f);
                 Colorear(Cueva, 0.35f, 0.25f, 0.12f);
                 Colorear(propio, 0.35f, 0.25f, 0.12f);
             }
-            if (hora > 8 && hora < 19)
+            if (hora > 8 && hora <= 19)
             {
                 Colorear(Isla, 0.5f, 0.5f, 0.5f);
                 Colorear(Cueva, 0.5f, 0.5f, 0.5f);

@@ -456,11 +456,11 @@ public partial class PlayerArena : MonoBehaviour
 
 
 
-        // Each part is scaled by a fixed factor and the results are summed. For example, day 2,
-        // hour 01, minute 30 and second 10 give 172800 + 3600 + 1800 + 10 = 178210, plus the year
-        // and month terms.
-        tempo8 = tempo2 * 31514400;
-        tempo9 = tempo3 * 2626200;
+        // Each part is scaled to seconds and the results are summed. For example, day 2, hour 01,
+        // minute 30 and second 10 give 172800 + 3600 + 1800 + 10 = 178210, plus the year and month
+        // terms, which count the real days before them (leap days too).
+        tempo8 = (tempo2 * 365 + (tempo2 + 3) / 4) * 86400;
+        tempo9 = (System.DateTime.Now.DayOfYear - tempo4) * 86400;
         tempo10 = tempo4 * 86400;
         tempo11 = tempo5 * 3600;
         tempo12 = tempo6 * 60;

@@ -166,11 +166,11 @@ public float Vida;
 		 segundo = int.Parse(System.DateTime.Now.ToString("ss"));  
      milisegundo = int.Parse(System.DateTime.Now.ToString("fff"));  
 
-    // Each date field is multiplied by a fixed seconds weight and summed (day 86400, hour 3600,
-    // minute 60), so minute 4 and second 5 add 240 + 5; the countdowns use only differences
-    // between two such sums.
-    year2 = year * 31514400;		
-    mes2 = mes * 2626200;		
+    // Each date field is turned into seconds and summed: the year and month terms count the real
+    // days before them (leap days too), then day 86400, hour 3600, minute 60, so minute 4 and
+    // second 5 add 240 + 5; the countdowns use only differences between two such sums.
+    year2 = (year * 365 + (year + 3) / 4) * 86400;
+    mes2 = (System.DateTime.Now.DayOfYear - dia) * 86400;
 		dia2 = dia * 86400;	
 		hora2 = hora * 3600;
 		minuto2 = minuto * 60;
@@ -302,8 +302,8 @@ vidaActual = PlayerPrefs.GetInt("Vida2");
         
         
 
-    year2 = year * 31514400;		
-    mes2 = mes * 2626200;		
+    year2 = (year * 365 + (year + 3) / 4) * 86400;
+    mes2 = (System.DateTime.Now.DayOfYear - dia) * 86400;
 		dia2 = dia * 86400;	
 		hora2 = hora * 3600;
 		minuto2 = minuto * 60;
@@ -348,8 +348,8 @@ vidaActual = PlayerPrefs.GetInt("Vida2");
     print("R4 =" + PlayerPrefs.GetInt("Reg"));//Regeneracion Base
 
     // Health per second, chosen so the gap closes exactly when the countdown ends; in the example
-    // this is 50 / 60 ≈ 0.83.
-    Plus = (VidaMaxima - vidaActual) / Regeneracion;
+    // this is 50 / 60 ≈ 0.83. With no gap there is no sleep time, and none is added.
+    Plus = Regeneracion > 0 ? (VidaMaxima - vidaActual) / Regeneracion : 0;
 
 	PlayerPrefs.SetFloat("Plus", Plus);
 	print("Plus : " + Plus);
@@ -562,14 +562,15 @@ vidaActual = PlayerPrefs.GetInt("Vida2");
 
          if(Minutos2 <= 0 && Segundos2 <= 0)
             {
-               min = "00";
-                seg = "00";
+               min2 = "00";
+                seg2 = "00";
             }
 
         if(Minutos <= 0 && Segundos <= 0)
             {
                 min = "00";
                 seg = "00";
+                result = min + ":" + seg;
             }
             
             

@@ -397,6 +397,27 @@ public class HomeTests : ServerTest
 		Assert.True(botones.activeSelf);
 	}
 
+	// A potion drunk while the sign is open leaves nothing to sleep off: Aceptar keeps the health.
+	[Fact]
+	public void SleepAcceptedOnceAPotionHealedThePetKeepsItsHealth()
+	{
+		Saved(level: 1, vida2: 50, vidaTotal: 100);
+		PlayerPrefs.SetInt("PN", 1);
+		Home();
+		SleepSign(true, 0.3f, Obj("Menu"));
+		Tool(0.3f, e => e.Bombilla = true);
+		Engine.Step();
+		Drag(At(0.3f, 0.9f), On(pet));
+		PlayerPrefs.SetInt("CogidaPN", 0);
+		Tap(On(pet));
+		Engine.Run(0.5f);
+		Assert.Equal(100, PlayerPrefs.GetInt("Vida2"));
+
+		Tap(At(0.3f, 0.3f));
+		Engine.Run(0.5f);
+		Assert.Equal(100, PlayerPrefs.GetInt("Vida2"));
+	}
+
 	[Theory]
 	[InlineData(50, 1, "00:30")]
 	[InlineData(25, 3, "02:15")]
