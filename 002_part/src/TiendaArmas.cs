@@ -123,13 +123,13 @@ public class TiendaArmas : MonoBehaviour {
 
 	if(DifDefensa==true){
 		// Cantidad is in hundredths. With Defensa 0.3, Defensa2 0.1 and Cantidad 25, Diferencia2
-		// is -0.05, so porciento is 5 and the label shows a green "5%". The int cast truncates
-		// toward zero.
+		// is -0.05, so porciento is 5 and the label shows a green "5%". It is rounded to the
+		// nearest whole percent, so a float error such as 4.99999 still shows 5.
 		Dif3 = Cantidad;
 		Dif2 = Dif3/100;
 		Diferencia2 = Player.Defensa - Dif2 - Player.Defensa2;
 		porciento = -Diferencia2*100;
-		porciento2 = (int)porciento;
+		porciento2 = (int)Mathf.Round(porciento);
 		Dif = -porciento2;
 
 		if(porciento2 < 0) {

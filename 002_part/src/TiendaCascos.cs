@@ -102,10 +102,10 @@ public class TiendaCascos : MonoBehaviour
             }
             if (DifDefensa == flag)
             {
-                // The cast truncates before the value is scaled. Defensa 3, Valor 1 and Defensa2 1
-                // give 1 and show "-100%", while 0.75 becomes 0 and shows "0%".
+                // The difference is scaled before it is rounded to a whole percent. Defensa 3,
+                // Valor 1 and Defensa2 1 give 1 and show "-100%", and 0.75 shows "-75%".
                 Diferencia = (int)(Player.Defensa - Valor - Player.Defensa2);
-                porciento = -Diferencia * 100;
+                porciento = Mathf.Round(-(Player.Defensa - Valor - Player.Defensa2) * 100);
                 GetComponent<GUIText>().text = RuntimeServices.op_Addition(porciento.ToString(), "%");
             }
             if (DifVida == flag)

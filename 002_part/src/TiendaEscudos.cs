@@ -105,10 +105,10 @@ public class TiendaEscudos : MonoBehaviour
             if (DifDefensa == flag)
             {
                 // Defensa 0.5, Valor 0.25 and Defensa2 0 give 0.25, so porciento is -25 and the
-                // label reads "-25%"; the cast below drops any fraction left after scaling.
+                // label reads "-25%"; it is rounded to the nearest whole percent.
                 Diferencia = Player.Defensa - Valor - Player.Defensa2;
                 porciento = -Diferencia * 100;
-                porciento2 = (int)porciento;
+                porciento2 = (int)Mathf.Round(porciento);
                 GetComponent<GUIText>().text = RuntimeServices.op_Addition(porciento2.ToString(), "%");
             }
             if (DifVida == flag)

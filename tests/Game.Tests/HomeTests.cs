@@ -640,6 +640,26 @@ public class HomeTests : ServerTest
 		Assert.NotEmpty(warn.GetComponent<Animation>().played);
 	}
 
+	// A defence label compares an item with the pet's defence in whole percent: pet 0.3 with
+	// shield 9 (-0.2) equipped, item 0.25, so 5 % better.
+	[Theory]
+	[InlineData(typeof(TiendaArmas), "Cantidad", 25)]
+	[InlineData(typeof(TiendaEscudos), "Valor", 0.25f)]
+	[InlineData(typeof(TiendaCascos), "Valor", 0.25f)]
+	public void DefenceLabelsShowTheDifferenceInWholePercent(Type type, string field, object value)
+	{
+		Saved();
+		PlayerPrefs.SetFloat("Defensa", 0.3f);
+		PlayerPrefs.SetInt("Escudos", 9);
+		Home();
+		GameObject label = Label("DifDefensa");
+		Component c = label.AddComponent(type);
+		type.GetField("DifDefensa").SetValue(c, true);
+		type.GetField(field).SetValue(c, value);
+		Engine.Run(0.1f);
+		Assert.Equal("5%", label.GetComponent<GUIText>().text);
+	}
+
 	[Theory]
 	[InlineData(1, 0, 0, 30, 10, 0.75f, 300)]
 	[InlineData(14, 0, 0, 20, 160, 0.75f, 300)]
