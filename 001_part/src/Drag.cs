@@ -41,7 +41,7 @@ public class Drag : MonoBehaviour {
 		/* This calculates the distance between the mouse at the last mouse drag
 		 * and the current position (the distance we want to move by). */
 		Vector3 distance_to_screen = GetClampedMousePosition() - lastMousePosition;
-		distance_to_screen = Camera.main.ScreenToViewportPoint(distance_to_screen);
+		distance_to_screen = Camera.main.ScreenToWorldPoint(distance_to_screen) - Camera.main.ScreenToWorldPoint(Vector3.zero);
 		// Grab the position of the block we are dragging
         transform.position += distance_to_screen;
 		Vector3 pos = transform.position;

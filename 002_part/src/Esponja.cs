@@ -24,7 +24,7 @@ public class Esponja : MonoBehaviour {
 			Vector3 pos = transform.position;
 			pos.z = c2;
 			transform.position = pos;
-			transform.position = Camera.main.ScreenToViewportPoint(Input.mousePosition);
+			transform.position = Camera.main.ScreenToViewportPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, pos.z));
 		}
 		if (Input.touchCount > 0) 
 		{

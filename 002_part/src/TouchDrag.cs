@@ -1,7 +1,7 @@
 /*
  * Scrolls an object sideways with one-finger drags and keeps its x between menor and mayor. While
  * the shared static counter is below 0.7 seconds, x is held at posicion. After that, x is clamped
- * each frame and a drag eases the object toward a point built from the finger's movement.
+ * each frame and a drag eases the object along the finger's movement.
  */
 using System;
 using System.Runtime.CompilerServices;
@@ -100,11 +100,10 @@ public class TouchDrag : MonoBehaviour
                     {
                         if (!(transform.position.x > mayor))
                         {
-                            // Vector2.Lerp drops z, so the result lands at z 0 and y is pulled
-                            // toward 0. total is the finger delta used as a target point: with x
-                            // at 1, a delta of 11 and deltaTime 0.02, t is 0.002 and x becomes
-                            // 1.02.
-                            transform.position = Vector2.Lerp(transform.position, total, Time.deltaTime * 0.1f);
+                            // The object eases toward itself moved by the finger delta, keeping
+                            // the pinned y and z: with x at 1, a delta of 11 and deltaTime 0.02,
+                            // t is 0.002 and x becomes 1.022.
+                            transform.position = Vector3.Lerp(transform.position, transform.position + (Vector3)total, Time.deltaTime * 0.1f);
                         }
                     }
                 }

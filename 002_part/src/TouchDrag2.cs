@@ -1,7 +1,7 @@
 /*
  * Vertical form of the drag scroller. Start sets y to 0, and while its own static counter is below
  * 0.7 seconds y is held at 0.007. After that, y is clamped between menor and mayor, and one-finger
- * drags ease the object toward a point built from the finger's vertical movement.
+ * drags ease the object along the finger's vertical movement.
  */
 using System;
 using System.Runtime.CompilerServices;
@@ -103,9 +103,10 @@ public class TouchDrag2 : MonoBehaviour
                     {
                         if (!(transform.position.y > mayor))
                         {
-                            // Vector2.Lerp drops z to 0 and pulls x toward 0. With y at 2, a delta
-                            // of 12 and t of 0.002, y becomes 2.02.
-                            transform.position = Vector2.Lerp(transform.position, total, Time.deltaTime * 0.1f);
+                            // The object eases toward itself moved by the finger delta, keeping
+                            // the pinned x and z. With y at 2, a delta of 12 and t of 0.002, y
+                            // becomes 2.024.
+                            transform.position = Vector3.Lerp(transform.position, transform.position + (Vector3)total, Time.deltaTime * 0.1f);
                         }
                     }
                 }

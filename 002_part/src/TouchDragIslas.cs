@@ -160,10 +160,9 @@ public class TouchDragIslas : MonoBehaviour
                         {
                             if (!(transform.position.x > mayor))
                             {
-                                // Vector2.Lerp leaves z at 0 and pulls y toward 0. x moves a
-                                // fraction of deltaTime times 0.1 of the way toward the finger
-                                // delta.
-                                transform.position = Vector2.Lerp(transform.position, total, Time.deltaTime * 0.1f);
+                                // x moves deltaTime times 0.1 of the finger delta, and the
+                                // pinned y and z stay.
+                                transform.position = Vector3.Lerp(transform.position, transform.position + (Vector3)total, Time.deltaTime * 0.1f);
                             }
                         }
                     }

@@ -475,7 +475,7 @@ public class DisplayTests : EngineTest
 		Assert.Equal(100, life.transform.position.x);
 	}
 
-	// J26: a mouse drag moves the object by the share of the screen the mouse crossed, inside its border.
+	// J26: a mouse drag moves the object as far as the mouse went in the world, inside its border.
 	[Fact]
 	public void DragMovesTheObjectInsideItsBorder()
 	{
@@ -483,28 +483,30 @@ public class DisplayTests : EngineTest
 		cam.AddComponent<Camera>();
 		cam.transform.position = new Vector3(0, 0, -10);
 		Drag block = Make<Drag>("block", typeof(BoxCollider));
-		block.border = new Drag.Border { minX = -0.3f, maxX = 0.3f, minY = -1, maxY = 1 };
+		block.border = new Drag.Border { minX = -3, maxX = 3, minY = -2, maxY = 2 };
 		Engine.Mouse(new Vector3(400, 240, 0), true);
 		Engine.Step();
 		Engine.Mouse(new Vector3(480, 288, 0), true);
 		Engine.Step();
-		Assert.Equal(0.1f, block.transform.position.x, 4);
-		Assert.Equal(0.1f, block.transform.position.y, 4);
+		Vector3 under = cam.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(480, 288, 0)); // still under the mouse
+		Assert.Equal(under.x, block.transform.position.x, 4);
+		Assert.Equal(under.y, block.transform.position.y, 4);
 		Engine.Mouse(new Vector3(2000, 288, 0), true);
 		Engine.Step();
-		Assert.Equal(0.3f, block.transform.position.x, 4);
+		Assert.Equal(3, block.transform.position.x, 4);
 		Engine.Mouse(new Vector3(2000, 288, 0), false);
 		Engine.Step();
 		Engine.Mouse(new Vector3(10, 10, 0), true);
 		Engine.Step();
 		Engine.Mouse(new Vector3(400, 10, 0), true);
 		Engine.Step();
-		Assert.Equal(0.3f, block.transform.position.x, 4);
+		Assert.Equal(3, block.transform.position.x, 4);
 	}
 
 	[Theory]
 	[InlineData(false, 100, 2f)]
 	[InlineData(false, -100, -2f)]
+	[InlineData(false, 1, 2f)]
 	[InlineData(true, 100, 2f)]
 	[InlineData(true, -100, -2f)]
 	public void FingerScrollsAListInsideItsLimits(bool vertical, float delta, float limit)
@@ -522,13 +524,15 @@ public class DisplayTests : EngineTest
 		Engine.Touch(Finger(TouchPhase.Moved, 400, 240, vertical ? 0 : delta, vertical ? delta : 0));
 		Engine.Step(0.1f);
 		Assert.Equal(Math.Sign(delta), Math.Sign(along() - start));
-		for (int i = 0; i < 100; i++)
+		for (int i = 0; i < 150; i++)
 		{
 			Engine.Touch(Finger(TouchPhase.Moved, 400, 240, vertical ? 0 : delta, vertical ? delta : 0));
 			Engine.Step(0.1f);
 		}
 		Engine.Step(0.1f);
 		Assert.Equal(limit, along());
+		Assert.Equal(0.5f, vertical ? list.transform.position.x : list.transform.position.y); // pinned
+		Assert.Equal(20, list.transform.position.z);
 	}
 
 	static TouchDragIslas Map()
@@ -540,6 +544,7 @@ public class DisplayTests : EngineTest
 		map.transform.localScale = new Vector3(1, 0.5f, 1);
 		map.menor = -10;
 		map.mayor = 0;
+		map.y = 0.25f;
 		return map;
 	}
 
@@ -561,7 +566,7 @@ public class DisplayTests : EngineTest
 			Engine.Step(0.1f);
 		}
 		Engine.Step(0.1f);
-		Assert.Equal(-10, map.transform.position.x);
+		Assert.Equal(new Vector3(-10, 0.25f, 20), map.transform.position);
 	}
 
 	[Theory]
