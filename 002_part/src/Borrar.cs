@@ -27,8 +27,8 @@ public class Borrar : MonoBehaviour {
 				
 				PlayerPrefs.DeleteAll();	
 				if (Guardar3.Length >1) PlayerPrefs.SetInt(Guardar3,0);
-				if (Guardar2 >1) PlayerPrefs.SetInt("Online",Guardar2);
-				if (Guardar >1) PlayerPrefs.SetInt("ID",Guardar);
+				if (Guardar2 >0) PlayerPrefs.SetInt("Online",Guardar2);
+				if (Guardar >0) PlayerPrefs.SetInt("ID",Guardar);
 				Application.LoadLevel("Menu");		
     			} 
     		}

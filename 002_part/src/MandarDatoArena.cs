@@ -69,7 +69,7 @@ public class MandarDatoArena : MonoBehaviour {
 			}
 		}
 
-		if (PlayerPrefs.GetInt ("ID") == PlayerPrefs.GetInt ("Online")) {
+		else if (PlayerPrefs.GetInt ("ID") == PlayerPrefs.GetInt ("Online")) {
 			Nombre = PlayerPrefs.GetString("Nombre");
 			Nombre = "'" + Nombre + "'";
 			Vida = PlayerPrefs.GetInt ("VidaTotal2").ToString ();

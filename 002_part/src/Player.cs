@@ -856,7 +856,7 @@ public class Player : MonoBehaviour {
 		
 		Ojos.SendMessage ("Muerto");
 		
-		if(counter3 > 2 && counter3 < 2.1f){
+		if(counter3 > 2 && counter3 - Time.deltaTime <= 2){
 		
 			
 		GameObject final = GameObject.Find ("Final");
