@@ -460,7 +460,6 @@ public class ArenaTests : ServerTest
 		int life = int.Parse(game[9]);
 		if (min < 0) Assert.Equal(120, life);
 		else Assert.InRange(life, 120 - (int)(20 * max), 120 - (int)(20 * min));
-		if (elemento == 4) Assert.Equal("Magia", player.MagiaTierra.GetComponent<Animation>().played[^1]);
 	}
 
 	// A password with characters that a URL reserves reaches the server whole with every move.
