@@ -36,11 +36,10 @@ public class PlayerDescenso : MonoBehaviour
 
 	void Start()
 	{
-		bool verdadero = true;
 		Cartel.SetActive(false);
 		Muerto = false;
 		Contar = false;
-		if(Mover == verdadero)
+		if(Mover)
 		{
 			Activo = false;
 			Gui.SetActive(false);
@@ -48,7 +47,6 @@ public class PlayerDescenso : MonoBehaviour
 	}
 	void Update()
 	{
-		bool verdadero = true;
 		if(!(Pla.transform.position.y>=-4.1f))
 		{
 			StartCoroutine(Die());
@@ -61,7 +59,7 @@ public class PlayerDescenso : MonoBehaviour
 			Activo=false;
 		}
 		
-		if(Contar == verdadero)
+		if(Contar)
 		{
 			if(PlayerPrefs.GetInt("Coins") >= PlayerDescenso.Coin2) Botones.SetActive(true);
 		if(PlayerPrefs.GetInt("Coins") < PlayerDescenso.Coin2)
@@ -106,7 +104,7 @@ public class PlayerDescenso : MonoBehaviour
 		}
 		}
 			
-		if (Mover == verdadero && Activo == verdadero)
+		if (Mover && Activo)
 		{
 			Gui.SetActive(true);
 			if (Input.touchCount <= 0)
@@ -123,14 +121,14 @@ public class PlayerDescenso : MonoBehaviour
 					Touch touch = UnityEngine.Input.GetTouch(i);
 					if (touch.phase == TouchPhase.Began && this.GetComponent<GUITexture>().HitTest(touch.position))
 					{
-						if(Izq==verdadero)
+						if(Izq)
 						{
 							int velocidadX = -x;
 							Vector2 velocidad = this.Pla.GetComponent<Rigidbody2D>().velocity;
 							velocidad.x = velocidadX;
 							this.Pla.GetComponent<Rigidbody2D>().velocity = velocidad;
 						}
-						if(Der==verdadero)
+						if(Der)
 						{
 							int velocidadX = x;
 							Vector2 velocidad = this.Pla.GetComponent<Rigidbody2D>().velocity;
@@ -140,14 +138,14 @@ public class PlayerDescenso : MonoBehaviour
 					}
 					if (touch.phase == TouchPhase.Stationary && this.GetComponent<GUITexture>().HitTest(touch.position))
 					{
-						if(Izq==verdadero)
+						if(Izq)
 						{
 							int velocidadX = -x;
 							Vector2 velocidad = this.Pla.GetComponent<Rigidbody2D>().velocity;
 							velocidad.x = velocidadX;
 							this.Pla.GetComponent<Rigidbody2D>().velocity = velocidad;
 						}
-						if(Der==verdadero)
+						if(Der)
 						{
 							int velocidadX = x;
 							Vector2 velocidad = this.Pla.GetComponent<Rigidbody2D>().velocity;
@@ -174,7 +172,6 @@ public class PlayerDescenso : MonoBehaviour
 	public virtual IEnumerator Die()
 	{
 		PlayerFlappy.Activo = false;
-		bool verdadero = true;
 		if(!Mover)
 		{
 			if(!Muerto)
@@ -200,7 +197,7 @@ public class PlayerDescenso : MonoBehaviour
 				Cartel.SetActive(true);
 				
 				yield return new UnityEngine.WaitForSeconds(2);
-				Contar= verdadero;
+				Contar = true;
 			}
 		}
 		

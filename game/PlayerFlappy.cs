@@ -31,11 +31,10 @@ public class PlayerFlappy : MonoBehaviour
 	
 	void Start()
 	{
-		bool verdadero = true;
 		Cartel.SetActive(false);
 		Muerto = false;
 		Contar = false;
-		if(Mover == verdadero)
+		if(Mover)
 		{
 			Activo = false;
 			Gui.SetActive(false);
@@ -43,8 +42,7 @@ public class PlayerFlappy : MonoBehaviour
 	}
 	void Update()
 	{
-		bool verdadero = true;
-		if(Contar == verdadero)
+		if(Contar)
 		{
 		if(PlayerPrefs.GetInt("Coins") >= PlayerFlappy.Coin2) Botones.SetActive(true);
 		if(PlayerPrefs.GetInt("Coins") < PlayerFlappy.Coin2)
@@ -89,7 +87,7 @@ public class PlayerFlappy : MonoBehaviour
 		}
 		}
 			
-		if (Mover == verdadero && Activo == verdadero)
+		if (Mover && Activo)
 		{
 			Gui.SetActive(true);
 			if(Input.touchCount > 0)
@@ -143,19 +141,17 @@ public class PlayerFlappy : MonoBehaviour
 
 	public virtual void OnCollisionEnter2D(Collision2D collision)
 	{
-		bool verdadero = true;
 		print("Sangre activar");
 		if(!Mover)
 		{
 			print("Sangre anim");
-			if(Activo == verdadero) Sangre.GetComponent<Animation>().Play();
+			if(Activo) Sangre.GetComponent<Animation>().Play();
 		}
 	}
 
 	public virtual IEnumerator Die()
 	{
 		Activo = false;
-		bool verdadero = true;
 		if(!Mover)
 		{
 			if(!Muerto)
@@ -180,7 +176,7 @@ public class PlayerFlappy : MonoBehaviour
 				Cartel.SetActive(true);
 
 				yield return new UnityEngine.WaitForSeconds(2);
-				Contar= verdadero;
+				Contar = true;
 			}
 		}
 		

@@ -51,7 +51,6 @@ public class PlayerSalto : MonoBehaviour
 	}
 	void Update()
 	{
-		bool verdadero = true;
 		if(!(transform.position.y >= -6))
 		{
 			this.Jump = new Vector2(0,0);
@@ -67,7 +66,7 @@ public class PlayerSalto : MonoBehaviour
 			
 		}
 		
-		if(PlayerSalto.Activo == verdadero)
+		if(PlayerSalto.Activo)
 		{
 			Gui.SetActive(true);
 			if(Input.touchCount > 0)
@@ -88,7 +87,7 @@ public class PlayerSalto : MonoBehaviour
 			}
 		}
 		
-		if(Contar == verdadero)
+		if(Contar)
 		{
 		if(PlayerPrefs.GetInt("Coins") >= PlayerSalto.Coin2) Botones.SetActive(true);
 		if(PlayerPrefs.GetInt("Coins") < PlayerSalto.Coin2)
@@ -158,8 +157,7 @@ public class PlayerSalto : MonoBehaviour
 						GeneradorIslas.score = 0;
 						Cartel.SetActive(true);
 						Barra.SetActive(false);
-		bool verdadero = true;
 		yield return new UnityEngine.WaitForSeconds(2);
-		Contar= verdadero;
+		Contar = true;
 	}
 }
