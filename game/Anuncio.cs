@@ -20,8 +20,7 @@ public class Anuncio : MonoBehaviour
 
 	void Update()
 	{	
-		bool verdadero = true;
-		if(Anuncio.contar == verdadero)
+		if(Anuncio.contar)
 		{
 			counter2 += UnityEngine.Time.deltaTime;
 			if(counter2 > 3)

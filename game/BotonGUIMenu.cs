@@ -28,7 +28,6 @@ public class BotonGUIMenu : MonoBehaviour {
 
 	public virtual void  Update () {
 		
-		bool a = true;
 
 		if(Input.GetKeyUp("n")){
 			MandarDatoArena.Password = "9090";
@@ -49,16 +48,16 @@ public class BotonGUIMenu : MonoBehaviour {
 							Activar.SetActive(true);
 							Desactivar.SetActive(false);
 						}
-						if(CrearJuego == a){
+						if(CrearJuego){
 							Activar.SetActive(true);
 							Desactivar.SetActive(false);
 						}
-						if(UnirseJuego == a){
+						if(UnirseJuego){
 							Activar.SetActive(true);
 							Desactivar.SetActive(false);
 						}
 
-						if(CrearJuegoOk == a) {
+						if(CrearJuegoOk) {
 							Pass = TextoPass.text;
 
 							if(Pass.Length > 10){
@@ -74,7 +73,7 @@ public class BotonGUIMenu : MonoBehaviour {
 							MandarDatoArena.Password = Pass;
 							Objeto.SendMessage("Crear");
 						}}
-						if(UnirseJuegoOk == a) {
+						if(UnirseJuegoOk) {
 							Nombre = TextoNombre.text;
 							Pass = TextoPass.text;
 

@@ -38,7 +38,6 @@ public class BotonJuego : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool ctrl = true;
 		if (!PlayerPrefs.HasKey("Explicacion"))
 		{
 			if (!PlayerPrefs.HasKey("Regen"))
@@ -52,33 +51,33 @@ public class BotonJuego : MonoBehaviour
 						if (touch.phase == TouchPhase.Began && ((GUIElement)((Component)this).GetComponent<GUITexture>()).HitTest(touch.position))
 						{
 							GameObject.Find("SONIDOS").GetComponent<Sonidos>().boton();
-							if (Mapa == ctrl)
+							if (Mapa)
 							{
 								PlayerPrefs.SetInt("Tienda", 0);
 								Menu.SetActive(true);
 							}
-							if (Islas == ctrl)
+							if (Islas)
 							{
 								PlayerPrefs.SetInt("Entrar", 0);
 								PlayerPrefs.DeleteKey("Pantalla");
 								TouchDragIslas.Activo = true;
 								Application.LoadLevel(nivelIslas);
 							}
-							if (Arena == ctrl)
+							if (Arena)
 							{
 								PlayerPrefs.SetInt("Entrar", 0);
 								PlayerPrefs.DeleteKey("Pantalla");
 								TouchDragIslas.Activo = true;
 								Application.LoadLevel(nivelArena);
 							}
-							if (Historia == ctrl)
+							if (Historia)
 							{
 								PlayerPrefs.SetInt("Entrar", 0);
 								PlayerPrefs.DeleteKey("Pantalla");
 								TouchDragIslas.Activo = true;
 								Application.LoadLevel(nivelHistoria);
 							}
-							if (Dungeon == ctrl)
+							if (Dungeon)
 							{
 								TouchDragIslas.Activo = true;
 								PlayerPrefs.SetInt("Entrar", 0);

@@ -65,8 +65,7 @@ public class BotonMenu : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool ctrl = true;
-		if (Activo == ctrl)
+		if (Activo)
 		{
 			if (Input.touchCount > 0)
 			{
@@ -77,16 +76,16 @@ public class BotonMenu : MonoBehaviour
 					if (touch.phase == TouchPhase.Began && ((GUIElement)((Component)this).GetComponent<GUITexture>()).HitTest(touch.position))
 					{
 						GameObject.Find("SONIDOS").GetComponent<Sonidos>().boton();
-						if (Ranking == ctrl)
+						if (Ranking)
 						{
 							Application.LoadLevel("Ranking");
 						}
-						if (ActivarDesactivar == ctrl)
+						if (ActivarDesactivar)
 						{
 							Activar.SetActive(true);
 							Desactivar.SetActive(false);
 						}
-						if (Aceptar == ctrl)
+						if (Aceptar)
 						{
 							Nombre = Texto.text;
 							if (Nombre.Length > 9)
@@ -125,7 +124,7 @@ public class BotonMenu : MonoBehaviour
 								}
 								((Behaviour)Aviso.GetComponent<GUIText>()).enabled = true;
 								Activo = false;
-								if (Prueba == ctrl)
+								if (Prueba)
 								{
 									Chequear2();
 								}
@@ -135,7 +134,7 @@ public class BotonMenu : MonoBehaviour
 								}
 							}
 						}
-						if (Jugar == ctrl)
+						if (Jugar)
 						{
 							if (PlayerPrefs.HasKey("GameOver"))
 							{

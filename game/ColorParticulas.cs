@@ -10,7 +10,6 @@ public class ColorParticulas : MonoBehaviour
 	public bool Enemigo;
 	public virtual void Update()
 	{
-		bool verdadero = true;
 		if (PlayerPrefs.GetInt("Status") == 1)
 		{
 			ele = PlayerArena.imbuno;
@@ -21,7 +20,7 @@ public class ColorParticulas : MonoBehaviour
 			ele = PlayerArena.imbdos;
 			ele2 = PlayerArena.imbuno;
 		}
-		if (Player == verdadero)
+		if (Player)
 		{
 			if (ele == 0)
 			{
@@ -48,7 +47,7 @@ public class ColorParticulas : MonoBehaviour
 				GetComponent<ParticleSystem>().startColor = new Color(0, 1, 0);
 			}
 		}
-		if (Enemigo == verdadero)
+		if (Enemigo)
 		{
 			if (ele2 == 0)
 			{

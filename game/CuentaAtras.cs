@@ -18,12 +18,11 @@ public class CuentaAtras : MonoBehaviour
 	public virtual void Update ()
 	{
 		
-		bool true_local=true;
-		if(Result2==true_local)
+		if(Result2)
 		{
 			GetComponent<GUIText>().text=Tiempo.result2;
 		}
-		if(Result1==true_local)
+		if(Result1)
 		{
 			// guardamos los segundos en la variable guiText
 			GetComponent<GUIText>().text=Tiempo.result;

@@ -38,9 +38,8 @@ public class Desvanecer : MonoBehaviour
 	public virtual void Tempo ()
 	{	
 		
-		bool true_local=true;
 		
-		if(GuiTextura==true_local)
+		if(GuiTextura)
 		{
 			tiempo=0.6f;
 		}
@@ -56,7 +55,6 @@ public class Desvanecer : MonoBehaviour
 	public virtual void Update ()
 	{
 		
-		bool true_local=true;
 		
 		//Esto es para que no varie la pared si tus enemigos dañan ala barrera
 		if(!S)
@@ -64,7 +62,7 @@ public class Desvanecer : MonoBehaviour
 			time=tiempo;
 		}
 		
-		if(GuiTextura==true_local)
+		if(GuiTextura)
 		{
 			float a = time;
 			Color b = GetComponent<GUITexture>().color;
@@ -73,7 +71,7 @@ public class Desvanecer : MonoBehaviour
 			tiempo = tiempo - Time.deltaTime / numero;
 		}
 		
-		if(Textura==true_local)
+		if(Textura)
 		{
 			float g = time;
 			Color i = GetComponent<Renderer>().material.color;
@@ -82,7 +80,7 @@ public class Desvanecer : MonoBehaviour
 			time = time - Time.deltaTime / numero;
 		}
 		
-		if(Texto==true_local)
+		if(Texto)
 		{
 			//Esto es para que no varie la pared si tus enemigos dañan ala barrera
 			if(!S)

@@ -10,15 +10,14 @@ public class Ejecutar : MonoBehaviour {
 
 	public virtual void  Update () {
 		
-		bool a = true;
 
 		
 		if(Input.touchCount > 0) {
 			for (var i = 0; i < Input.touchCount; i++) {
 					Touch touch = Input.GetTouch(i);
 					if(touch.phase == TouchPhase.Began && GetComponent<GUITexture>().HitTest(touch.position)){
-						if(CrearJuego == a)Objeto.SendMessage("Crear");
-						if(UnirseJuego == a)Objeto.SendMessage("Unirse");
+						if(CrearJuego)Objeto.SendMessage("Crear");
+						if(UnirseJuego)Objeto.SendMessage("Unirse");
 				}
 			}
 		}

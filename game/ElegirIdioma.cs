@@ -13,7 +13,6 @@ public class ElegirIdioma : MonoBehaviour
 	public virtual void Update ()
 	{
 		
-		bool true_local=true;
 		
 		// Comprobar si el número de toques por pantalla es mayor que 0
 		if( Input.touchCount > 0 ){
@@ -28,7 +27,7 @@ public class ElegirIdioma : MonoBehaviour
 						
 						GameObject.Find("SONIDOS").GetComponent<Sonidos>().boton();
 						
-						if(Espanol==true_local)
+						if(Espanol)
 						{
 							PlayerPrefs.DeleteKey("Espanol");
 							PlayerPrefs.SetInt("Espanol",0);
@@ -39,7 +38,7 @@ public class ElegirIdioma : MonoBehaviour
 						}
 						
 						
-						if(Ingles==true_local)
+						if(Ingles)
 						{
 							PlayerPrefs.DeleteKey("Ingles");
 							PlayerPrefs.SetInt("Ingles",0);

@@ -36,7 +36,6 @@ public class RecibirDato : MonoBehaviour {
 	}
 	
 	public IEnumerator Ver(){
-		var lol = true;
 		vernivel = new WWW(VerNivel);
 		vernombre = new WWW(VerNombre);
 		vervida = new WWW(VerVida);
@@ -59,7 +58,7 @@ public class RecibirDato : MonoBehaviour {
 			yield return new WaitForSeconds(5);
 			Start();
 		}else {
-			if(Activo==lol){
+			if(Activo){
 				yield return new WaitForSeconds(10);
 				Cargando.GetComponent<GUIText>().text = "";
 			}
