@@ -16,7 +16,7 @@ public class BotonGuiExit : MonoBehaviour
 			while (i < Input.touchCount)
 			{
 				Touch touch = Input.GetTouch(i);
-				if (touch.phase == TouchPhase.Began && ((GUIElement)((Component)this).GetComponent<GUITexture>()).HitTest(touch.position))
+				if (touch.phase == TouchPhase.Began && GetComponent<GUITexture>().HitTest(touch.position))
 				{
 					GameObject.Find("SONIDOS").GetComponent<Sonidos>().boton();
 					PlayerPrefs.SetInt("Entrar", 0);

@@ -48,7 +48,7 @@ public class BotonJuego : MonoBehaviour
 					while (i < Input.touchCount)
 					{
 						Touch touch = Input.GetTouch(i);
-						if (touch.phase == TouchPhase.Began && ((GUIElement)((Component)this).GetComponent<GUITexture>()).HitTest(touch.position))
+						if (touch.phase == TouchPhase.Began && GetComponent<GUITexture>().HitTest(touch.position))
 						{
 							GameObject.Find("SONIDOS").GetComponent<Sonidos>().boton();
 							if (Mapa)

@@ -73,7 +73,7 @@ public class BotonMenu : MonoBehaviour
 				while (i < Input.touchCount)
 				{
 					Touch touch = Input.GetTouch(i);
-					if (touch.phase == TouchPhase.Began && ((GUIElement)((Component)this).GetComponent<GUITexture>()).HitTest(touch.position))
+					if (touch.phase == TouchPhase.Began && GetComponent<GUITexture>().HitTest(touch.position))
 					{
 						GameObject.Find("SONIDOS").GetComponent<Sonidos>().boton();
 						if (Ranking)
@@ -122,7 +122,7 @@ public class BotonMenu : MonoBehaviour
 								{
 									Aviso.GetComponent<GUIText>().text = "Cargando...";
 								}
-								((Behaviour)Aviso.GetComponent<GUIText>()).enabled = true;
+								Aviso.GetComponent<GUIText>().enabled = true;
 								Activo = false;
 								if (Prueba)
 								{
@@ -245,7 +245,7 @@ public class BotonMenu : MonoBehaviour
 		Comprobar = new WWW(formulario);
 		yield return Comprobar;
 		PlayerPrefs.SetString("ComprobarNombre", Comprobar.text);
-		yield return new WaitForSeconds((float)1);
+		yield return new WaitForSeconds(1);
 		numero = 2;
 		numero2 = PlayerPrefs.GetString("ComprobarNombre");
 		if (numero2.Length != 0)

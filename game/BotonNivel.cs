@@ -15,7 +15,7 @@ public class BotonNivel : MonoBehaviour
 	{
 		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 		RaycastHit hitInfo = default(RaycastHit);
-		if (((Component)this).GetComponent<Collider>().Raycast(ray, out hitInfo, (float)100) && Input.GetButtonDown("Fire1"))
+		if (GetComponent<Collider>().Raycast(ray, out hitInfo, 100) && Input.GetButtonDown("Fire1"))
 		{
 			GameObject.Find("SONIDOS").GetComponent<Sonidos>().boton();
 			Application.LoadLevel(Nivel);

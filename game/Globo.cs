@@ -197,7 +197,7 @@ public class Globo: MonoBehaviour
 				index = box [i];
 				// The x range and the start just below 0 are in the same 0–1 screen units that
 				// GloboExplotar checks against 1.06.
-				Clone = (GameObject)Object.Instantiate (index, new Vector3 (Random.Range (0.045f, 0.955f), -0.1f, 0), transform.rotation);
+				Clone = Object.Instantiate (index, new Vector3 (Random.Range (0.045f, 0.955f), -0.1f, 0), transform.rotation);
 				
 				Vector3 velocity = Clone.GetComponent<Rigidbody>().velocity;
 				velocity.y = Random.Range(0.25f,0.5f) + wave;
