@@ -55,11 +55,9 @@ public class TouchDrag : MonoBehaviour
         {
             if (!(counter >= 0.7f))
             {
-                float z = posicion;
                 Vector3 position = transform.position;
-                float x = z;
-                position.x = x;
-                Vector3 vector = transform.position = position;
+                position.x = posicion;
+                transform.position = position;
                 counter += Time.deltaTime;
             }
             if (!(counter < 0.7f))
@@ -67,35 +65,27 @@ public class TouchDrag : MonoBehaviour
                 // Out-of-range positions snap back to the nearer bound before any drag is applied.
                 if (!(transform.position.x >= menor))
                 {
-                    float z2 = menor;
-                    Vector3 position2 = transform.position;
-                    float x2 = z2;
-                    position2.x = x2;
-                    Vector3 vector2 = transform.position = position2;
+                    Vector3 position = transform.position;
+                    position.x = menor;
+                    transform.position = position;
                 }
                 if (!(transform.position.x <= mayor))
                 {
-                    float z3 = mayor;
-                    Vector3 position3 = transform.position;
-                    float x3 = z3;
-                    position3.x = x3;
-                    Vector3 vector3 = transform.position = position3;
+                    Vector3 position = transform.position;
+                    position.x = mayor;
+                    transform.position = position;
                 }
                 if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Moved)
                 {
                     x = Input.GetTouch(0).deltaPosition.x;
                     total = new Vector2(x, 0f);
-                    float z4 = y;
-                    Vector3 position4 = transform.position;
-                    float x4 = z4;
-                    position4.y = x4;
-                    Vector3 vector4 = transform.position = position4;
-                    int num = 20;
+                    Vector3 position = transform.position;
+                    position.y = y;
+                    transform.position = position;
                     // Before the lerp, y is pinned to the field y and z is set to 20.
-                    Vector3 position5 = transform.position;
-                    float x5 = num;
-                    position5.z = x5;
-                    Vector3 vector5 = transform.position = position5;
+                    position = transform.position;
+                    position.z = 20;
+                    transform.position = position;
                     if (!(transform.position.x < menor))
                     {
                         if (!(transform.position.x > mayor))

@@ -47,22 +47,18 @@ public class TouchDrag2 : MonoBehaviour
 
         public virtual void Start()
         {
-            int z = 0;
             Vector3 position = transform.position;
-            float x = z;
-            position.y = x;
-            Vector3 vector = transform.position = position;
+            position.y = 0;
+            transform.position = position;
         }
 
         public virtual void Update()
         {
             if (!(counter >= 0.7f))
             {
-                float z = 0.007f;
                 Vector3 position = transform.position;
-                float y = z;
-                position.y = y;
-                Vector3 vector = transform.position = position;
+                position.y = 0.007f;
+                transform.position = position;
                 counter += Time.deltaTime;
             }
             if (!(counter < 0.7f))
@@ -70,35 +66,27 @@ public class TouchDrag2 : MonoBehaviour
                 // Positions beyond either bound snap back to it before the drag step.
                 if (!(transform.position.y >= menor))
                 {
-                    float z2 = menor;
-                    Vector3 position2 = transform.position;
-                    float y2 = z2;
-                    position2.y = y2;
-                    Vector3 vector2 = transform.position = position2;
+                    Vector3 position = transform.position;
+                    position.y = menor;
+                    transform.position = position;
                 }
                 if (!(transform.position.y <= mayor))
                 {
-                    float z3 = mayor;
-                    Vector3 position3 = transform.position;
-                    float y3 = z3;
-                    position3.y = y3;
-                    Vector3 vector3 = transform.position = position3;
+                    Vector3 position = transform.position;
+                    position.y = mayor;
+                    transform.position = position;
                 }
                 if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Moved)
                 {
                     y = Input.GetTouch(0).deltaPosition.y;
                     total = new Vector2(0f, y);
                     // Before the lerp, x is pinned to the field x and z is set to 20.
-                    float z4 = x;
-                    Vector3 position4 = transform.position;
-                    float x2 = z4;
-                    position4.x = x2;
-                    Vector3 vector4 = transform.position = position4;
-                    int num = 20;
-                    Vector3 position5 = transform.position;
-                    float z2 = num;
-                    position5.z = z2;
-                    Vector3 vector5 = transform.position = position5;
+                    Vector3 position = transform.position;
+                    position.x = x;
+                    transform.position = position;
+                    position = transform.position;
+                    position.z = 20;
+                    transform.position = position;
                     if (!(transform.position.y < menor))
                     {
                         if (!(transform.position.y > mayor))
