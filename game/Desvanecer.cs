@@ -64,19 +64,17 @@ public class Desvanecer : MonoBehaviour
 		
 		if(GuiTextura)
 		{
-			float a = time;
-			Color b = GetComponent<GUITexture>().color;
-			b.a = a;
-			GetComponent<GUITexture>().color = b;
+			Color color = GetComponent<GUITexture>().color;
+			color.a = time;
+			GetComponent<GUITexture>().color = color;
 			tiempo = tiempo - Time.deltaTime / numero;
 		}
 		
 		if(Textura)
 		{
-			float g = time;
-			Color i = GetComponent<Renderer>().material.color;
-			i.a = g;
-			GetComponent<Renderer>().material.color = i;
+			Color color = GetComponent<Renderer>().material.color;
+			color.a = time;
+			GetComponent<Renderer>().material.color = color;
 			time = time - Time.deltaTime / numero;
 		}
 		
@@ -85,18 +83,16 @@ public class Desvanecer : MonoBehaviour
 			//Esto es para que no varie la pared si tus enemigos dañan ala barrera
 			if(!S)
 			{
-				float n = tiempo;
-				Color r = GetComponent<GUIText>().material.color;
-				r.a = n;
-				GetComponent<GUIText>().material.color = r;
+				Color color = GetComponent<GUIText>().material.color;
+				color.a = tiempo;
+				GetComponent<GUIText>().material.color = color;
 				tiempo = tiempo - Time.deltaTime / numero;
 			}
 			else//Esto es cuando dicen que se esta desvainacendo la barrera, o varie
 			{
-				float s = time;
-				Color x = GetComponent<GUIText>().material.color;
-				x.a = s;
-				GetComponent<GUIText>().material.color = x;
+				Color color = GetComponent<GUIText>().material.color;
+				color.a = time;
+				GetComponent<GUIText>().material.color = color;
 				time = time - Time.deltaTime / numero;
 			}
 		}

@@ -8,20 +8,18 @@ public class Desvanecer1 : MonoBehaviour
 	
 	public virtual void Start ()
 	{
-		float a = 0.5f;
-		Color b = GetComponent<GUITexture>().color;
-		b.a = a;
-		GetComponent<GUITexture>().color = b;
+		Color color = GetComponent<GUITexture>().color;
+		color.a = 0.5f;
+		GetComponent<GUITexture>().color = color;
 	}
 	
 	
 	////////////////////////////////DESVANECER///////////////////////////////////
 	public virtual void Update ()
 	{
-		float a = GetComponent<GUITexture>().color.a - tiempo;
-		Color b = GetComponent<GUITexture>().color;
-		b.a = a;
-		GetComponent<GUITexture>().color = b;
+		Color color = GetComponent<GUITexture>().color;
+		color.a = GetComponent<GUITexture>().color.a - tiempo;
+		GetComponent<GUITexture>().color = color;
 		if(GetComponent<GUITexture>().color.a<=0){Object.Destroy(gameObject);}
 	}
 	////////////////////////////////DESVANECER///////////////////////////////////

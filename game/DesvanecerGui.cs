@@ -22,10 +22,9 @@ public class DesvanecerGui : MonoBehaviour
 	public virtual void Update ()
 	{
 		
-		float a = time;
-		Color b = GetComponent<GUITexture>().color;
-		b.a = a;
-		GetComponent<GUITexture>().color = b;
+		Color color = GetComponent<GUITexture>().color;
+		color.a = time;
+		GetComponent<GUITexture>().color = color;
 		time = time - Time.deltaTime / numero;
 		
 	}
