@@ -9,17 +9,14 @@ public class Escudo : MonoBehaviour {
     public float z;
     
     public void Update(){
-    	var act = 0;
     	Quaternion rot = transform.rotation;
-    	rot.x = act;
+    	rot.x = 0;
     	transform.rotation = rot;
-    	var act2 = 0;
     	rot = transform.rotation;
-    	rot.y = act2;
+    	rot.y = 0;
     	transform.rotation = rot;
-    	var act3 = 0;
     	rot = transform.rotation;
-    	rot.z = act3;
+    	rot.z = 0;
     	transform.rotation = rot;
     	Vector3 pos = transform.position;
     	pos.z = z;

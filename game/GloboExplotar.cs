@@ -17,9 +17,8 @@ public class GloboExplotar : MonoBehaviour
 	// Use this for initialization
 	public void  Start (){
 		// Random z orders overlapping GUITextures, so balloons layer differently.
-		var a = Random.Range (0f, 1.1f);
 		Vector3 position = transform.position;
-	    position.z = a;
+	    position.z = Random.Range (0f, 1.1f);
 		transform.position = position;
       
 		Color color = GetComponent<GUITexture>().color;

@@ -109,9 +109,8 @@ public class PlayerDescenso : MonoBehaviour
 			Gui.SetActive(true);
 			if (Input.touchCount <= 0)
 			{
-				float fuerza = this.jumpForce2;
 				Vector2 velocidad = this.Pla.GetComponent<Rigidbody2D>().velocity;
-				velocidad.x = fuerza;
+				velocidad.x = this.jumpForce2;
 				this.Pla.GetComponent<Rigidbody2D>().velocity = velocidad;
 			}
 			if(Input.touchCount > 0)
@@ -123,16 +122,14 @@ public class PlayerDescenso : MonoBehaviour
 					{
 						if(Izq)
 						{
-							int velocidadX = -x;
 							Vector2 velocidad = this.Pla.GetComponent<Rigidbody2D>().velocity;
-							velocidad.x = velocidadX;
+							velocidad.x = -x;
 							this.Pla.GetComponent<Rigidbody2D>().velocity = velocidad;
 						}
 						if(Der)
 						{
-							int velocidadX = x;
 							Vector2 velocidad = this.Pla.GetComponent<Rigidbody2D>().velocity;
-							velocidad.x = velocidadX;
+							velocidad.x = x;
 							this.Pla.GetComponent<Rigidbody2D>().velocity = velocidad;
 						}
 					}
@@ -140,16 +137,14 @@ public class PlayerDescenso : MonoBehaviour
 					{
 						if(Izq)
 						{
-							int velocidadX = -x;
 							Vector2 velocidad = this.Pla.GetComponent<Rigidbody2D>().velocity;
-							velocidad.x = velocidadX;
+							velocidad.x = -x;
 							this.Pla.GetComponent<Rigidbody2D>().velocity = velocidad;
 						}
 						if(Der)
 						{
-							int velocidadX = x;
 							Vector2 velocidad = this.Pla.GetComponent<Rigidbody2D>().velocity;
-							velocidad.x = velocidadX;
+							velocidad.x = x;
 							this.Pla.GetComponent<Rigidbody2D>().velocity = velocidad;
 						}
 					}
