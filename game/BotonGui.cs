@@ -19,8 +19,8 @@ public class BotonGui : MonoBehaviour {
 				
 				if(this.Anuncio == true){
 				
-				var Random = UnityEngine.Random.Range(1,101);
-				if (Random >= 20){
+				var random = UnityEngine.Random.Range(1,101);
+				if (random >= 20){
 					global::Anuncio.contar = true;
 				}
 					

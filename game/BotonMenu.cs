@@ -50,7 +50,7 @@ public class BotonMenu : MonoBehaviour
 
 	private int numero;
 
-	private string numero2 = string.Empty;
+	private string respuesta = string.Empty;
 
 	private float r;
 
@@ -247,10 +247,10 @@ public class BotonMenu : MonoBehaviour
 		PlayerPrefs.SetString("ComprobarNombre", Comprobar.text);
 		yield return new WaitForSeconds(1);
 		numero = 2;
-		numero2 = PlayerPrefs.GetString("ComprobarNombre");
-		if (numero2.Length != 0)
+		respuesta = PlayerPrefs.GetString("ComprobarNombre");
+		if (respuesta.Length != 0)
 		{
-			if (numero2.Length <= 2)
+			if (respuesta.Length <= 2)
 			{
 				numero = UnityBuiltins.parseInt(PlayerPrefs.GetString("ComprobarNombre"));
 			}

@@ -14,8 +14,8 @@ public class Niveles : MonoBehaviour {
 	public GameObject Islas;
 	public bool Activo;
 	public int nivel;
-	 int nivel2;
-	 string s = "";
+	 int nivelAnterior;
+	 string nombre = "";
 	float r;
 	float g;
 	float b;
@@ -28,11 +28,11 @@ public class Niveles : MonoBehaviour {
 		b = miniIsla.GetComponent<GUITexture>().color.b;
 		PlayerPrefs.SetInt("0E",0);
 		Activo = false;
-		s = gameObject.name;
-			s = s.Remove(0,6);
-			s = s.Substring(0,s.Length-1);
-			gameObject.name = s;
-			nivel = System.Int32.Parse(s);
+		nombre = gameObject.name;
+			nombre = nombre.Remove(0,6);
+			nombre = nombre.Substring(0,nombre.Length-1);
+			gameObject.name = nombre;
+			nivel = System.Int32.Parse(nombre);
 			Vector3 pos = transform.position;
 			pos.x = nivel;
 			transform.position = pos;
@@ -42,7 +42,7 @@ public class Niveles : MonoBehaviour {
 			else{
 			monstruos =2+nivel;
 				}
-			nivel2 = nivel -1;
+			nivelAnterior = nivel -1;
 			if(PlayerPrefs.HasKey(""+nivel)){
 				monstruos = PlayerPrefs.GetInt(""+nivel);
 			}
@@ -60,7 +60,7 @@ public class Niveles : MonoBehaviour {
 			}
 		if(monstruos>0){
 			Terminado.SetActive(false);
-			if(PlayerPrefs.HasKey(""+nivel2+"E")){
+			if(PlayerPrefs.HasKey(""+nivelAnterior+"E")){
 				Entrar.SetActive(true);
 			}
 		}
@@ -80,7 +80,7 @@ public class Niveles : MonoBehaviour {
 		pos.x = Islas.transform.position.x +nivel;
 		transform.position = pos;
 		necesario = nivel+"E";
-		if(!PlayerPrefs.HasKey(nivel2+"E")){
+		if(!PlayerPrefs.HasKey(nivelAnterior+"E")){
 			Color miniColor = miniIsla.GetComponent<GUITexture>().color;
 			miniColor.r = 0;
 			miniColor.g= 0;
@@ -94,7 +94,7 @@ public class Niveles : MonoBehaviour {
 			Entrar.SetActive(false);
 			Prohibido.SetActive(true);
 		}
-		if(PlayerPrefs.HasKey(nivel2+"E")){
+		if(PlayerPrefs.HasKey(nivelAnterior+"E")){
 			Prohibido.SetActive(false);
 			Color miniColor = miniIsla.GetComponent<GUITexture>().color;
 			miniColor.r = r;
