@@ -45,8 +45,6 @@ public class SizePlayer : MonoBehaviour
 
 	// Update is called once per frame
 	public void  Update (){
-	
-		bool zt = true;
 
 		if (PlayerPrefs.HasKey ("NG")) {
 		
@@ -122,26 +120,18 @@ public class SizePlayer : MonoBehaviour
 			numero = size * 0.15f;
 
 			// Moving left mirrors Pla with the negated posicion, and moving right restores it.
-			if (Activo == zt) {
+			if (Activo) {
 
-				GameObject jg;
-				jg = Pla;
-				Vector3 localScale = jg.transform.localScale;
-				float do2;
-				localScale.x = do2 = - posicion;
-				Vector3 vector;
-				jg.transform.localScale = vector = localScale;
+				Vector3 localScale = Pla.transform.localScale;
+				localScale.x = - posicion;
+				Pla.transform.localScale = localScale;
 			}
 
 			if (Activo == false) {
 
-				float gcx;
-				gcx = posicion;
 				Vector3 localScale2 = Pla.transform.localScale;
-				float in2;
-				localScale2.x = in2 = gcx;
-				Vector3 vector2;
-				Pla.transform.localScale = vector2 = localScale2;
+				localScale2.x = posicion;
+				Pla.transform.localScale = localScale2;
 			}
 
 			if (PlayerPrefs.GetInt ("Level") <= 40) {
