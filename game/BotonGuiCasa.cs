@@ -22,19 +22,16 @@ public class BotonGuiCasa : MonoBehaviour
 		Touch touch;
 		if (PlayerPrefs.HasKey("CM") && !PlayerPrefs.HasKey("Regen") && !PlayerPrefs.HasKey("CartelBombilla"))
 		{
-			int opaco = 1;
-			Color color = ((Component)this).GetComponent<GUITexture>().color;
-			float alfa;
-			color.a = alfa = (float)opaco;
-			Color colorNuevo;
-			((Component)this).GetComponent<GUITexture>().color = colorNuevo = color;
+			Color color = GetComponent<GUITexture>().color;
+			color.a = 1;
+			GetComponent<GUITexture>().color = color;
 			if (Input.touchCount > 0)
 			{
 				int i = 0;
 				while (i < Input.touchCount)
 				{
 					touch = Input.GetTouch(i);
-					if (touch.phase == TouchPhase.Began && ((GUIElement)((Component)this).GetComponent<GUITexture>()).HitTest(touch.position))
+					if (touch.phase == TouchPhase.Began && GetComponent<GUITexture>().HitTest(touch.position))
 					{
 						GameObject.Find("SONIDOS").GetComponent<Sonidos>().boton();
 						PlayerPrefs.SetInt("Entrar", 0);
@@ -47,21 +44,15 @@ public class BotonGuiCasa : MonoBehaviour
 		}
 		else if (PlayerPrefs.HasKey("CM") && !PlayerPrefs.HasKey("Regen") && PlayerPrefs.HasKey("CartelBombilla"))
 		{
-			float alfaCartel = numero;
-			Color colorCartel = ((Component)this).GetComponent<GUITexture>().color;
-			float alfaCartelNuevo;
-			colorCartel.a = alfaCartelNuevo = alfaCartel;
-			Color colorCartelNuevo;
-			((Component)this).GetComponent<GUITexture>().color = colorCartelNuevo = colorCartel;
+			Color colorCartel = GetComponent<GUITexture>().color;
+			colorCartel.a = numero;
+			GetComponent<GUITexture>().color = colorCartel;
 		}
 		else
 		{
-			float alfaOculto = numero;
-			Color colorOculto = ((Component)this).GetComponent<GUITexture>().color;
-			float alfaOcultoNuevo;
-			colorOculto.a = alfaOcultoNuevo = alfaOculto;
-			Color colorOcultoNuevo;
-			((Component)this).GetComponent<GUITexture>().color = colorOcultoNuevo = colorOculto;
+			Color colorOculto = GetComponent<GUITexture>().color;
+			colorOculto.a = numero;
+			GetComponent<GUITexture>().color = colorOculto;
 		}
 	}
 

@@ -90,21 +90,15 @@ public class BotonGuiOBJETOS : MonoBehaviour
 			counter += Time.deltaTime;
 			if (!(counter <= (float)0.5))
 			{
-				int visible = 1;
-				Color colorVisible = ((Component)this).GetComponent<GUITexture>().color;
-				float alfaVisible;
-				colorVisible.a = alfaVisible = (float)visible;
-				Color colorVisibleNuevo;
-				((Component)this).GetComponent<GUITexture>().color = colorVisibleNuevo = colorVisible;
+				Color colorVisible = GetComponent<GUITexture>().color;
+				colorVisible.a = 1;
+				GetComponent<GUITexture>().color = colorVisible;
 			}
 			if (!(counter >= (float)0.5))
 			{
-				int invisible = 0;
-				Color colorInvisible = ((Component)this).GetComponent<GUITexture>().color;
-				float alfaInvisible;
-				colorInvisible.a = alfaInvisible = (float)invisible;
-				Color colorInvisibleNuevo;
-				((Component)this).GetComponent<GUITexture>().color = colorInvisibleNuevo = colorInvisible;
+				Color colorInvisible = GetComponent<GUITexture>().color;
+				colorInvisible.a = 0;
+				GetComponent<GUITexture>().color = colorInvisible;
 			}
 		}
 		Touch touch;
@@ -114,7 +108,7 @@ public class BotonGuiOBJETOS : MonoBehaviour
 			while (i < Input.touchCount)
 			{
 				touch = Input.GetTouch(i);
-				if (touch.phase == TouchPhase.Began && ((GUIElement)((Component)this).GetComponent<GUITexture>()).HitTest(touch.position))
+				if (touch.phase == TouchPhase.Began && GetComponent<GUITexture>().HitTest(touch.position))
 				{
 					GameObject.Find("SONIDOS").GetComponent<Sonidos>().boton();
 					Contador.SetActive(false);
