@@ -9,47 +9,43 @@ public class ColorPlayer : MonoBehaviour
     ////COLOR PLAYER
     public virtual void Start()
     {
+        Color color;
+
         if (PlayerPrefs.HasKey("GameOver"))
         {
             numero = Random.Range(0, 3);
-            float a = 0.5f* numero;
-            Color b = GetComponent<Renderer>().material.color;
-            b.r = a;
-            GetComponent<Renderer>().material.color = b;
+            color = GetComponent<Renderer>().material.color;
+            color.r = 0.5f * numero;
+            GetComponent<Renderer>().material.color = color;
 
             numero = Random.Range(0, 3);
-            float g = 0.5f * numero;
-            Color i = GetComponent<Renderer>().material.color;
-            i.g = g;
-            GetComponent<Renderer>().material.color = i;
+            color = GetComponent<Renderer>().material.color;
+            color.g = 0.5f * numero;
+            GetComponent<Renderer>().material.color = color;
 
             numero = Random.Range(0, 3);
-            float n = 0.5f * numero;
-            Color r = GetComponent<Renderer>().material.color;
-            r.b = n;
-            GetComponent<Renderer>().material.color = r;
+            color = GetComponent<Renderer>().material.color;
+            color.b = 0.5f * numero;
+            GetComponent<Renderer>().material.color = color;
 
             if (GetComponent<Renderer>().material.color.r == 1)
                 if (GetComponent<Renderer>().material.color.g == 1)
                     if (GetComponent<Renderer>().material.color.b == 1)
                     {                           
                         numero = Random.Range(0, 3);
-                        float s = 0.5f* numero;
-                        Color x = GetComponent<Renderer>().material.color;
-                        x.r = s;
-                        GetComponent<Renderer>().material.color = x;
+                        color = GetComponent<Renderer>().material.color;
+                        color.r = 0.5f * numero;
+                        GetComponent<Renderer>().material.color = color;
                         
                         numero = Random.Range(0, 3);
-                        float y = 0.5f* numero;
-                        Color z = GetComponent<Renderer>().material.color;
-                        z.g = y;
-                        GetComponent<Renderer>().material.color = z;
+                        color = GetComponent<Renderer>().material.color;
+                        color.g = 0.5f * numero;
+                        GetComponent<Renderer>().material.color = color;
                         
                         numero = Random.Range(0, 3);
-                        float asI = 0.5f* numero;
-                        Color by = GetComponent<Renderer>().material.color;
-                        by.b = asI;
-                        GetComponent<Renderer>().material.color = by;
+                        color = GetComponent<Renderer>().material.color;
+                        color.b = 0.5f * numero;
+                        GetComponent<Renderer>().material.color = color;
                     }
 
             if (GetComponent<Renderer>().material.color.r == 0)
@@ -57,22 +53,19 @@ public class ColorPlayer : MonoBehaviour
                     if (GetComponent<Renderer>().material.color.b == 0)
                     {                           
                         numero = Random.Range(0, 3);
-                        float doS = 0.5f* numero;
-                        Color If = GetComponent<Renderer>().material.color;
-                        If.r = doS;
-                        GetComponent<Renderer>().material.color = If;
+                        color = GetComponent<Renderer>().material.color;
+                        color.r = 0.5f * numero;
+                        GetComponent<Renderer>().material.color = color;
                         
                         numero = Random.Range(0, 3);
-                        float inN = 0.5f* numero;
-                        Color IS = GetComponent<Renderer>().material.color;
-                        IS.g = inN;
-                        GetComponent<Renderer>().material.color = IS;
+                        color = GetComponent<Renderer>().material.color;
+                        color.g = 0.5f * numero;
+                        GetComponent<Renderer>().material.color = color;
                         
                         numero = Random.Range(0, 3);
-                        float na = 0.5f* numero;
-                        Color nc = GetComponent<Renderer>().material.color;
-                        nc.b = na;
-                        GetComponent<Renderer>().material.color = nc;
+                        color = GetComponent<Renderer>().material.color;
+                        color.b = 0.5f * numero;
+                        GetComponent<Renderer>().material.color = color;
                     }
 
             PlayerPrefs.SetFloat("ColorR", GetComponent<Renderer>().material.color.r);
@@ -85,63 +78,54 @@ public class ColorPlayer : MonoBehaviour
         {
             if (PlayerPrefs.HasKey("ColorPlayer"))
             {
-                float ok = PlayerPrefs.GetFloat("ColorR");
-                Color on = GetComponent<Renderer>().material.color;
-                on.r = ok;
-                GetComponent<Renderer>().material.color = on;
+                color = GetComponent<Renderer>().material.color;
+                color.r = PlayerPrefs.GetFloat("ColorR");
+                GetComponent<Renderer>().material.color = color;
                 
-                float or = PlayerPrefs.GetFloat("ColorG");
-                Color xx = GetComponent<Renderer>().material.color;
-                xx.g = or;
-                GetComponent<Renderer>().material.color = xx;
+                color = GetComponent<Renderer>().material.color;
+                color.g = PlayerPrefs.GetFloat("ColorG");
+                GetComponent<Renderer>().material.color = color;
                 
-                float yy = PlayerPrefs.GetFloat("ColorB");
-                Color zq = GetComponent<Renderer>().material.color;
-                zq.b = yy;
-                GetComponent<Renderer>().material.color = zq;
+                color = GetComponent<Renderer>().material.color;
+                color.b = PlayerPrefs.GetFloat("ColorB");
+                GetComponent<Renderer>().material.color = color;
             }
             
             if (!PlayerPrefs.HasKey("ColorPlayer"))
             {
                 numero = Random.Range(0, 3);
-                float zr = 0.5f* numero;
-                Color zs = GetComponent<Renderer>().material.color;
-                zs.r = zr;
-                GetComponent<Renderer>().material.color = zs;
+                color = GetComponent<Renderer>().material.color;
+                color.r = 0.5f * numero;
+                GetComponent<Renderer>().material.color = color;
                 
                 numero = Random.Range(0, 3);
-                float zt = 0.5f* numero;
-                Color zu = GetComponent<Renderer>().material.color;
-                zu.g = zt;
-                GetComponent<Renderer>().material.color = zu;
+                color = GetComponent<Renderer>().material.color;
+                color.g = 0.5f * numero;
+                GetComponent<Renderer>().material.color = color;
                 
                 numero = Random.Range(0, 3);
-                float zv = 0.5f* numero;
-                Color zw = GetComponent<Renderer>().material.color;
-                zw.b = zv;
-                GetComponent<Renderer>().material.color = zw;
+                color = GetComponent<Renderer>().material.color;
+                color.b = 0.5f * numero;
+                GetComponent<Renderer>().material.color = color;
 
                 if (GetComponent<Renderer>().material.color.r == 1)
                     if (GetComponent<Renderer>().material.color.g == 1)
                         if (GetComponent<Renderer>().material.color.b == 1)
                         {                           
                             numero = Random.Range(0, 3);
-                            float zx = 0.5f* numero;
-                            Color zy = GetComponent<Renderer>().material.color;
-                            zy.r = zx;
-                            GetComponent<Renderer>().material.color = zy;
+                            color = GetComponent<Renderer>().material.color;
+                            color.r = 0.5f * numero;
+                            GetComponent<Renderer>().material.color = color;
                             
                             numero = Random.Range(0, 3);
-                            float zz = 0.5f* numero;
-                            Color aaa = GetComponent<Renderer>().material.color;
-                            aaa.g = zz;
-                            GetComponent<Renderer>().material.color = aaa;
+                            color = GetComponent<Renderer>().material.color;
+                            color.g = 0.5f * numero;
+                            GetComponent<Renderer>().material.color = color;
                             
                             numero = Random.Range(0, 3);
-                            float aab = 0.5f* numero;
-                            Color aac = GetComponent<Renderer>().material.color;
-                            aac.b = aab;
-                            GetComponent<Renderer>().material.color = aac;
+                            color = GetComponent<Renderer>().material.color;
+                            color.b = 0.5f * numero;
+                            GetComponent<Renderer>().material.color = color;
                         }
 
                 if (GetComponent<Renderer>().material.color.r == 0)
@@ -149,22 +133,19 @@ public class ColorPlayer : MonoBehaviour
                         if (GetComponent<Renderer>().material.color.b == 0)
                         {                           
                             numero = Random.Range(0, 3);
-                            float aad = 0.5f* numero;
-                            Color aae = GetComponent<Renderer>().material.color;
-                            aae.r = aad;
-                            GetComponent<Renderer>().material.color = aae;
+                            color = GetComponent<Renderer>().material.color;
+                            color.r = 0.5f * numero;
+                            GetComponent<Renderer>().material.color = color;
                             
                             numero = Random.Range(0, 3);
-                            float aaf = 0.5f* numero;
-                            Color aag = GetComponent<Renderer>().material.color;
-                            aag.g = aaf;
-                            GetComponent<Renderer>().material.color = aag;
+                            color = GetComponent<Renderer>().material.color;
+                            color.g = 0.5f * numero;
+                            GetComponent<Renderer>().material.color = color;
                             
                             numero = Random.Range(0, 3);
-                            float aah = 0.5f* numero;
-                            Color aai = GetComponent<Renderer>().material.color;
-                            aai.b = aah;
-                            GetComponent<Renderer>().material.color = aai;
+                            color = GetComponent<Renderer>().material.color;
+                            color.b = 0.5f * numero;
+                            GetComponent<Renderer>().material.color = color;
                         }
                 
                 PlayerPrefs.SetFloat("ColorR", GetComponent<Renderer>().material.color.r);
