@@ -24,7 +24,6 @@ public class BotonGuiOBJETOS : MonoBehaviour
 
 	public virtual IEnumerator Anim()
 	{
-		bool cerr = true;
 		TouchDrag.counter = 0;
 		print("Anim ejecutado");
 		print("if pasado");
@@ -32,7 +31,7 @@ public class BotonGuiOBJETOS : MonoBehaviour
 		yield return new WaitForSeconds((float)0.4);
 		Animacion.GetComponent<Animation>().Play("TiendaUp");
 		Activar.SetActive(true);
-		if (Cerrar == cerr)
+		if (Cerrar)
 		{
 			PlayerPrefs.DeleteKey("Tienda");
 		}
@@ -44,7 +43,6 @@ public class BotonGuiOBJETOS : MonoBehaviour
 
 	public virtual IEnumerator Anim2()
 	{
-		bool cerr = true;
 		TouchDrag.counter = 0;
 		print("Anim ejecutado");
 		print("if pasado");
@@ -52,7 +50,7 @@ public class BotonGuiOBJETOS : MonoBehaviour
 		yield return new WaitForSeconds((float)0.4);
 		Animacion.GetComponent<Animation>().Play("TiendaUpCosas");
 		Activar.SetActive(true);
-		if (Cerrar == cerr)
+		if (Cerrar)
 		{
 			PlayerPrefs.DeleteKey("Tienda");
 		}
@@ -64,7 +62,6 @@ public class BotonGuiOBJETOS : MonoBehaviour
 
 	public virtual IEnumerator Anim3()
 	{
-		bool cerr = true;
 		TouchDrag.counter = 0;
 		print("Anim ejecutado");
 		print("if pasado");
@@ -72,7 +69,7 @@ public class BotonGuiOBJETOS : MonoBehaviour
 		yield return new WaitForSeconds((float)0.4);
 		Animacion.GetComponent<Animation>().Play("TiendaUpPociones");
 		Activar.SetActive(true);
-		if (Cerrar == cerr)
+		if (Cerrar)
 		{
 			PlayerPrefs.DeleteKey("Tienda");
 		}
@@ -84,8 +81,7 @@ public class BotonGuiOBJETOS : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool atrs = true;
-		if (Back == atrs)
+		if (Back)
 		{
 			counter += Time.deltaTime;
 			if (!(counter <= (float)0.5))
@@ -114,11 +110,11 @@ public class BotonGuiOBJETOS : MonoBehaviour
 					Contador.SetActive(false);
 					counter = 0f;
 					Activo = false;
-					if (Diferente2 == atrs)
+					if (Diferente2)
 					{
 						StartCoroutine(Anim3());
 					}
-					if (Diferente == atrs)
+					if (Diferente)
 					{
 						StartCoroutine(Anim2());
 					}

@@ -27,8 +27,7 @@ public class CogerInt : MonoBehaviour
 	private float counter;
 	public virtual void Start()
 	{
-		bool verdadero = true;
-		if (Nivel == verdadero)
+		if (Nivel)
 		{
 			GetComponent<GUIText>().text = string.Empty + PlayerPrefs.GetInt("Level");
 		}
@@ -36,8 +35,7 @@ public class CogerInt : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool verdadero = true;
-		if (VidaArena == verdadero)
+		if (VidaArena)
 		{
 			if (PlayerPrefs.GetInt("Status") == 1)
 			{
@@ -62,7 +60,7 @@ public class CogerInt : MonoBehaviour
 				}
 			}
 		}
-		if (VidaArenaEnemigo == verdadero)
+		if (VidaArenaEnemigo)
 		{
 			if (PlayerPrefs.GetInt("Status") == 1)
 			{
@@ -87,35 +85,35 @@ public class CogerInt : MonoBehaviour
 				}
 			}
 		}
-		if (ID == verdadero)
+		if (ID)
 		{
 			GetComponent<GUIText>().text = string.Empty + PlayerPrefs.GetInt("ID");
 		}
-		if (score == verdadero)
+		if (score)
 		{
 			GetComponent<GUIText>().text = string.Empty + PlayerFlappy.Total;
 		}
-		if (score2 == verdadero)
+		if (score2)
 		{
 			GetComponent<GUIText>().text = string.Empty + PlayerDescenso.Total;
 		}
-		if (score3 == verdadero)
+		if (score3)
 		{
 			GetComponent<GUIText>().text = string.Empty + Globo.Total;
 		}
-		if (score4 == verdadero)
+		if (score4)
 		{
 			GetComponent<GUIText>().text = string.Empty + PlayerSalto.Total;
 		}
-		if (Enemigos == verdadero)
+		if (Enemigos)
 		{
 			GetComponent<GUIText>().text = "Enemies: " + PlayerPrefs.GetInt("Contador");
 		}
-		if (Islas == verdadero)
+		if (Islas)
 		{
 			GetComponent<GUIText>().text = "Island #" + PlayerPrefs.GetInt("lvlE");
 		}
-		if (Nivel == verdadero)
+		if (Nivel)
 		{
 			if (PlayerPrefs.GetInt("Level") != PlayerPrefs.GetInt("NivelLevel"))
 			{
@@ -128,11 +126,11 @@ public class CogerInt : MonoBehaviour
 				}
 			}
 		}
-		if (Nombre == verdadero)
+		if (Nombre)
 		{
 			GetComponent<GUIText>().text = PlayerPrefs.GetString("Nombre");
 		}
-		if (Vida2 == verdadero)
+		if (Vida2)
 		{
 			if (PlayerPrefs.GetInt("Vida2") > 0)
 			{
@@ -143,7 +141,7 @@ public class CogerInt : MonoBehaviour
 				GetComponent<GUIText>().text = string.Empty;
 			}
 		}
-		if (Vida == verdadero)
+		if (Vida)
 		{
 			if (PlayerPrefs.GetInt("Vida2") > 0)
 			{
@@ -154,23 +152,23 @@ public class CogerInt : MonoBehaviour
 				GetComponent<GUIText>().text = string.Empty;
 			}
 		}
-		if (Ataque == verdadero)
+		if (Ataque)
 		{
 			GetComponent<GUIText>().text = string.Empty + PlayerPrefs.GetInt("Ataque2");
 		}
-		if (Defensa == verdadero)
+		if (Defensa)
 		{
 			GetComponent<GUIText>().text = string.Empty + Mathf.Round(((1) - (PlayerPrefs.GetFloat("Defensa2"))) * 100) + "%";
 		}
-		if (Magia == verdadero)
+		if (Magia)
 		{
 			GetComponent<GUIText>().text = string.Empty + PlayerPrefs.GetInt("Magia2");
 		}
-		if (Coins == verdadero)
+		if (Coins)
 		{
 			GetComponent<GUIText>().text = string.Empty + PlayerPrefs.GetInt("Coins");
 		}
-		if (Diamantes == verdadero)
+		if (Diamantes)
 		{
 			GetComponent<GUIText>().text = string.Empty + PlayerPrefs.GetInt("Diamantes");
 		}

@@ -15,7 +15,6 @@ public class Descansar : MonoBehaviour
 	public virtual void Update ()
 	{
 		
-		bool true_local=true;
 		
 		numero=PlayerPrefs.GetInt("CartelBombilla");
 		
@@ -33,7 +32,7 @@ public class Descansar : MonoBehaviour
 						GameObject.Find("SONIDOS").GetComponent<Sonidos>().boton();
 						
 						//Si la tecla aceptar es true hacemos todo esto
-						if(Aceptar==true_local)
+						if(Aceptar)
 						{
 							//Desactivamos el cartel y el menu
 							Menu.SetActive(false);
@@ -43,7 +42,7 @@ public class Descansar : MonoBehaviour
 						}
 						
 						//Si la tecla cancelar es true hacemos todo esto
-						if(Cancelar==true_local)
+						if(Cancelar)
 						{
 							Cartel.SetActive(false);
 						}

@@ -17,8 +17,7 @@ public class Esponja : MonoBehaviour {
     }
 
     public void Update(){
-		var a = true;
-		if(Activo == a)
+		if(Activo)
     	{
 			var c2 = 6;
 			Vector3 pos = transform.position;
@@ -36,10 +35,10 @@ public class Esponja : MonoBehaviour {
 					if(GetComponent<GUITexture>().HitTest(t.position))
 					{
 						GameObject.Find("SONIDOS").GetComponent<Sonidos>().boton();
-						if(vz == a) PlayerPrefs.SetInt("Esponja", 0);
-						if(Recogedor == a) PlayerPrefs.SetInt("Recogedor", 0);
-						if(Pildora == a) PlayerPrefs.SetInt("Pildora", 0);
-						if(Bombilla == a) PlayerPrefs.SetInt("Bombilla", 0);
+						if(vz) PlayerPrefs.SetInt("Esponja", 0);
+						if(Recogedor) PlayerPrefs.SetInt("Recogedor", 0);
+						if(Pildora) PlayerPrefs.SetInt("Pildora", 0);
+						if(Bombilla) PlayerPrefs.SetInt("Bombilla", 0);
 						Activo = true;
 					}
 				}		

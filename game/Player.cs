@@ -340,7 +340,6 @@ public class Player : MonoBehaviour {
 	
 	public virtual IEnumerator Curacion () {
 	
-	bool a = true;
 	
 		PlayerPrefs.SetInt ("Combate", 1);
 		
@@ -360,19 +359,19 @@ public class Player : MonoBehaviour {
 		Curar.GetComponent<GUIText>().text = "+" + cantidad;
 		GameObject.Find ("SONIDOS").GetComponent<Sonidos>().pocion();
 		
-		if(Casa == a){Curar.GetComponent<Animation>().Play ("PlayerAciertoCasa");}else{Curar.GetComponent<Animation>().Play ("PlayerAcierto");}
+		if(Casa){Curar.GetComponent<Animation>().Play ("PlayerAciertoCasa");}else{Curar.GetComponent<Animation>().Play ("PlayerAcierto");}
 		
 		
 		
 		if((Vida2 + cantidad) <= VidaTotal2){Vida2 = (int)(Vida2 + cantidad);}else{ Vida2 = VidaTotal2;}
 		
-		if(Casa == a){}else{
+		if(Casa){}else{
 		GetComponent<Animation>().Play ("Curacion");}
 		yield return new WaitForSeconds(2);
 		
 		
 		
-		if(Casa == a){} else{
+		if(Casa){} else{
 		PlayerPrefs.SetInt ("Indicador", 1);
 		
 		yield return new WaitForSeconds(1.5f);
@@ -483,11 +482,10 @@ public class Player : MonoBehaviour {
 	
 	
 	public virtual void Update () {
-		bool zs = true;
 		
 		if(Input.GetKey ("t")){Vida -= 5;}
 		
-		if(Casa == zs){
+		if(Casa){
 		if(Vida2 > VidaTotal2){Vida2 = VidaTotal2;}
 		
 		
@@ -843,7 +841,7 @@ public class Player : MonoBehaviour {
 		
 		}
 		}
-		if(curXp >= maxXp && Activo == zs) levelUpSystem();
+		if(curXp >= maxXp && Activo) levelUpSystem();
 		
 		
 		
@@ -888,7 +886,7 @@ public class Player : MonoBehaviour {
 		
 		
 		
-		if(Activo == zs){
+		if(Activo){
 		
 		
 		PlayerPrefs.SetInt ("Level", level);

@@ -28,9 +28,8 @@ public class SumarObjetos : MonoBehaviour
 	// Use this for initialization
 	public IEnumerator Start (){
 		
-		bool a = true;		
 
-		if (Dinero == a) {
+		if (Dinero) {
 		
 			if (PlayerPrefs.HasKey ("Arena")) {
 				

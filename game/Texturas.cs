@@ -27,9 +27,8 @@ public class Texturas : MonoBehaviour
 	// Use this for initialization
 	public void  Start (){
 
-		bool a = true;
 
-		if (Boss == a) {
+		if (Boss) {
 		
 			numero = UnityEngine.Random.Range (1,5);
 
@@ -51,9 +50,8 @@ public class Texturas : MonoBehaviour
 
 	// Update is called once per frame
 	public void  Update (){
-		bool a = true;
 
-		if (Boss == a)
+		if (Boss)
 			numero = UnityEngine.Random.Range (1,5);
 			
 		if (!PlayerPrefs.HasKey ("Dungeon")) {
