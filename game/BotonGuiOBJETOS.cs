@@ -28,7 +28,7 @@ public class BotonGuiOBJETOS : MonoBehaviour
 		print("Anim ejecutado");
 		print("if pasado");
 		Animacion.GetComponent<Animation>().Play("TiendaDown");
-		yield return new WaitForSeconds((float)0.4);
+		yield return new WaitForSeconds(0.4f);
 		Animacion.GetComponent<Animation>().Play("TiendaUp");
 		Activar.SetActive(true);
 		if (Cerrar)
@@ -47,7 +47,7 @@ public class BotonGuiOBJETOS : MonoBehaviour
 		print("Anim ejecutado");
 		print("if pasado");
 		Animacion.GetComponent<Animation>().Play("TiendaDownCosas");
-		yield return new WaitForSeconds((float)0.4);
+		yield return new WaitForSeconds(0.4f);
 		Animacion.GetComponent<Animation>().Play("TiendaUpCosas");
 		Activar.SetActive(true);
 		if (Cerrar)
@@ -66,7 +66,7 @@ public class BotonGuiOBJETOS : MonoBehaviour
 		print("Anim ejecutado");
 		print("if pasado");
 		Animacion.GetComponent<Animation>().Play("TiendaDownPociones");
-		yield return new WaitForSeconds((float)0.4);
+		yield return new WaitForSeconds(0.4f);
 		Animacion.GetComponent<Animation>().Play("TiendaUpPociones");
 		Activar.SetActive(true);
 		if (Cerrar)
@@ -84,13 +84,13 @@ public class BotonGuiOBJETOS : MonoBehaviour
 		if (Back)
 		{
 			counter += Time.deltaTime;
-			if (!(counter <= (float)0.5))
+			if (!(counter <= 0.5f))
 			{
 				Color colorVisible = GetComponent<GUITexture>().color;
 				colorVisible.a = 1;
 				GetComponent<GUITexture>().color = colorVisible;
 			}
-			if (!(counter >= (float)0.5))
+			if (!(counter >= 0.5f))
 			{
 				Color colorInvisible = GetComponent<GUITexture>().color;
 				colorInvisible.a = 0;

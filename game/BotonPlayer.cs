@@ -53,7 +53,7 @@ public class BotonPlayer: MonoBehaviour{
 				GetComponent<ParticleSystem>().enableEmission = false;
 				Ojos.SendMessage ("Alegre");
 				if(PlayerPrefs.HasKey ("Sucio")){
-					Clone = (Rigidbody)Instantiate(Moneda, new Vector3(Ojos.transform.position.x, Ojos.transform.position.y-1, -2), transform.rotation);
+					Clone = Instantiate(Moneda, new Vector3(Ojos.transform.position.x, Ojos.transform.position.y-1, -2), transform.rotation);
 					StartCoroutine (Dinero());
 					PlayerPrefs.DeleteKey ("Sucio");
 					}
@@ -82,7 +82,7 @@ public class BotonPlayer: MonoBehaviour{
 				if(PlayerPrefs.HasKey ("Pildora")){
 					if(PlayerPrefs.HasKey ("Enfermo")){
 					Ojos.SendMessage ("Alegre");
-					Clone = (Rigidbody)Instantiate(Moneda, new Vector3(Ojos.transform.position.x, Ojos.transform.position.y-1, -2), transform.rotation);
+					Clone = Instantiate(Moneda, new Vector3(Ojos.transform.position.x, Ojos.transform.position.y-1, -2), transform.rotation);
 					StartCoroutine (Dinero());
 					PlayerPrefs.DeleteKey ("Enfermo");
 					}else Ojos.SendMessage ("Enfadado");

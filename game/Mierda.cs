@@ -16,7 +16,7 @@ public class Mierda : MonoBehaviour {
 		enabled = false;
 		PlayerPrefs.DeleteKey(ww);
 		GetComponent<Renderer>().enabled = false;
-		Clone = (Rigidbody)Instantiate(Moneda, transform.position, transform.rotation);
+		Clone = Instantiate(Moneda, transform.position, transform.rotation);
 		GameObject.Find("SONIDOS").GetComponent<Sonidos>().moneda();
 		yield return new WaitForSeconds(1.5f);
 		Player.Coins+=10*PlayerPrefs.GetInt("Level");
