@@ -825,19 +825,13 @@ public class Player : MonoBehaviour {
 		if(!Casa){
 		
 		if(pantalla > 1.7f && !Casa){
-		var s = (pantalla * tras);
-		
-		
-		 var x = transform.position;
-         x.x = s;
-         transform.position = x;
+		 var pos = transform.position;
+         pos.x = pantalla * tras;
+         transform.position = pos;
 		}else{
-		var y = (pantalla * tras);
-		
-		
-		 var z = transform.position;
-         z.x = y;
-         transform.position = z;
+		 var pos = transform.position;
+         pos.x = pantalla * tras;
+         transform.position = pos;
 		
 		}
 		}
@@ -924,9 +918,7 @@ public class Player : MonoBehaviour {
 		
 		
 		
-		int xx;
-		xx = curXp - maxXp;
-		curXp = xx;
+		curXp = curXp - maxXp;
 	
 		maxXp = (int)(maxXp * 1.25f);
 		
