@@ -59,56 +59,49 @@ public class Indicador: MonoBehaviour
 		// Any other value leaves the marker where it is.
 		if (PlayerPrefs.GetInt("Indicador") == 2){
 			
-			float a = 100;
 		
 		    position = transform.position;
-		    position.y = a;
+		    position.y = 100;
 		    transform.position = position;
 		}
 		
 		if (PlayerPrefs.GetInt("Indicador") == 0){
 			
-			float b = z;
 			
 		    position = transform.position;
-		    position.z = b;
+		    position.z = z;
 		    transform.position = position;
 			
 		
 		
-		   var c = 2.7f;
 		
 		   position = transform.position;
-		   position.y = c;
+		   position.y = 2.7f;
 		   transform.position = position;
 		
-		   var d = Pla.transform.position.x;
 		
 		   position = transform.position;
-		   position.x = d;
+		   position.x = Pla.transform.position.x;
 		   transform.position = position;
 		}
 		
 	    if (PlayerPrefs.GetInt("Indicador") == 1){
 			
-			float e = z;
 			
 		    position = transform.position;
-		    position.z = e;
+		    position.z = z;
 		    transform.position = position;
 			
 		
 		
-		   var f = 3.1f;
 		
 		   position = transform.position;
-		   position.y = f;
+		   position.y = 3.1f;
 		   transform.position = position;
 		
-		   var g = Ene.transform.position.x;
 		
 		   position = transform.position;
-		   position.x = g;
+		   position.x = Ene.transform.position.x;
 		   transform.position = position;
 		}
 	}
