@@ -63,10 +63,8 @@ public class BotonPlayer: MonoBehaviour{
 				GetComponent<ParticleSystem>().enableEmission = false;
 				if(PlayerPrefs.HasKey ("Sucio")){
 					
-				int r = 1;
-
 				Color c = Cucaracha.GetComponent<Renderer>().material.color;
-				c.a = r;
+				c.a = 1;
 				Cucaracha.GetComponent<Renderer>().material.color = c;
 				}
 				}

@@ -19,9 +19,8 @@ public class Esponja : MonoBehaviour {
     public void Update(){
 		if(Activo)
     	{
-			var c2 = 6;
 			Vector3 pos = transform.position;
-			pos.z = c2;
+			pos.z = 6;
 			transform.position = pos;
 			transform.position = Camera.main.ScreenToViewportPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, pos.z));
 		}
@@ -57,9 +56,8 @@ public class Esponja : MonoBehaviour {
     		pos = transform.position;
     		pos.y = y;
     		transform.position = pos;
-			var b2 = 6;
 			pos = transform.position;
-			pos.z = b2;
+			pos.z = 6;
 			transform.position = pos;
 			Activo = false;
 		}
