@@ -22,7 +22,6 @@ public class MandarDatoArena : MonoBehaviour {
 	private float unor,unog,unob,dosr,dosg,dosb;
 
     public void Start(){
-		var lol = true;
 		unor = PlayerPrefs.GetFloat ("ColorR") * 100;
 		unog = PlayerPrefs.GetFloat ("ColorG") * 100;
 		unob = PlayerPrefs.GetFloat ("ColorB") * 100;
@@ -31,7 +30,7 @@ public class MandarDatoArena : MonoBehaviour {
 		dosb = PlayerPrefs.GetFloat ("ColorB") * 100;
 		Defensa = PlayerPrefs.GetFloat ("Defensa2");
 		Defensa2 = (int)(Defensa * 100);
-		if (borrar==lol) PlayerPrefs.DeleteKey ("Online");
+		if (borrar) PlayerPrefs.DeleteKey ("Online");
 	}
 
     public IEnumerator Crear(){

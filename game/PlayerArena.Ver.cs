@@ -7,12 +7,11 @@ using UnityScript.Lang;
 public partial class PlayerArena : MonoBehaviour {
 
 	public virtual System.Collections.IEnumerator Ver() {
-		bool a = true;
 		turn = turno;
 		
 		if(!Terminado){
 			counterseguridad = 0;
-			if(Jugando == a){
+			if(Jugando){
 				parsever = Total + "?" + "id=" + PlayerPrefs.GetString("NombreID") + "&password=" + WWW.EscapeURL(PlayerPrefs.GetString("Password"));
 				DatosVer = new WWW(parsever);
 				yield return DatosVer;
@@ -165,7 +164,7 @@ public partial class PlayerArena : MonoBehaviour {
 						}
 					}
 					
-					if (ErrorDatos == a){
+					if (ErrorDatos){
 						if(resultadotiempo < 0) {
 							print("perder");
 							Reloj.SetActive(false);
@@ -235,7 +234,7 @@ public partial class PlayerArena : MonoBehaviour {
 								armadosuso = GameObject.Find(armanombre2);
 								armadosuso.GetComponent<Renderer>().enabled = true;
 							}
-							if(ActivarTurno == a) {
+							if(ActivarTurno) {
 								if(turno == 1) {
 									ActivarTurno = false;
 									yield return new WaitForSeconds(2);
@@ -540,7 +539,7 @@ public partial class PlayerArena : MonoBehaviour {
 								armadosuso = GameObject.Find(armanombre2);
 								armadosuso.GetComponent<Renderer>().enabled = true;
 							}
-							if(ActivarTurno == a) {
+							if(ActivarTurno) {
 								if(turno == 2) {
 									ActivarTurno = false;
 									yield return new WaitForSeconds(2);

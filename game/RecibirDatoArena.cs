@@ -45,8 +45,6 @@ public class RecibirDatoArena : MonoBehaviour {
 
 	
 	IEnumerator Ver() {
-		var Activar = true;
-		
 		vernivel = new WWW (VerNivel);
 		vernombre = new WWW (VerNombre);
 		vervida = new WWW (VerVida);
@@ -75,7 +73,7 @@ public class RecibirDatoArena : MonoBehaviour {
 		}
 		else {
 			
-			if (Activo == Activar) {
+			if (Activo) {
 				yield return new WaitForSeconds(10);
 				Cargando.GetComponent<GUIText>().text  = "";
 			}
