@@ -55,46 +55,37 @@ public class BarraVidaArena : MonoBehaviour {
 		porcentajeDeVida = vidaActual/VidaMaxima ;
 
 		transform.position = Vector3.zero;
-		var z = this.z;
 		var new_position_for_transform = transform.position;
-		new_position_for_transform.z = z;
+		new_position_for_transform.z = this.z;
 		transform.position = new_position_for_transform;
 		transform.localScale = Vector3.zero;
 
 		if(vida == true){
-			var escala_xNew = escala_x * porcentajeDeVida * Screen.width;
 			var pixelInsetNew = GetComponent<GUITexture>().pixelInset ;
-			pixelInsetNew.width = escala_xNew;
+			pixelInsetNew.width = escala_x * porcentajeDeVida * Screen.width;
 			GetComponent<GUITexture>().pixelInset = pixelInsetNew ;
-			var escala_yNew = escala_y  * Screen.width;
 			var pixelInsetNew3 = GetComponent<GUITexture>().pixelInset ;
-			pixelInsetNew3.height = escala_yNew;
+			pixelInsetNew3.height = escala_y  * Screen.width;
 			GetComponent<GUITexture>().pixelInset = pixelInsetNew3 ;
-			var posicion_xNew = posicion_x * Screen.width;
 			var pixelInsetNew2 = GetComponent<GUITexture>().pixelInset ;
-			pixelInsetNew2.x = posicion_xNew;
+			pixelInsetNew2.x = posicion_x * Screen.width;
 			GetComponent<GUITexture>().pixelInset = pixelInsetNew2 ;
-			var posicion_yNew = posicion_y * Screen.height;
 			var pixelInsetNew4 = GetComponent<GUITexture>().pixelInset ;
-			pixelInsetNew4.y = posicion_yNew;
+			pixelInsetNew4.y = posicion_y * Screen.height;
 			GetComponent<GUITexture>().pixelInset = pixelInsetNew4 ;
 		}
 		else{
-			var escala_xNew2 = escala_x * Screen.width;
 			var pixelInsetNew10 = GetComponent<GUITexture>().pixelInset ;
-			pixelInsetNew10.width = escala_xNew2;
+			pixelInsetNew10.width = escala_x * Screen.width;
 			GetComponent<GUITexture>().pixelInset = pixelInsetNew10 ;
-			var escala_yNew2 = escala_y  * Screen.width;
 			var pixelInsetNew30 = GetComponent<GUITexture>().pixelInset ;
-			pixelInsetNew30.height = escala_yNew2;
+			pixelInsetNew30.height = escala_y  * Screen.width;
 			GetComponent<GUITexture>().pixelInset = pixelInsetNew30 ;
-			var posicion_xNew2 = posicion_x * Screen.width;
 			var pixelInsetNew20 = GetComponent<GUITexture>().pixelInset ;
-			pixelInsetNew20.x = posicion_xNew2;
+			pixelInsetNew20.x = posicion_x * Screen.width;
 			GetComponent<GUITexture>().pixelInset = pixelInsetNew20 ;
-			var posicion_yNew2 = posicion_y * Screen.height;
 			var pixelInsetNew40 = GetComponent<GUITexture>().pixelInset ;
-			pixelInsetNew40.y = posicion_yNew2;
+			pixelInsetNew40.y = posicion_y * Screen.height;
 			GetComponent<GUITexture>().pixelInset = pixelInsetNew40 ;
 		}
 

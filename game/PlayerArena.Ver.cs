@@ -17,8 +17,7 @@ public partial class PlayerArena : MonoBehaviour {
 				yield return DatosVer;
 				PlayerPrefs.SetString("TotalString", (DatosVer.text ));
 				parse = PlayerPrefs.GetString("TotalString");
-				string [] textSplit = null;
-				textSplit = parse.Split(" "[0]);
+				string [] textSplit = parse.Split(" "[0]);
 				int i = 0;
 				while(i < textSplit.Length) i++;
 				if(textSplit.Length > 29 && string.IsNullOrEmpty(DatosVer.error)){
