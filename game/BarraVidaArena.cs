@@ -49,8 +49,8 @@ public class BarraVidaArena : MonoBehaviour {
 			}
 		}
 
-		if(vidaActual <= 1) ((GUITexture)GetComponent<GUITexture>()). enabled = false;
-		else 	((GUITexture)GetComponent<GUITexture>()). enabled = true;
+		if(vidaActual <= 1) GetComponent<GUITexture>(). enabled = false;
+		else 	GetComponent<GUITexture>(). enabled = true;
 
 		porcentajeDeVida = vidaActual/VidaMaxima ;
 

@@ -78,7 +78,7 @@ public partial class PlayerArena : MonoBehaviour
                 {
                     print("Ataque Exitoso!!");
                     TextoArena.GetComponent<GUIText>().text = "Ataque Exitoso!!" + "\n" + TextoArena.GetComponent<GUIText>().text;
-                    damage = (int)(PlayerPrefs.GetInt("Ataque2")) * UnityEngine.Random.Range(1.5f, 2.0f);
+                    damage = PlayerPrefs.GetInt("Ataque2") * UnityEngine.Random.Range(1.5f, 2.0f);
                     print("Daño : " + damage);
                     TextoArena.GetComponent<GUIText>().text = "Daño : " + damage + "\n" + TextoArena.GetComponent<GUIText>().text;
                     if (PlayerPrefs.GetInt("Status") == 1)
@@ -243,82 +243,82 @@ public partial class PlayerArena : MonoBehaviour
                     {
                         if (PlayerArena.elementodos == 0)
                         {
-                            damage = (int)(PlayerPrefs.GetInt("Ataque2")) * UnityEngine.Random.Range(3.0f, 6.0f);
+                            damage = PlayerPrefs.GetInt("Ataque2") * UnityEngine.Random.Range(3.0f, 6.0f);
                         }
                         if (PlayerArena.elementodos == 1)
                         {
                             if (PlayerArena.Elemento == 1)
                             {
-                                damage = (int)(PlayerPrefs.GetInt("Ataque2")) * UnityEngine.Random.Range(-2.0f, -1.5f);
+                                damage = PlayerPrefs.GetInt("Ataque2") * UnityEngine.Random.Range(-2.0f, -1.5f);
                             }
                             if (PlayerArena.Elemento == 2)
                             {
-                                damage = (int)(PlayerPrefs.GetInt("Ataque2")) * UnityEngine.Random.Range(5.0f, 6.0f);
+                                damage = PlayerPrefs.GetInt("Ataque2") * UnityEngine.Random.Range(5.0f, 6.0f);
                             }
                             if (PlayerArena.Elemento == 3)
                             {
-                                damage = (int)(PlayerPrefs.GetInt("Ataque2")) * UnityEngine.Random.Range(2.5f, 3.0f);
+                                damage = PlayerPrefs.GetInt("Ataque2") * UnityEngine.Random.Range(2.5f, 3.0f);
                             }
                             if (PlayerArena.Elemento == 4)
                             {
-                                damage = (int)(PlayerPrefs.GetInt("Ataque2")) * UnityEngine.Random.Range(1.5f, 2.0f);
+                                damage = PlayerPrefs.GetInt("Ataque2") * UnityEngine.Random.Range(1.5f, 2.0f);
                             }
                         }
                         if (PlayerArena.elementodos == 2)
                         {
                             if (PlayerArena.Elemento == 1)
                             {
-                                damage = (int)(PlayerPrefs.GetInt("Ataque2")) * UnityEngine.Random.Range(1.5f, 2.0f);
+                                damage = PlayerPrefs.GetInt("Ataque2") * UnityEngine.Random.Range(1.5f, 2.0f);
                             }
                             if (PlayerArena.Elemento == 2)
                             {
-                                damage = (int)(PlayerPrefs.GetInt("Ataque2")) * UnityEngine.Random.Range(-2.0f, -1.5f);
+                                damage = PlayerPrefs.GetInt("Ataque2") * UnityEngine.Random.Range(-2.0f, -1.5f);
                             }
                             if (PlayerArena.Elemento == 3)
                             {
-                                damage = (int)(PlayerPrefs.GetInt("Ataque2")) * UnityEngine.Random.Range(5.0f, 6.0f);
+                                damage = PlayerPrefs.GetInt("Ataque2") * UnityEngine.Random.Range(5.0f, 6.0f);
                             }
                             if (PlayerArena.Elemento == 4)
                             {
-                                damage = (int)(PlayerPrefs.GetInt("Ataque2")) * UnityEngine.Random.Range(2.5f, 3.0f);
+                                damage = PlayerPrefs.GetInt("Ataque2") * UnityEngine.Random.Range(2.5f, 3.0f);
                             }
                         }
                         if (PlayerArena.elementodos == 3)
                         {
                             if (PlayerArena.Elemento == 1)
                             {
-                                damage = (int)(PlayerPrefs.GetInt("Ataque2")) * UnityEngine.Random.Range(2.5f, 3.0f);
+                                damage = PlayerPrefs.GetInt("Ataque2") * UnityEngine.Random.Range(2.5f, 3.0f);
                             }
                             if (PlayerArena.Elemento == 2)
                             {
-                                damage = (int)(PlayerPrefs.GetInt("Ataque2")) * UnityEngine.Random.Range(1.5f, 2.0f);
+                                damage = PlayerPrefs.GetInt("Ataque2") * UnityEngine.Random.Range(1.5f, 2.0f);
                             }
                             if (PlayerArena.Elemento == 3)
                             {
-                                damage = (int)(PlayerPrefs.GetInt("Ataque2")) * UnityEngine.Random.Range(-2.0f, -1.5f);
+                                damage = PlayerPrefs.GetInt("Ataque2") * UnityEngine.Random.Range(-2.0f, -1.5f);
                             }
                             if (PlayerArena.Elemento == 4)
                             {
-                                damage = (int)(PlayerPrefs.GetInt("Ataque2")) * UnityEngine.Random.Range(5.0f, 6.0f);
+                                damage = PlayerPrefs.GetInt("Ataque2") * UnityEngine.Random.Range(5.0f, 6.0f);
                             }
                         }
                         if (PlayerArena.elementodos == 4)
                         {
                             if (PlayerArena.Elemento == 1)
                             {
-                                damage = (int)(PlayerPrefs.GetInt("Ataque2")) * UnityEngine.Random.Range(5.0f, 6.0f);
+                                damage = PlayerPrefs.GetInt("Ataque2") * UnityEngine.Random.Range(5.0f, 6.0f);
                             }
                             if (PlayerArena.Elemento == 2)
                             {
-                                damage = (int)(PlayerPrefs.GetInt("Ataque2")) * UnityEngine.Random.Range(2.5f, 3.0f);
+                                damage = PlayerPrefs.GetInt("Ataque2") * UnityEngine.Random.Range(2.5f, 3.0f);
                             }
                             if (PlayerArena.Elemento == 3)
                             {
-                                damage = (int)(PlayerPrefs.GetInt("Ataque2")) * UnityEngine.Random.Range(1.5f, 2.0f);
+                                damage = PlayerPrefs.GetInt("Ataque2") * UnityEngine.Random.Range(1.5f, 2.0f);
                             }
                             if (PlayerArena.Elemento == 4)
                             {
-                                damage = (int)(PlayerPrefs.GetInt("Ataque2")) * UnityEngine.Random.Range(-2.0f, -1.5f);
+                                damage = PlayerPrefs.GetInt("Ataque2") * UnityEngine.Random.Range(-2.0f, -1.5f);
                             }
                         }
                         damage = damage * (defensados / 100);
@@ -367,82 +367,82 @@ public partial class PlayerArena : MonoBehaviour
                     {
                         if (PlayerArena.elementouno == 0)
                         {
-                            damage = (int)(PlayerPrefs.GetInt("Ataque2")) * UnityEngine.Random.Range(3.0f, 6.0f);
+                            damage = PlayerPrefs.GetInt("Ataque2") * UnityEngine.Random.Range(3.0f, 6.0f);
                         }
                         if (PlayerArena.elementouno == 1)
                         {
                             if (PlayerArena.Elemento == 1)
                             {
-                                damage = (int)(PlayerPrefs.GetInt("Ataque2")) * UnityEngine.Random.Range(-2.0f, -1.5f);
+                                damage = PlayerPrefs.GetInt("Ataque2") * UnityEngine.Random.Range(-2.0f, -1.5f);
                             }
                             if (PlayerArena.Elemento == 2)
                             {
-                                damage = (int)(PlayerPrefs.GetInt("Ataque2")) * UnityEngine.Random.Range(5.0f, 6.0f);
+                                damage = PlayerPrefs.GetInt("Ataque2") * UnityEngine.Random.Range(5.0f, 6.0f);
                             }
                             if (PlayerArena.Elemento == 3)
                             {
-                                damage = (int)(PlayerPrefs.GetInt("Ataque2")) * UnityEngine.Random.Range(2.5f, 3.0f);
+                                damage = PlayerPrefs.GetInt("Ataque2") * UnityEngine.Random.Range(2.5f, 3.0f);
                             }
                             if (PlayerArena.Elemento == 4)
                             {
-                                damage = (int)(PlayerPrefs.GetInt("Ataque2")) * UnityEngine.Random.Range(1.5f, 2.0f);
+                                damage = PlayerPrefs.GetInt("Ataque2") * UnityEngine.Random.Range(1.5f, 2.0f);
                             }
                         }
                         if (PlayerArena.elementouno == 2)
                         {
                             if (PlayerArena.Elemento == 1)
                             {
-                                damage = (int)(PlayerPrefs.GetInt("Ataque2")) * UnityEngine.Random.Range(1.5f, 2.0f);
+                                damage = PlayerPrefs.GetInt("Ataque2") * UnityEngine.Random.Range(1.5f, 2.0f);
                             }
                             if (PlayerArena.Elemento == 2)
                             {
-                                damage = (int)(PlayerPrefs.GetInt("Ataque2")) * UnityEngine.Random.Range(-2.0f, -1.5f);
+                                damage = PlayerPrefs.GetInt("Ataque2") * UnityEngine.Random.Range(-2.0f, -1.5f);
                             }
                             if (PlayerArena.Elemento == 3)
                             {
-                                damage = (int)(PlayerPrefs.GetInt("Ataque2")) * UnityEngine.Random.Range(5.0f, 6.0f);
+                                damage = PlayerPrefs.GetInt("Ataque2") * UnityEngine.Random.Range(5.0f, 6.0f);
                             }
                             if (PlayerArena.Elemento == 4)
                             {
-                                damage = (int)(PlayerPrefs.GetInt("Ataque2")) * UnityEngine.Random.Range(2.5f, 3.0f);
+                                damage = PlayerPrefs.GetInt("Ataque2") * UnityEngine.Random.Range(2.5f, 3.0f);
                             }
                         }
                         if (PlayerArena.elementouno == 3)
                         {
                             if (PlayerArena.Elemento == 1)
                             {
-                                damage = (int)(PlayerPrefs.GetInt("Ataque2")) * UnityEngine.Random.Range(2.5f, 3.0f);
+                                damage = PlayerPrefs.GetInt("Ataque2") * UnityEngine.Random.Range(2.5f, 3.0f);
                             }
                             if (PlayerArena.Elemento == 2)
                             {
-                                damage = (int)(PlayerPrefs.GetInt("Ataque2")) * UnityEngine.Random.Range(1.5f, 2.0f);
+                                damage = PlayerPrefs.GetInt("Ataque2") * UnityEngine.Random.Range(1.5f, 2.0f);
                             }
                             if (PlayerArena.Elemento == 3)
                             {
-                                damage = (int)(PlayerPrefs.GetInt("Ataque2")) * UnityEngine.Random.Range(-2.0f, -1.5f);
+                                damage = PlayerPrefs.GetInt("Ataque2") * UnityEngine.Random.Range(-2.0f, -1.5f);
                             }
                             if (PlayerArena.Elemento == 4)
                             {
-                                damage = (int)(PlayerPrefs.GetInt("Ataque2")) * UnityEngine.Random.Range(5.0f, 6.0f);
+                                damage = PlayerPrefs.GetInt("Ataque2") * UnityEngine.Random.Range(5.0f, 6.0f);
                             }
                         }
                         if (PlayerArena.elementouno == 4)
                         {
                             if (PlayerArena.Elemento == 1)
                             {
-                                damage = (int)(PlayerPrefs.GetInt("Ataque2")) * UnityEngine.Random.Range(5.0f, 6.0f);
+                                damage = PlayerPrefs.GetInt("Ataque2") * UnityEngine.Random.Range(5.0f, 6.0f);
                             }
                             if (PlayerArena.Elemento == 2)
                             {
-                                damage = (int)(PlayerPrefs.GetInt("Ataque2")) * UnityEngine.Random.Range(2.5f, 3.0f);
+                                damage = PlayerPrefs.GetInt("Ataque2") * UnityEngine.Random.Range(2.5f, 3.0f);
                             }
                             if (PlayerArena.Elemento == 3)
                             {
-                                damage = (int)(PlayerPrefs.GetInt("Ataque2")) * UnityEngine.Random.Range(1.5f, 2.0f);
+                                damage = PlayerPrefs.GetInt("Ataque2") * UnityEngine.Random.Range(1.5f, 2.0f);
                             }
                             if (PlayerArena.Elemento == 4)
                             {
-                                damage = (int)(PlayerPrefs.GetInt("Ataque2")) * UnityEngine.Random.Range(-2.0f, -1.5f);
+                                damage = PlayerPrefs.GetInt("Ataque2") * UnityEngine.Random.Range(-2.0f, -1.5f);
                             }
                         }
                         damage = damage * (defensauno / 100);
