@@ -1,6 +1,6 @@
 /*
  * Each turn method returns a new enumerator of its fullest form (FormularioDefensaGenerator,
- * timerSkills, Magia), so each call runs on its own. The fb class pairs the component with enumerator state that is kept separately for
+ * timerSkills, Magia), so each call runs on its own. The VerGenerator class pairs the component with enumerator state that is kept separately for
  * each enumeration.
  */
 using Boo.Lang;
@@ -35,41 +35,41 @@ public partial class PlayerArena : MonoBehaviour
 	}
 	
 	[Serializable]
-	internal sealed partial class fb : GenericGenerator<object>
+	internal sealed partial class VerGenerator : GenericGenerator<object>
 	{
-		internal PlayerArena yw;
+		internal PlayerArena self;
 		
-		public fb(PlayerArena self_)
+		public VerGenerator(PlayerArena self_)
 		{
-			yw = self_;
+			self = self_;
 		}
 		
 		public override IEnumerator<object> GetEnumerator()
 		{
-			// Passes the stored component to a new fc, so each enumeration gets its own yx and yz
-			// fields.
-			return new PlayerArena.fb.fc(yw);
+			// Passes the stored component to a new Enumerator, so each enumeration gets its own textSplit
+			// and i fields.
+			return new PlayerArena.VerGenerator.Enumerator(self);
 		}
 		
 		[Serializable]
-		internal sealed partial class fc : GenericGeneratorEnumerator<object>, IEnumerator
+		internal sealed partial class Enumerator : GenericGeneratorEnumerator<object>, IEnumerator
 		{
-			internal string[] yx;
+			internal string[] textSplit;
 			
-			internal int yz;
+			internal int i;
 			
-			internal PlayerArena za;
+			internal PlayerArena self;
 			
-			public fc(PlayerArena self_)
+			public Enumerator(PlayerArena self_)
 			{
-				za = self_;
+				self = self_;
 			}
 
 			// Runs Ver(), the fullest form of this generator, as a nested coroutine.
 			public override bool MoveNext()
 			{
 				if (_state == 0)
-					return Yield(2, za.Ver());
+					return Yield(2, self.Ver());
 				YieldDefault(1);
 				return false;
 			}
