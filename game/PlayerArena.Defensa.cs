@@ -54,27 +54,27 @@ public partial class PlayerArena : MonoBehaviour
 					}
 					if (PlayerPrefs.GetInt("Status") == 1)
 					{
-						if (PlayerArena.@escudouno == 0)
+						if (PlayerArena.escudouno == 0)
 						{
-							self.@parsedefensa = new StringBuilder("'").Append(1).Append("'").ToString();
+							self.parsedefensa = new StringBuilder("'").Append(1).Append("'").ToString();
 						}
-						if (PlayerArena.@escudouno == 1)
+						if (PlayerArena.escudouno == 1)
 						{
-							self.@parsedefensa = new StringBuilder("'").Append(2).Append("'").ToString();
+							self.parsedefensa = new StringBuilder("'").Append(2).Append("'").ToString();
 						}
-						if (PlayerArena.@escudouno == 2)
+						if (PlayerArena.escudouno == 2)
 						{
-							self.@parsedefensa = new StringBuilder("'").Append(1).Append("'").ToString();
+							self.parsedefensa = new StringBuilder("'").Append(1).Append("'").ToString();
 						}
-						self.@parsedefensa2 = new StringBuilder("'").Append(2).Append("'").ToString();
-						self.@parsedefensa3 = new StringBuilder("'").Append(0).Append("'").ToString();
-						self.@parsedefensa4 = new StringBuilder("'").Append(PlayerArena.@escudodos).Append("'").ToString();
-						self.@parsedefensa5 = new StringBuilder().Append(self.UpdateEscudo).Append("?").Append("escudouno=").Append(self.@parsedefensa).Append("&escudodos=")
-							.Append(self.@parsedefensa4)
+						self.parsedefensa2 = new StringBuilder("'").Append(2).Append("'").ToString();
+						self.parsedefensa3 = new StringBuilder("'").Append(0).Append("'").ToString();
+						self.parsedefensa4 = new StringBuilder("'").Append(PlayerArena.escudodos).Append("'").ToString();
+						self.parsedefensa5 = new StringBuilder().Append(self.UpdateEscudo).Append("?").Append("escudouno=").Append(self.parsedefensa).Append("&escudodos=")
+							.Append(self.parsedefensa4)
 							.Append("&playerpos=")
-							.Append(self.@parsedefensa3)
+							.Append(self.parsedefensa3)
 							.Append("&turno=")
-							.Append(self.@parsedefensa2)
+							.Append(self.parsedefensa2)
 							.Append("&id=")
 							.Append(PlayerPrefs.GetString("NombreID"))
 							.Append("&password=")
@@ -83,45 +83,45 @@ public partial class PlayerArena : MonoBehaviour
 					}
 					if (PlayerPrefs.GetInt("Status") == 2)
 					{
-						if (PlayerArena.@escudodos == 0)
+						if (PlayerArena.escudodos == 0)
 						{
-							self.@parsedefensa = new StringBuilder("'").Append(1).Append("'").ToString();
+							self.parsedefensa = new StringBuilder("'").Append(1).Append("'").ToString();
 						}
-						if (PlayerArena.@escudodos == 1)
+						if (PlayerArena.escudodos == 1)
 						{
-							self.@parsedefensa = new StringBuilder("'").Append(2).Append("'").ToString();
+							self.parsedefensa = new StringBuilder("'").Append(2).Append("'").ToString();
 						}
-						if (PlayerArena.@escudodos == 2)
+						if (PlayerArena.escudodos == 2)
 						{
-							self.@parsedefensa = new StringBuilder("'").Append(1).Append("'").ToString();
+							self.parsedefensa = new StringBuilder("'").Append(1).Append("'").ToString();
 						}
-						self.@parsedefensa2 = new StringBuilder("'").Append(1).Append("'").ToString();
-						self.@parsedefensa3 = new StringBuilder("'").Append(0).Append("'").ToString();
-						self.@parsedefensa4 = new StringBuilder("'").Append(PlayerArena.@escudouno).Append("'").ToString();
-						self.@parsedefensa5 = new StringBuilder().Append(self.UpdateEscudo).Append("?").Append("escudouno=").Append(self.@parsedefensa4).Append("&escudodos=")
-							.Append(self.@parsedefensa)
+						self.parsedefensa2 = new StringBuilder("'").Append(1).Append("'").ToString();
+						self.parsedefensa3 = new StringBuilder("'").Append(0).Append("'").ToString();
+						self.parsedefensa4 = new StringBuilder("'").Append(PlayerArena.escudouno).Append("'").ToString();
+						self.parsedefensa5 = new StringBuilder().Append(self.UpdateEscudo).Append("?").Append("escudouno=").Append(self.parsedefensa4).Append("&escudodos=")
+							.Append(self.parsedefensa)
 							.Append("&playerpos=")
-							.Append(self.@parsedefensa3)
+							.Append(self.parsedefensa3)
 							.Append("&turno=")
-							.Append(self.@parsedefensa2)
+							.Append(self.parsedefensa2)
 							.Append("&id=")
 							.Append(PlayerPrefs.GetString("NombreID"))
 							.Append("&password=")
 							.Append(WWW.EscapeURL(PlayerPrefs.GetString("Password")))
 							.ToString();
 					}
-					self.resultadoEscudo = new WWW(self.@parsedefensa5);
+					self.resultadoEscudo = new WWW(self.parsedefensa5);
 					return Yield(2, self.resultadoEscudo);
 				}
 
 				PlayerPrefs.SetString("FormularioEscudo", self.resultadoEscudo.text);
-				self.@parsedefensa = PlayerPrefs.GetString("FormularioEscudo");
-				UnityEngine.MonoBehaviour.print(self.@parsedefensa);
-				self.TextoArena.GetComponent<GUIText>().text = new StringBuilder().Append(self.@parsedefensa).Append("\n").Append(self.TextoArena.GetComponent<GUIText>().text)
+				self.parsedefensa = PlayerPrefs.GetString("FormularioEscudo");
+				UnityEngine.MonoBehaviour.print(self.parsedefensa);
+				self.TextoArena.GetComponent<GUIText>().text = new StringBuilder().Append(self.parsedefensa).Append("\n").Append(self.TextoArena.GetComponent<GUIText>().text)
 					.ToString();
-				if (UnityScript.Lang.Extensions.get_length(self.@parsedefensa) >= 5)
+				if (self.parsedefensa.Length >= 5)
 				{
-					self.@parsedefensa = self.@parsedefensa.Substring(0, 4);
+					self.parsedefensa = self.parsedefensa.Substring(0, 4);
 				}
 				if (!string.IsNullOrEmpty(self.resultadoEscudo.error))
 				{
@@ -131,16 +131,16 @@ public partial class PlayerArena : MonoBehaviour
 						.ToString();
 					return Yield(3, new WaitForSeconds(2f));
 				}
-				if (self.@parsedefensa == "Corr")
+				if (self.parsedefensa == "Corr")
 				{
 					self.Cronometro = false;
 					UnityEngine.MonoBehaviour.print("Defensa correcto");
 					self.TextoArena.GetComponent<GUIText>().text = new StringBuilder().Append("Defensa correcto").Append("\n").Append(self.TextoArena.GetComponent<GUIText>().text)
 						.ToString();
-					PlayerArena.@Carga++;
+					PlayerArena.Carga++;
 					self.Skills.SetActive(false);
 				}
-				if (self.@parsedefensa != "Corr")
+				if (self.parsedefensa != "Corr")
 				{
 					self.Skills.SetActive(false);
 					UnityEngine.MonoBehaviour.print("Defensa no correcto");
