@@ -17,110 +17,110 @@ public partial class PlayerArena : MonoBehaviour {
 			
 			PlayerPrefs.SetString("TotalString", DatosVer.text);
 			parse = PlayerPrefs.GetString("TotalString");
-			string[] dataq =  parse.Split (" "[0]);
-			if (dataq.Length > 29 && string.IsNullOrEmpty(DatosVer.error)){
+			string[] textSplit =  parse.Split (" "[0]);
+			if (textSplit.Length > 29 && string.IsNullOrEmpty(DatosVer.error)){
 			cadena = "_";
-			parse = string.Empty + dataq[0];
+			parse = string.Empty + textSplit[0];
 			nombreuno = parse;
 			cadena = "nombreuno = " +  nombreuno;
 			
-			parse = string.Empty + dataq[1];
+			parse = string.Empty + textSplit[1];
 			defensauno = int.Parse (parse);
 			cadena = cadena + "   defensauno = " + defensauno;
 			
-			parse = string.Empty + dataq[2];
+			parse = string.Empty + textSplit[2];
 			vidatotaluno = int.Parse (parse);
 			cadena = cadena + "   vidatotaluno = " + vidatotaluno;
 			
-			parse = string.Empty + dataq[3];
+			parse = string.Empty + textSplit[3];
 			vidaunomostrar = int.Parse (parse);
 			cadena = cadena + "   vidauno = " + vidaunomostrar;
 			
-			parse = string.Empty + dataq[4];
+			parse = string.Empty + textSplit[4];
 			playerposuno = int.Parse (parse);
 			cadena = cadena + "   playerposuno = " + playerposuno;
 			
-			parse = string.Empty + dataq[5];
+			parse = string.Empty + textSplit[5];
 			escudouno = int.Parse (parse);
 			cadena = cadena + "   escudouno = " + escudouno;
 
-			parse = string.Empty + dataq[6];
+			parse = string.Empty + textSplit[6];
 			nombredos = parse;
 			cadena = cadena + "   nombredos = " + nombredos;
 			
-			parse = string.Empty + dataq[7];
+			parse = string.Empty + textSplit[7];
 			defensados = int.Parse (parse);
 			cadena = cadena + "   defensados = " + defensados;
 			
-			parse = string.Empty + dataq[8];
+			parse = string.Empty + textSplit[8];
 			vidatotaldos = int.Parse (parse);
 			cadena = cadena + "   vidatotaldos = " + vidatotaldos;
 			
-			parse = string.Empty + dataq[9];
+			parse = string.Empty + textSplit[9];
 			vidadosmostrar = int.Parse (parse);
 			cadena = cadena + "   vidados = " + vidadosmostrar;
 			
-			parse = string.Empty + dataq[10];
+			parse = string.Empty + textSplit[10];
 			playerposdos = int.Parse (parse);
 			cadena = cadena + "   playerposdos = " + playerposdos;
 			
-			parse = string.Empty + dataq[11];
+			parse = string.Empty + textSplit[11];
 			escudodos = int.Parse (parse);
 			cadena = cadena + "   escudodos = " + escudodos;
 			
-			parse = string.Empty + dataq[12];
+			parse = string.Empty + textSplit[12];
 			turno = int.Parse (parse);
 			cadena = cadena + "   turno = " + turno;
 			
-			parse = string.Empty + dataq[13];
+			parse = string.Empty + textSplit[13];
 			ataque = int.Parse (parse);
 			cadena = cadena + "   ataque = "  + ataque;
 			
-			parse = string.Empty + dataq[14];
+			parse = string.Empty + textSplit[14];
 			unoR = float.Parse (parse, CultureInfo.InvariantCulture);
-			parse = string.Empty + dataq[15];
+			parse = string.Empty + textSplit[15];
 			unoG = float.Parse (parse, CultureInfo.InvariantCulture);
-			parse = string.Empty + dataq[16];
+			parse = string.Empty + textSplit[16];
 			unoB = float.Parse (parse, CultureInfo.InvariantCulture);
 			cadena = cadena + "   RGB1 = " + unoR + unoG + unoB;		
 			
-			parse = string.Empty + dataq[17];
+			parse = string.Empty + textSplit[17];
 			dosR = float.Parse (parse, CultureInfo.InvariantCulture);
-			parse = string.Empty + dataq[18];
+			parse = string.Empty + textSplit[18];
 			dosG = float.Parse (parse, CultureInfo.InvariantCulture);
-			parse = string.Empty + dataq[19];
+			parse = string.Empty + textSplit[19];
 			dosB = float.Parse (parse, CultureInfo.InvariantCulture);
 			cadena = cadena + "   RGB2 = " + dosR + dosG + dosB;	
 			
-			parse = string.Empty + dataq[20];
+			parse = string.Empty + textSplit[20];
 			arma1 = int.Parse (parse);
-			parse = string.Empty + dataq[21];
+			parse = string.Empty + textSplit[21];
 			escudo1 = int.Parse (parse);
-			parse = string.Empty + dataq[22];
+			parse = string.Empty + textSplit[22];
 			casco1 = int.Parse (parse);
 			cadena = cadena + "   SET1 = " + arma1 + escudo1 + casco1;
 			
-			parse = string.Empty + dataq[23];
+			parse = string.Empty + textSplit[23];
 			arma2 = int.Parse (parse);
-			parse = string.Empty + dataq[24];
+			parse = string.Empty + textSplit[24];
 			escudo2 = int.Parse (parse);
-			parse = string.Empty + dataq[25];
+			parse = string.Empty + textSplit[25];
 			casco2 = int.Parse (parse);
 			cadena = cadena + "   SET2 = " + arma2 + escudo2 + casco2;
 			
-			parse = string.Empty + dataq[26];
+			parse = string.Empty + textSplit[26];
 			elementouno = int.Parse (parse);
 			cadena = cadena + "   Euno = " + elementouno;
 			
-			parse = string.Empty + dataq[27];
+			parse = string.Empty + textSplit[27];
 			elementodos = int.Parse (parse);
 			cadena = cadena + "   Edos = " + elementodos;
 			
-			parse = string.Empty + dataq[28];
+			parse = string.Empty + textSplit[28];
 			imbuno = int.Parse (parse);
 			cadena = cadena + "   Imbuno = " + imbuno;
 			
-			parse = string.Empty + dataq[29];
+			parse = string.Empty + textSplit[29];
 			imbdos = int.Parse (parse);
 			cadena = cadena + "   Imbdos = " + imbdos;
 			
