@@ -9,7 +9,7 @@ public class MandarDatoArena : MonoBehaviour {
 	public string UnirseJuego = "http://game-server.example/UnirseJuego.php";
 	public static string NombreJuego = string.Empty;
 	public static string Password = string.Empty;
-	private string na = string.Empty; 
+	private string respuesta = string.Empty; 
 	private int Iden;
 	private string tCrear = string.Empty;
 	private WWW datos;
@@ -46,16 +46,16 @@ public class MandarDatoArena : MonoBehaviour {
 			datos = new WWW(PlayerPrefs.GetString("FormularioCrear"));
 			yield return datos;
 			PlayerPrefs.SetString("FormularioCrear", datos.text);
-			na = PlayerPrefs.GetString("FormularioCrear");
+			respuesta = PlayerPrefs.GetString("FormularioCrear");
 
 
-			if(na.Length >= 5) na = na.Substring (0, 4);
-			print ("na: "+na);
+			if(respuesta.Length >= 5) respuesta = respuesta.Substring (0, 4);
+			print ("na: "+respuesta);
 
 			if(!string.IsNullOrEmpty(datos.error)){
 				print("Error: " + datos.error);
 			}else {
-				if(na == "Corr"){
+				if(respuesta == "Corr"){
 					print("Juego Creado!!");
 					Iden = PlayerPrefs.GetInt("ID");
 					PlayerPrefs.SetInt("Online", Iden);
@@ -64,7 +64,7 @@ public class MandarDatoArena : MonoBehaviour {
 					PlayerPrefs.SetInt("Status", 1);
 					Application.LoadLevel("Torneo");
 				}
-				if(na != "Corr") print("No Conexion!!");
+				if(respuesta != "Corr") print("No Conexion!!");
 			}
 		}
 
@@ -84,16 +84,16 @@ public class MandarDatoArena : MonoBehaviour {
 			datos = new WWW(PlayerPrefs.GetString("FormularioCrear"));
 			yield return datos;
 			PlayerPrefs.SetString("FormularioCrear", datos.text);
-			na = PlayerPrefs.GetString("FormularioCrear");
-			print(na);
+			respuesta = PlayerPrefs.GetString("FormularioCrear");
+			print(respuesta);
 			
-			if(na.Length >= 5) na = na.Substring (0, 4);
-			print ("na: "+na);
+			if(respuesta.Length >= 5) respuesta = respuesta.Substring (0, 4);
+			print ("na: "+respuesta);
 			
 			if(!string.IsNullOrEmpty(datos.error)){
 				print("Error: " + datos.error);
 			}else {
-				if(na == "Corr"){
+				if(respuesta == "Corr"){
 					print("Juego Creado!!");
 					Iden = PlayerPrefs.GetInt("ID");
 					PlayerPrefs.SetInt("Online", Iden);
@@ -102,7 +102,7 @@ public class MandarDatoArena : MonoBehaviour {
 					PlayerPrefs.SetInt("Status", 1);
 					Application.LoadLevel("Torneo");
 				}
-				if(na != "Corr") print("No Conexion!!");
+				if(respuesta != "Corr") print("No Conexion!!");
 			}
 		}
 	}
@@ -127,22 +127,22 @@ public class MandarDatoArena : MonoBehaviour {
 		PlayerPrefs.SetString("FormularioUnion", datos.text);
 		print (PlayerPrefs.GetString ("FormularioUnion"));
 
-		na = PlayerPrefs.GetString("FormularioUnion");
-		if(na.Length >= 8) na = na.Substring(0, 8);
-	    print (na.Length);
-		print (na);
+		respuesta = PlayerPrefs.GetString("FormularioUnion");
+		if(respuesta.Length >= 8) respuesta = respuesta.Substring(0, 8);
+	    print (respuesta.Length);
+		print (respuesta);
 
 		if(!string.IsNullOrEmpty(datos.error)){
 			print("Error: " + datos.error);
 		}else {
-			if(na == "Correcto"){
+			if(respuesta == "Correcto"){
 				print("Tu Union fue un exito!!");
 				PlayerPrefs.SetString("Password", Password);
 				PlayerPrefs.SetString("NombreID", NombreJuego);
 				PlayerPrefs.SetInt("Status", 2);
 				Application.LoadLevel("Torneo");
 			}
-			if(na == "Incorrec") print("The ID o Password in wrong...");
+			if(respuesta == "Incorrec") print("The ID o Password in wrong...");
 		}
 	}
 }
