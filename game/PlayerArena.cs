@@ -273,20 +273,20 @@ public partial class PlayerArena : MonoBehaviour
     public GameObject Reloj2;
 
     /// <summary>
-    /// tempo2 to tempo12 hold the date parts and their scaled values, which Update sums into tempo.
+    /// anio to segundosMinutos hold the date parts and their scaled values, which Update sums into tempo.
     /// </summary>
     int tempo;
-    int tempo2;
-    int tempo3;
-    int tempo4;
-    int tempo5;
-    int tempo6;
-    int tempo7;
-    int tempo8;
-    int tempo9;
-    int tempo10;
-    int tempo11;
-    int tempo12;
+    int anio;
+    int mes;
+    int dia;
+    int hora;
+    int minuto;
+    int segundo;
+    int segundosAnios;
+    int segundosMeses;
+    int segundosDias;
+    int segundosHoras;
+    int segundosMinutos;
     int tempo13;
     int tempo14;
     Rigidbody Rig;
@@ -446,27 +446,27 @@ public partial class PlayerArena : MonoBehaviour
 
 
         //Tiempo
-        tempo2 = int.Parse(System.DateTime.Now.ToString("yy"));
+        anio = int.Parse(System.DateTime.Now.ToString("yy"));
         // Each date part is parsed as an integer from its own format string of DateTime.Now.
-        tempo3 = int.Parse(System.DateTime.Now.ToString("MM"));
-        tempo4 = int.Parse(System.DateTime.Now.ToString("dd"));
-        tempo5 = int.Parse(System.DateTime.Now.ToString("HH"));
-        tempo6 = int.Parse(System.DateTime.Now.ToString("mm"));
-        tempo7 = int.Parse(System.DateTime.Now.ToString("ss"));
+        mes = int.Parse(System.DateTime.Now.ToString("MM"));
+        dia = int.Parse(System.DateTime.Now.ToString("dd"));
+        hora = int.Parse(System.DateTime.Now.ToString("HH"));
+        minuto = int.Parse(System.DateTime.Now.ToString("mm"));
+        segundo = int.Parse(System.DateTime.Now.ToString("ss"));
 
 
 
         // Each part is scaled to seconds and the results are summed. For example, day 2, hour 01,
         // minute 30 and second 10 give 172800 + 3600 + 1800 + 10 = 178210, plus the year and month
         // terms, which count the real days before them (leap days too).
-        tempo8 = (tempo2 * 365 + (tempo2 + 3) / 4) * 86400;
-        tempo9 = (System.DateTime.Now.DayOfYear - tempo4) * 86400;
-        tempo10 = tempo4 * 86400;
-        tempo11 = tempo5 * 3600;
-        tempo12 = tempo6 * 60;
+        segundosAnios = (anio * 365 + (anio + 3) / 4) * 86400;
+        segundosMeses = (System.DateTime.Now.DayOfYear - dia) * 86400;
+        segundosDias = dia * 86400;
+        segundosHoras = hora * 3600;
+        segundosMinutos = minuto * 60;
 
 
-        tempo = tempo8 + tempo9 + tempo10 + tempo11 + tempo12 + tempo7;
+        tempo = segundosAnios + segundosMeses + segundosDias + segundosHoras + segundosMinutos + segundo;
 
 
 
