@@ -1,5 +1,5 @@
-// Stand-in for Unity's UnityScript runtime (UnityScript.Lang): the parse and length helpers
-// that the game's scripts call, doing plain parsing and counting.
+// Stand-in for Unity's UnityScript runtime (UnityScript.Lang): the parse helpers that the game's
+// scripts call, doing plain parsing.
 using System;
 using System.Globalization;
 
@@ -35,19 +35,6 @@ namespace UnityScript.Lang
 		public static float parseFloat(int value)
 		{
 			return value;
-		}
-	}
-
-	public static class Extensions
-	{
-		public static int get_length(string value)
-		{
-			return value.Length;
-		}
-
-		public static int get_length(Array value)
-		{
-			return value.Length;
 		}
 	}
 }
