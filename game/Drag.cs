@@ -40,10 +40,10 @@ public class Drag : MonoBehaviour {
         print("Tocado3");
 		/* This calculates the distance between the mouse at the last mouse drag
 		 * and the current position (the distance we want to move by). */
-		Vector3 distance_to_screen = GetClampedMousePosition() - lastMousePosition;
-		distance_to_screen = Camera.main.ScreenToWorldPoint(distance_to_screen) - Camera.main.ScreenToWorldPoint(Vector3.zero);
+		Vector3 distance = GetClampedMousePosition() - lastMousePosition;
+		distance = Camera.main.ScreenToWorldPoint(distance) - Camera.main.ScreenToWorldPoint(Vector3.zero);
 		// Grab the position of the block we are dragging
-        transform.position += distance_to_screen;
+        transform.position += distance;
 		Vector3 pos = transform.position;
 
 		pos.x = Mathf.Clamp(pos.x, border.minX, border.maxX);
