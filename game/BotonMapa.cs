@@ -35,12 +35,11 @@ public class BotonMapa : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool ctrl = true;
 		if (!PlayerPrefs.HasKey("Regen"))
 		{
 			if (!PlayerPrefs.HasKey("Explicacion"))
 			{
-				if (Dungeon == ctrl)
+				if (Dungeon)
 				{
 					if (PlayerPrefs.GetInt("Level") < 5)
 					{
@@ -51,7 +50,7 @@ public class BotonMapa : MonoBehaviour
 						Lock.SetActive(false);
 					}
 				}
-				if (Arena == ctrl)
+				if (Arena)
 				{
 					if (PlayerPrefs.GetInt("Level") < 5)
 					{
@@ -70,7 +69,7 @@ public class BotonMapa : MonoBehaviour
 						Touch touch = Input.GetTouch(i);
 						if (touch.phase == TouchPhase.Began && ((GUIElement)((Component)this).GetComponent<GUITexture>()).HitTest(touch.position))
 						{
-							if (this.Anuncio == ctrl)
+							if (this.Anuncio)
 							{
 								int probabilidad = UnityEngine.Random.Range(1, 101);
 								if (probabilidad >= 20)
@@ -79,12 +78,12 @@ public class BotonMapa : MonoBehaviour
 								}
 							}
 							GameObject.Find("SONIDOS").GetComponent<Sonidos>().boton();
-							if (Mapa == ctrl)
+							if (Mapa)
 							{
 								PlayerPrefs.SetInt("Tienda", 0);
 								Menu.SetActive(true);
 							}
-							if (Arena == ctrl && PlayerPrefs.GetInt("Level") >= 5)
+							if (Arena && PlayerPrefs.GetInt("Level") >= 5)
 							{
 								PlayerPrefs.SetInt("Arena", 0);
 								PlayerPrefs.SetInt("Entrar", 0);
@@ -92,7 +91,7 @@ public class BotonMapa : MonoBehaviour
 								TouchDragIslas.Activo = true;
 								Application.LoadLevel(nivelArena);
 							}
-							if (this.Historia == ctrl)
+							if (Historia)
 							{
 									                          if (PlayerPrefs.HasKey ("PrimeraVez")) {
       PlayerPrefs.SetInt ("Explicacion2", 0);
@@ -103,7 +102,7 @@ public class BotonMapa : MonoBehaviour
 								TouchDragIslas.Activo = true;
 								Application.LoadLevel(nivelHistoria);
 							}
-							if (Dungeon == ctrl && PlayerPrefs.GetInt("Level") >= 5)
+							if (Dungeon && PlayerPrefs.GetInt("Level") >= 5)
 							{
 								TouchDragIslas.Activo = true;
 								PlayerPrefs.SetInt("Entrar", 0);

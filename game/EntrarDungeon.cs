@@ -54,8 +54,7 @@ public class EntrarDungeon : MonoBehaviour
     }
     public void Update()
     {
-    	bool a = true;
-    	if(Activar == a)
+    	if(Activar)
     	{
     	PlayerPrefs.DeleteKey ("Entrar");
     	Tiempo += Time.deltaTime;

@@ -94,7 +94,6 @@ public class IslasScript : MonoBehaviour {
 	public void Update(){
 		
 		//ISLA STATS	
-		bool alo = true;
 		
 		if (!PlayerPrefs.HasKey("Entrar")){
 			GetComponent<GUITexture>().enabled =false;
@@ -156,7 +155,7 @@ public class IslasScript : MonoBehaviour {
 		
 		
 		//ISLA
-		if (Activo==alo) { //true
+		if (Activo) {
 			E = monstruos;
 			PlayerPrefs.SetInt(nivel.ToString(),monstruos);
 			if (monstruos<=0) { 
