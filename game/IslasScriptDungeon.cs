@@ -86,21 +86,20 @@ public class IslasScriptDungeon : MonoBehaviour
 
     public virtual void Start()
     {
-        this.Tiempo = true;
+        Tiempo = true;
         PlayerPrefs.SetInt("Dungeon", 0);
         Activo = false;
-        s = ((UnityEngine.Object)((UnityEngine.Component)this).gameObject).name;
+        s = gameObject.name;
         s = s.Remove(0, 6);
         s = s.Substring(0, s.Length - 1);
-        ((UnityEngine.Object)((UnityEngine.Component)this).gameObject).name = s;
+        gameObject.name = s;
         nivel = int.Parse(s);
         necesario = (int)(nivel * 5);
         n = multi * nivel;
         nivel2 = (int)(nivel - 1);
-        float a = origen + n;
-        Vector3 val = ((UnityEngine.Component)this).transform.position;
-        float num = (val.x = a);
-        Vector3 position = (((UnityEngine.Component)this).transform.position = val);
+        Vector3 posicion = transform.position;
+        posicion.x = origen + n;
+        transform.position = posicion;
         nivel3 = RuntimeServices.op_Addition((object)nivel, "D");
         monstruos = 5;
         if (PlayerPrefs.HasKey(nivel3))
@@ -127,7 +126,7 @@ public class IslasScriptDungeon : MonoBehaviour
         }
         if (monstruos > 0)
         {
-            ((UnityEngine.Behaviour)Texto).enabled = true;
+            Texto.enabled = true;
             Terminado.SetActive(false);
             if (PlayerPrefs.GetInt("Level") >= necesario)
             {
@@ -188,18 +187,18 @@ public class IslasScriptDungeon : MonoBehaviour
         {
             PlayerPrefs.SetInt(claveTiempo, (int)(PlayerPrefs.GetInt("TiempoIsla") + 30 * nivel));
             PlayerPrefs.DeleteKey("TiempoEmpezar");
-            this.Tiempo = true;
+            Tiempo = true;
         }
-        if (this.Tiempo && diferencia < 0)
+        if (Tiempo && diferencia < 0)
         {
-            MonoBehaviour.print((object)"Reseteado");
+            MonoBehaviour.print("Reseteado");
             monstruos = 5;
             PlayerPrefs.SetInt(nivel3, 5);
             PlayerPrefs.DeleteKey(claveTiempo);
-            this.Tiempo = false;
+            Tiempo = false;
             diferencia = 0;
         }
-        pos = (float)Math.Round((double)((UnityEngine.Component)this).transform.position.x, 1);
+        pos = (float)Math.Round(transform.position.x, 1);
         if (PlayerPrefs.GetInt("Level") < necesario)
         {
             MiniEntrar.SetActive(false);
@@ -224,7 +223,7 @@ public class IslasScriptDungeon : MonoBehaviour
         }
         if (!(pos < 0.49f) && !(pos > 0.51f) && !Activo)
         {
-            MonoBehaviour.print((object)"funcion Empezar");
+            MonoBehaviour.print("funcion Empezar");
             Empezar();
         }
         if (pos != 0.5f)
@@ -251,7 +250,7 @@ public class IslasScriptDungeon : MonoBehaviour
             }
         }
         hora = DateTime.Now.Hour;
-        GameObject propio = ((UnityEngine.Component)this).gameObject;
+        GameObject propio = gameObject;
         if (PlayerPrefs.GetInt("Level") < necesario)
         {
             Colorear(Isla, 0f, 0f, 0f);
