@@ -32,7 +32,7 @@ public class BarraExp : MonoBehaviour {
 			min = Player.curXp;
 		}
 		
-		Exp = (float)min/max;
+		Exp = min/max;
 		
 		transform.position = this.transform.position = Vector3.zero;
 		float z;

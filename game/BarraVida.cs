@@ -56,7 +56,7 @@ public class BarraVida : MonoBehaviour {
 		}
 		}
 		
-		porcentajeDeVida = (float)vidaActual/ (float)VidaMaxima;
+		porcentajeDeVida = vidaActual/ VidaMaxima;
 		
 		transform.position = this.transform.position = Vector3.zero;
 		float z;

@@ -15,7 +15,7 @@ public class Batalla : MonoBehaviour {
 		Gui = GameObject.Find("BOTONES");
     		Gui.SetActive(false);
 		moneda = GameObject.Find("MONEDA");
-		NombreEnemigo=(this.gameObject as GameObject).name;	
+		NombreEnemigo=gameObject.name;	
 			
 			PlayerPrefs.SetInt("Turno",2);
 			PlayerPrefs.SetInt("Indicador",2);

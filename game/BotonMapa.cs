@@ -67,7 +67,7 @@ public class BotonMapa : MonoBehaviour
 					while (i < Input.touchCount)
 					{
 						Touch touch = Input.GetTouch(i);
-						if (touch.phase == TouchPhase.Began && ((GUIElement)((Component)this).GetComponent<GUITexture>()).HitTest(touch.position))
+						if (touch.phase == TouchPhase.Began && GetComponent<GUITexture>().HitTest(touch.position))
 						{
 							if (this.Anuncio)
 							{
