@@ -58,10 +58,9 @@ public class BarraVida : MonoBehaviour {
 		
 		porcentajeDeVida = vidaActual/ VidaMaxima;
 		
-		transform.position = this.transform.position = Vector3.zero;
-		float z;
+		transform.position = Vector3.zero;
 		Vector3 tr = transform.position;
-		tr.z = z=(float)this.z;
+		tr.z = z;
 		transform.position = tr;
 		
 		transform.localScale = Vector3.zero;
@@ -69,36 +68,34 @@ public class BarraVida : MonoBehaviour {
 		if (!PlayerPrefs.HasKey("Evolucion")) {
 		if(vida == true){
 		var w=escala_x*porcentajeDeVida*Screen.width;
-		var rect=GetComponent<GUITexture>().pixelInset= this.GetComponent<GUITexture>().pixelInset = new Rect (GetComponent<GUITexture>().pixelInset.x,GetComponent<GUITexture>().pixelInset.y,w,GetComponent<GUITexture>().pixelInset.height);
+		GetComponent<GUITexture>().pixelInset = new Rect (GetComponent<GUITexture>().pixelInset.x,GetComponent<GUITexture>().pixelInset.y,w,GetComponent<GUITexture>().pixelInset.height);
 		
 		var h=escala_y*Screen.width;
-		var rect2=GetComponent<GUITexture>().pixelInset= GetComponent<GUITexture>().pixelInset = new Rect (GetComponent<GUITexture>().pixelInset.x,GetComponent<GUITexture>().pixelInset.y,GetComponent<GUITexture>().pixelInset.width,h);
+		GetComponent<GUITexture>().pixelInset = new Rect (GetComponent<GUITexture>().pixelInset.x,GetComponent<GUITexture>().pixelInset.y,GetComponent<GUITexture>().pixelInset.width,h);
 		
 		var coordinatex=posicion_x*Screen.width;
-		var rect3=GetComponent<GUITexture>().pixelInset= GetComponent<GUITexture>().pixelInset = new Rect (coordinatex,GetComponent<GUITexture>().pixelInset.y,GetComponent<GUITexture>().pixelInset.width,GetComponent<GUITexture>().pixelInset.height);
+		GetComponent<GUITexture>().pixelInset = new Rect (coordinatex,GetComponent<GUITexture>().pixelInset.y,GetComponent<GUITexture>().pixelInset.width,GetComponent<GUITexture>().pixelInset.height);
 
 		var coordinatey=posicion_y*Screen.height;
-		var rect4=GetComponent<GUITexture>().pixelInset= GetComponent<GUITexture>().pixelInset = new Rect (GetComponent<GUITexture>().pixelInset.x,coordinatey,GetComponent<GUITexture>().pixelInset.width,GetComponent<GUITexture>().pixelInset.height);
+		GetComponent<GUITexture>().pixelInset = new Rect (GetComponent<GUITexture>().pixelInset.x,coordinatey,GetComponent<GUITexture>().pixelInset.width,GetComponent<GUITexture>().pixelInset.height);
 		}else{
 		
 		var w2=escala_x*Screen.width;
-		var rect5=GetComponent<GUITexture>().pixelInset= this.GetComponent<GUITexture>().pixelInset = new Rect (GetComponent<GUITexture>().pixelInset.x,GetComponent<GUITexture>().pixelInset.y,w2,GetComponent<GUITexture>().pixelInset.height);
+		GetComponent<GUITexture>().pixelInset = new Rect (GetComponent<GUITexture>().pixelInset.x,GetComponent<GUITexture>().pixelInset.y,w2,GetComponent<GUITexture>().pixelInset.height);
 		
 		var h2=escala_y*Screen.width;
-		var rect6=GetComponent<GUITexture>().pixelInset= GetComponent<GUITexture>().pixelInset = new Rect (GetComponent<GUITexture>().pixelInset.x,GetComponent<GUITexture>().pixelInset.y,GetComponent<GUITexture>().pixelInset.width,h2);
+		GetComponent<GUITexture>().pixelInset = new Rect (GetComponent<GUITexture>().pixelInset.x,GetComponent<GUITexture>().pixelInset.y,GetComponent<GUITexture>().pixelInset.width,h2);
 		
 		var coordinatex2=posicion_x*Screen.width;
-		var rect7=GetComponent<GUITexture>().pixelInset= GetComponent<GUITexture>().pixelInset = new Rect (coordinatex2,GetComponent<GUITexture>().pixelInset.y,GetComponent<GUITexture>().pixelInset.width,GetComponent<GUITexture>().pixelInset.height);
+		GetComponent<GUITexture>().pixelInset = new Rect (coordinatex2,GetComponent<GUITexture>().pixelInset.y,GetComponent<GUITexture>().pixelInset.width,GetComponent<GUITexture>().pixelInset.height);
 		
 		var coordinatey2=posicion_y*Screen.height;
-		var rect8=GetComponent<GUITexture>().pixelInset= GetComponent<GUITexture>().pixelInset = new Rect (GetComponent<GUITexture>().pixelInset.x,coordinatey2,GetComponent<GUITexture>().pixelInset.width,GetComponent<GUITexture>().pixelInset.height);
+		GetComponent<GUITexture>().pixelInset = new Rect (GetComponent<GUITexture>().pixelInset.x,coordinatey2,GetComponent<GUITexture>().pixelInset.width,GetComponent<GUITexture>().pixelInset.height);
 		}
 		}else{
-			var coordinatex99=100;
-			var coordinatex100=transform.position;
-			float coordinatex98;
-			coordinatex100.x = coordinatex98=coordinatex99;
-			transform.position = coordinatex100;
+			Vector3 posicion = transform.position;
+			posicion.x = 100;
+			transform.position = posicion;
 		}
 	}
 
