@@ -63,9 +63,8 @@ public class TouchDragIslas : MonoBehaviour
                 print("Combate2 Activo");
                 Activo = false;
                 yield return new WaitForSeconds(0.1f);
-                float x = PlayerPrefs.GetFloat("PosicionIslaDungeon");
                 Vector3 position = transform.position;
-                position.x = x;
+                position.x = PlayerPrefs.GetFloat("PosicionIslaDungeon");
                 transform.position = position;
             }
             // If both keys exist, both branches run in turn and "PosicionIsla", applied last,
@@ -75,10 +74,9 @@ public class TouchDragIslas : MonoBehaviour
                 print("Combate Activo");
                 Activo = false;
                 yield return new WaitForSeconds(0.1f);
-                float x3 = PlayerPrefs.GetFloat("PosicionIsla");
-                Vector3 position3 = transform.position;
-                position3.x = x3;
-                transform.position = position3;
+                Vector3 position = transform.position;
+                position.x = PlayerPrefs.GetFloat("PosicionIsla");
+                transform.position = position;
             }
         }
 
@@ -88,46 +86,38 @@ public class TouchDragIslas : MonoBehaviour
             // on a double rounds midpoints to even.
             if (Input.touchCount == 0)
             {
-                double z = Math.Round(transform.position.x, 1);
                 Vector3 position = transform.position;
-                float x = (float)z;
-                position.x = x;
-                Vector3 vector = transform.position = position;
+                position.x = (float)Math.Round(transform.position.x, 1);
+                transform.position = position;
             }
             if (Activo)
             {
                 if (!(counter >= 0.7f))
                 {
-                    float z2 = posicion;
-                    Vector3 position2 = transform.position;
-                    float x2 = z2;
-                    position2.x = x2;
-                    Vector3 vector2 = transform.position = position2;
+                    Vector3 position = transform.position;
+                    position.x = posicion;
+                    transform.position = position;
                     counter += Time.deltaTime;
                 }
                 if (!(counter < 0.7f))
                 {
                     if (!(transform.position.x >= menor))
                     {
-                        float z3 = menor;
-                        Vector3 position3 = transform.position;
-                        float x3 = z3;
-                        position3.x = x3;
-                        Vector3 vector3 = transform.position = position3;
+                        Vector3 position = transform.position;
+                        position.x = menor;
+                        transform.position = position;
                     }
                     if (!(transform.position.x <= mayor))
                     {
-                        float z4 = mayor;
-                        Vector3 position4 = transform.position;
-                        float x4 = z4;
-                        position4.x = x4;
-                        Vector3 vector4 = transform.position = position4;
+                        Vector3 position = transform.position;
+                        position.x = mayor;
+                        transform.position = position;
                     }
                     if (Input.touchCount > 0)
                     {
-                        for (int num = 0; num < Input.touchCount; num++)
+                        for (int i = 0; i < Input.touchCount; i++)
                         {
-                            Touch touch = Input.GetTouch(num);
+                            Touch touch = Input.GetTouch(i);
                             // A drag counts only if some touch began inside this GUITexture, so
                             // the object needs one. Mover stays true until every finger lifts.
                             if (touch.phase == TouchPhase.Began && GetComponent<GUITexture>().HitTest(touch.position))
@@ -146,16 +136,12 @@ public class TouchDragIslas : MonoBehaviour
                     {
                         x = Input.GetTouch(0).deltaPosition.x;
                         total = new Vector2(x, 0f);
-                        float z5 = y;
-                        Vector3 position5 = transform.position;
-                        float y2 = z5;
-                        position5.y = y2;
-                        Vector3 vector5 = transform.position = position5;
-                        int num2 = 20;
-                        Vector3 position6 = transform.position;
-                        float z6 = num2;
-                        position6.z = z6;
-                        Vector3 vector6 = transform.position = position6;
+                        Vector3 position = transform.position;
+                        position.y = y;
+                        transform.position = position;
+                        position = transform.position;
+                        position.z = 20;
+                        transform.position = position;
                         if (!(transform.position.x < menor))
                         {
                             if (!(transform.position.x > mayor))
