@@ -216,21 +216,17 @@ public class Enemigo : MonoBehaviour
 		}
 		if (GetComponent<Renderer>().material.color.a >0.25f) {
 			pantalla = (float)Screen.width / Screen.height;
-			int diferenciaz = 2;
-			float distanciaz = diferenciaz;
-			Vector3 zz = transform.position;
-			zz.z = distanciaz;
-			transform.position = zz;
+			Vector3 pos = transform.position;
+			pos.z = 2;
+			transform.position = pos;
 			if (pantalla <=1.7f) {
-				float distancia = pantalla*3.93f;
 				Vector3 px = transform.position;
-				px.x = distancia;
+				px.x = pantalla*3.93f;
 				transform.position = px;
 			}
 			else  {
-				float distancia = pantalla*3.6f;
 				Vector3 px = transform.position;
-				px.x = distancia;
+				px.x = pantalla*3.6f;
 				transform.position = px;
 			}
 		}
@@ -817,10 +813,9 @@ public class Enemigo : MonoBehaviour
 		
 		//SOMBRAS
 		SombraEnemigo.Activo = true;
-		int quitar = 1000;
-		Vector3 mover3 = transform.position;
-		mover3.x = quitar;
-		transform.position = mover3;
+		Vector3 pos = transform.position;
+		pos.x = 1000;
+		transform.position = pos;
 		GameObject.Find("SONIDOS").GetComponent<Sonidos>().moneda();
 		Monedas.GetComponent<Animation>().Play();
 		yield return new WaitForSeconds (1);

@@ -344,26 +344,23 @@ public class EnemigoDungeon : MonoBehaviour {
 				pantalla = (float)Screen.width / Screen.height;
 			
 				//Base Position Z
-				int nueva = 2;
 				Vector3 pos = transform.position;
-				pos.z = nueva;
+				pos.z = 2;
 				transform.position = pos;
 				
 				//Colocar en Pantalla X
 				
 				if(pantalla > 1.7f){	
 				
-				float nueva2 = pantalla * 3.6f;
-				Vector3 pos2 = transform.position;
-				pos2.x = nueva2;
-				transform.position = pos2;
+				Vector3 px = transform.position;
+				px.x = pantalla * 3.6f;
+				transform.position = px;
 				
 				}else{
 				
-				float nueva3 = pantalla * 3.93f;
-				Vector3 pos3 = transform.position;
-				pos3.x = nueva3;
-				transform.position = pos3;
+				Vector3 px = transform.position;
+				px.x = pantalla * 3.93f;
+				transform.position = px;
 				
 				}
 				
@@ -1154,10 +1151,8 @@ public class EnemigoDungeon : MonoBehaviour {
 	//Animacion muerte
 	GetComponent<Animation> ().Play("EnemigoMuerte");
 		
-	float a = 0.25f;
-						
 	Color color = GetComponent<Renderer>().material.color;
-	color.a = a;
+	color.a = 0.25f;
 	GetComponent<Renderer>().material.color = color;
 
 
@@ -1182,9 +1177,8 @@ public class EnemigoDungeon : MonoBehaviour {
 	//Sombra y Base	
 	SombraEnemigo.Activo = true;	//Sobreescribe
 	
-	int nueva = 1000;
 	Vector3 pos = transform.position;
-    pos.x = nueva;
+    pos.x = 1000;
     transform.position = pos;
 
 	
