@@ -120,35 +120,34 @@ public class EnemigoDungeon : MonoBehaviour {
 
 		counter = 0;
 		
-		int Random1;	
-		Random1 = Random.Range(1,box.Length);
+		int indexenemigo = Random.Range(1,box.Length);
 	
 
 		 //Guardamos el modelo de Enemigo
 		 if(PlayerPrefs.HasKey("TipoEnemigo")){
-		  Random1 = PlayerPrefs.GetInt("TipoEnemigo");
+		  indexenemigo = PlayerPrefs.GetInt("TipoEnemigo");
 		 }
 
 		if(!PlayerPrefs.HasKey("TipoEnemigo")){
 		
-			PlayerPrefs.SetInt("TipoEnemigo",Random1);
+			PlayerPrefs.SetInt("TipoEnemigo",indexenemigo);
 		}
 
 		//Si hay Boss -> boss
 		if(PlayerPrefs.HasKey("Boss")){
 		print("Boss activo");
-		Random1 = 1;
+		indexenemigo = 1;
 		}
 		
-		index = box[Random1];
+		index = box[indexenemigo];
 		
 		clone = (GameObject)Instantiate (index,new Vector3(100,0,0), transform.rotation);
 		
 			
-		if(Random1 <= 13){elemento = 1;} 
-		if(Random1 > 13 && Random1 <= 25){elemento = 2;}
-		if(Random1 > 25 && Random1 <= 39){elemento = 3;}
-		if(Random1 > 39 && Random1 <= 51){elemento = 4;}
+		if(indexenemigo <= 13){elemento = 1;} 
+		if(indexenemigo > 13 && indexenemigo <= 25){elemento = 2;}
+		if(indexenemigo > 25 && indexenemigo <= 39){elemento = 3;}
+		if(indexenemigo > 39 && indexenemigo <= 51){elemento = 4;}
 		
 		clone.transform.parent = gameObject.transform;
 		
